@@ -1,0 +1,34 @@
+namespace Compression
+{
+    internal sealed class ByRefNode : DecoratedNode
+    {
+        public ByRefNode(TypeNode inner) : base(inner)
+        {
+        }
+
+        public override int Kind
+        {
+            get
+            {
+                return 3;
+            }
+        }
+
+        public override bool IsByRef
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public override string Name
+        {
+            get
+            {
+                string result = base.Name + StringLookup.cmx(" Break ", 59917);
+                return result;
+            }
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System.Diagnostics;
+
+namespace Compression
+{
+    internal abstract class DecoratedNode : TypeNode
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private TypeNode inner;
+
+        public TypeNode GetInner()
+        {
+            return this.inner;
+        }
+
+        public void SetInner(TypeNode inner)
+        {
+            this.inner = inner;
+        }
+
+        public override string Name
+        {
+            get
+            {
+                string result = this.GetInner()?.Name;
+                return result;
+            }
+        }
+
+        public override bool IsDecorated
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        public override string FullName
+        {
+            get
+            {
+                string result;
+                if (this.Qualifier != null)
+                {
+                    result = this.Name + StringLookup.cmx(" => ", 63734) + this.Qualifier.GetText();
+                }
+                else
+                {
+                    result = this.Name;
+                }
+                return result;
+            }
+        }
+
+        public override AssemblyQualifier Qualifier
+        {
+            get
+            {
+                AssemblyQualifier result = this.GetInner()?.Qualifier;
+                return result;
+            }
+            set
+            {
+                this.GetInner().Qualifier = value;
+            }
+        }
+
+        internal DecoratedNode(TypeNode inner)
+        {
+            this.SetInner(inner);
+        }
+    }
+}

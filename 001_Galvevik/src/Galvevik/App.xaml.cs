@@ -1,0 +1,28 @@
+using Obtador;
+using System;
+using System.Windows;
+
+namespace Galvevik
+{
+  /// <summary>
+  /// Interaction logic for App.xaml
+  /// </summary>
+  public partial class App : System.Windows.Application
+  {
+    internal StartupWindow startupWindow = new StartupWindow();
+
+    public App()
+    {
+      startupWindow.Show();
+      // The handler is added after the startup window is shown, so exceptions thrown before this
+      // line are not reported.
+      AppDomain.CurrentDomain.UnhandledException += OnException;
+    }
+
+    private static void OnException(object sender, UnhandledExceptionEventArgs e)
+    {
+      var exception = (Exception)e.ExceptionObject;
+      CrashReporter.ReportCrash(exception);
+    }
+  }
+}

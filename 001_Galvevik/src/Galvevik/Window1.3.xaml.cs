@@ -1,0 +1,29 @@
+using System.Windows;
+using System.Windows.Controls;
+using Lib_MantraCan;
+using System.Timers;
+using System.Windows.Threading;
+using System.Security.Principal;
+using Microsoft.Win32;
+using Arction.Wpf.Charting.SeriesXY;
+using MahApps.Metro.Controls;
+using Arction.Wpf.Charting.Views.ViewXY;
+using Arction.Wpf.Charting;
+using System.Windows.Controls.Primitives;
+using Galvevik.Helpers;
+using Mantra.TplCore;
+using Galvevik.Controls;
+using Obtador.Drivers.ASCII;
+using Mantra.Models;
+using MahApps.Metro.Controls.Dialogs;
+using Mantra.AppSettings;
+
+namespace Galvevik
+{
+    /// <summary>
+    /// Interaction logic for Window1.xaml
+    /// </summary>
+    public partial class Window1 : MetroWindow
+    {
+    }
+}

@@ -1,0 +1,451 @@
+using Ixxat.Vci4;
+using Ixxat.Vci4.Bal;
+using Ixxat.Vci4.Bal.Can;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using vxlapi_NET;
+
+namespace PelriRio
+{
+  public partial class Communication
+  {
+    private void SimulateReceive(object sender, EventArgs e)
+    {
+      try
+      {
+        if (オオガ != 1)
+          return;
+        this.Log("bWorkerReceive检测中止 E");
+        // The two ID parts are joined as low plus high × 65536. For example, 0x0123 and 2 give
+        // 0x20123.
+        int id = System.Convert.ToInt32(オオキ) + System.Convert.ToInt32(オオギ) * 65536;
+        byte[] value = null;
+        // The formula depends on the channel type. Types 5, 10, 15 and 23 use (y·n−t)·aa−ad, and
+        // type 13 uses y·n−t. Any other type leaves value null, so the Length check below throws.
+        // The empty catch then drops the frame without any notice.
+        switch (オガオ)
+        {
+          case 5:
+            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            break;
+          case 10:
+            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            break;
+          case 11:
+            value = this.EncodeValue(p, オガカ, オガガ);
+            break;
+          case 13:
+            value = this.EncodeValue(y * n - t, オガカ, オガガ);
+            break;
+          case 14:
+            value = this.EncodeValue(w, オガカ, オガガ);
+            break;
+          case 15:
+            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            break;
+          case 23:
+            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            break;
+          case 24:
+            value = this.EncodeValue(q, オガカ, オガガ);
+            break;
+          case 25:
+            value = this.EncodeValue(r, オガカ, オガガ);
+            break;
+        }
+        // オガキ is a 1-based start byte, and 0 or less means the value is not placed. Bytes past the
+        // eighth are dropped, so a 4-byte value starting at byte 7 keeps only its first two bytes.
+        int index = オガキ - 1;
+        byte[] data = new byte[8]
+        {
+          オカォ,
+          オカオ,
+          オカカ,
+          オカガ,
+          オカキ,
+          オカギ,
+          オカク,
+          オガォ
+        };
+        if (index >= 0)
+        {
+          // Only lengths 1, 2 and 4 are copied. Any other length leaves the configured template
+          // bytes unchanged.
+          switch (value.Length)
+          {
+            case 1:
+              data[index] = value[0];
+              break;
+            case 2:
+              data[index] = value[0];
+              if (index + 1 < 8)
+                data[index + 1] = value[1];
+              break;
+            case 4:
+              data[index] = value[0];
+              if (index + 1 < 8)
+                data[index + 1] = value[1];
+              if (index + 2 < 8)
+                data[index + 2] = value[2];
+              if (index + 3 < 8)
+                data[index + 3] = value[3];
+              break;
+          }
+        }
+        // The frame is cut to オオク bytes. A value placed at or after that length is never sent.
+        this.カカキ(id, data.Take<byte>((int) オオク).ToArray<byte>());
+      }
+      catch (Exception ex)
+      {
+      }
+    }
+
+    private byte[] EncodeValue(float value, byte dataType, byte byteOrder)
+    {
+      byte[] byteArray2 = null;
+      switch (dataType)
+      {
+        case 0:
+          // Type 0 writes the IEEE single as 4 bytes with the most significant byte first. It
+          // returns before the byte-order switch because 0 is not above 3.
+          byteArray2 = BitConverter.GetBytes(value).Reverse<byte>().ToArray<byte>();
+          break;
+        case 1:
+          byteArray2 = BitConverter.GetBytes((short) System.Convert.ToByte(value));
+          break;
+        case 2:
+          // This adds 128 to the byte as an int, so GetBytes returns 4 bytes, not 2. For example,
+          // a value of 10 gives 138 in the low byte.
+          byteArray2 = BitConverter.GetBytes(System.Convert.ToByte(value) + 128);
+          break;
+        case 3:
+          byteArray2 = BitConverter.GetBytes((short) System.Convert.ToSByte(value));
+          break;
+        case 4:
+          byteArray2 = BitConverter.GetBytes(System.Convert.ToUInt16(value)).Reverse<byte>().ToArray<byte>();
+          break;
+        case 5:
+          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
+          break;
+        case 6:
+          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
+          break;
+        case 7:
+          byteArray2 = BitConverter.GetBytes(System.Convert.ToUInt32(value)).Reverse<byte>().ToArray<byte>();
+          break;
+        case 8:
+          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
+          break;
+        case 9:
+          byte[] array = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
+          byteArray2 = array;
+          break;
+      }
+      // Types 0 to 3 skip the byte-order switch. Types 1 to 3 stay in BitConverter's native order.
+      if (dataType <= (byte) 3)
+        return byteArray2;
+      // On entry the bytes are most significant first. Order 1 reverses them. Order 2 keeps 16-bit
+      // values but swaps the two halves of 32-bit values, so 0x11223344 becomes 33 44 11 22. Order
+      // 3 swaps the bytes inside each half, giving 22 11 44 33. Any other order leaves the bytes
+      // most significant first.
+      switch (byteOrder)
+      {
+        case 1:
+          // The 2-byte branch assumes types 4 to 6 and the 4-byte branch assumes 7 to 9. A
+          // dataType above 9 leaves the array null and fails here.
+          byteArray2 = dataType < (byte) 7 ? new byte[2]
+          {
+            byteArray2[1],
+            byteArray2[0]
+          } : new byte[4]
+          {
+            byteArray2[3],
+            byteArray2[2],
+            byteArray2[1],
+            byteArray2[0]
+          };
+          break;
+        case 2:
+          if (dataType < (byte) 7)
+          {
+            byteArray2 = new byte[2]
+            {
+              byteArray2[0],
+              byteArray2[1]
+            };
+            break;
+          }
+          else
+          {
+            byteArray2 = new byte[4]
+            {
+              byteArray2[2],
+              byteArray2[3],
+              byteArray2[0],
+              byteArray2[1]
+            };
+            break;
+          }
+        case 3:
+          if (dataType < (byte) 7)
+          {
+            byteArray2 = new byte[2]
+            {
+              byteArray2[1],
+              byteArray2[0]
+            };
+            break;
+          }
+          else
+          {
+            byteArray2 = new byte[4]
+            {
+              byteArray2[1],
+              byteArray2[0],
+              byteArray2[3],
+              byteArray2[2]
+            };
+            break;
+          }
+      }
+      return byteArray2;
+    }
+
+    internal void InitIxxatChannel(int bitrate, uint option)
+    {
+      // This is the default. A bitrate not listed below runs at 500 kbit/s without any notice.
+      this.カカカ = CanBitrate.Cia500KBit;
+      this.カカガ = CanBitrate2.Cia500KBit;
+      switch (bitrate)
+      {
+        case 20000:
+          this.カカカ = CanBitrate.Cia20KBit;
+          this.カカガ = CanBitrate2.Cia20KBit;
+          break;
+        case 50000:
+          this.カカカ = CanBitrate.Cia50KBit;
+          this.カカガ = CanBitrate2.Cia50KBit;
+          break;
+        case 100000:
+          this.カカカ = CanBitrate._100KBit;
+          this.カカガ = CanBitrate2._100KBit;
+          break;
+        case 125000:
+          this.カカカ = CanBitrate.Cia125KBit;
+          this.カカガ = CanBitrate2.Cia125KBit;
+          break;
+        case 250000:
+          this.カカカ = CanBitrate.Cia250KBit;
+          this.カカガ = CanBitrate2.Cia250KBit;
+          break;
+        case 500000:
+          this.カカカ = CanBitrate.Cia500KBit;
+          this.カカガ = CanBitrate2.Cia500KBit;
+          break;
+        case 800000:
+          this.カカカ = CanBitrate.Cia800KBit;
+          this.カカガ = CanBitrate2.Cia800KBit;
+          break;
+        case 1000000:
+          this.カカカ = CanBitrate.Cia1000KBit;
+          this.カカガ = CanBitrate2.Cia1000KBit;
+          break;
+      }
+      try
+      {
+        CanOperatingModes canOperatingModes = CanOperatingModes.Extended;
+        CanExtendedOperatingModes extendedOperatingModes = default (CanExtendedOperatingModes);
+        // カカォ picks the ICanChannel2/ICanControl2 path. The same flag marks frames as extended in
+        // SendParameter.
+        if (this.カカォ)
+        {
+          System.Type type1 = typeof (ICanChannel2);
+          this.カカオ = this.カォガ.OpenBusAccessLayer();
+          this.カォギ = (ICanChannel2) this.カカオ.OpenSocket((byte) 0, type1);
+          // The channel must be initialized before the reader and writer are taken. It must also
+          // be activated before the control line starts, so the socket is open when traffic
+          // begins.
+          this.カォギ.Initialize((ushort) 100, (ushort) 100, 1024U, CanFilterModes.Pass, true);
+          this.カォク = this.カォギ.GetMessageReader();
+          // A threshold of 1 makes the event fire on every received message. The event starts
+          // signalled, so the receive thread's first wait returns at once.
+          this.カォク.Threshold = (ushort) 1;
+          this.カオォ = new AutoResetEvent(true);
+          this.カォク.AssignEvent(this.カオォ);
+          this.カオオ = this.カォギ.GetMessageWriter();
+          this.カオオ.Threshold = (ushort) 1;
+          this.カォギ.Activate();
+          System.Type type2 = typeof (ICanControl2);
+          this.カオガ = (ICanControl2) this.カカオ.OpenSocket((byte) 0, type2);
+          // The same CanBitrate2 value is given for both the arbitration and the data phase.
+          this.カオガ.InitLine(canOperatingModes, extendedOperatingModes, CanFilterModes.Pass, 0U, CanFilterModes.Pass, 0U, this.カカガ, this.カカガ);
+          this.カオガ.StartLine();
+          this.カオキ = new Thread(new ThreadStart(this.カォ));
+          this.カオキ.Start();
+        }
+        else
+        {
+          System.Type type1 = typeof (ICanChannel);
+          canOperatingModes = CanOperatingModes.Standard | CanOperatingModes.ErrFrame | CanOperatingModes.Extended;
+          this.カカオ = this.カォガ.OpenBusAccessLayer();
+          this.カォキ = (ICanChannel) this.カカオ.OpenSocket((byte) 0, type1);
+          this.カォキ.Initialize((ushort) 100, (ushort) 100, false);
+          this.カォク = this.カォキ.GetMessageReader();
+          this.カォク.Threshold = (ushort) 1;
+          this.カオォ = new AutoResetEvent(true);
+          this.カォク.AssignEvent(this.カオォ);
+          this.カオオ = this.カォキ.GetMessageWriter();
+          this.カオオ.Threshold = (ushort) 1;
+          this.カォキ.Activate();
+          System.Type cls = typeof (ICanControl);
+          this.カオカ = (ICanControl) this.カカオ.OpenSocket((byte) 0, cls);
+          this.カオカ.InitLine(canOperatingModes, this.カカカ);
+          this.カオカ.StartLine();
+          this.カオキ = new Thread(new ThreadStart(this.カォ));
+          this.カオキ.Start();
+        }
+      }
+      catch (Exception ex)
+      {
+        // Errors are only written to the console. Parts opened before the failure stay assigned,
+        // and the caller is not told.
+        System.Console.WriteLine(ex.Message);
+      }
+    }
+
+    public string CanBusStatus()
+    {
+      int num1 = 0;
+      int num2 = 0;
+      int busload = 0;
+      string str1 = "通常";
+      // In this mode the result is a plain message, not XML.
+      if (オギォ != 1)
+        return "ホストポートのシミュレーション";
+      // Status is read only on the non-extended (ICanChannel) path. Otherwise zeros and the
+      // default text are returned.
+      if (!カカォ)
+      {
+        CanChannelStatus channelStatus = カォキ.ChannelStatus;
+        num2 = channelStatus.ReceiveFifoLoad;
+        num1 = channelStatus.TransmitFifoLoad;
+        CanLineStatus lineStatus = カォキ.LineStatus;
+        busload = lineStatus.Busload;
+        CanCtrlStatus controllerStatus = lineStatus.ControllerStatus;
+        // Only single status values are recognised. A combination of flags keeps the default text.
+        switch ((uint) controllerStatus)
+        {
+          case 1:
+            str1 = "初始化";
+            break;
+          case 2:
+            str1 = "接続";
+            break;
+          case 4:
+            str1 = "送信エラーの拡大";
+            break;
+          case 8:
+            str1 = "オフラインエラー";
+            break;
+          case 32:
+            str1 = "不明なエラー";
+            break;
+        }
+      }
+      StringBuilder output = new StringBuilder();
+      using (XmlWriter xmlWriter = XmlWriter.Create(output))
+      {
+        xmlWriter.WriteStartElement("キャンバス情報状態");
+        xmlWriter.WriteElementString("受信FIFO負荷", num2.ToString());
+        xmlWriter.WriteElementString("送信FIFO負荷", num1.ToString());
+        xmlWriter.WriteElementString("Busload", busload.ToString() + "%");
+        xmlWriter.WriteElementString("バスお問い合わせ", str1);
+        xmlWriter.WriteEndElement();
+        xmlWriter.Flush();
+      }
+      return output.ToString();
+    }
+
+    /// <summary>
+    /// The payload is 6 bytes: byte 0 is the constant 2, byte 1 is the parameter index, and bytes 2
+    /// to 5 are the float, most significant byte first. For example, 1.0f gives 3F 80 00 00.
+    /// </summary>
+    internal void SendParameter(uint id, byte parameterIndex, float value, string name)
+    {
+      try
+      {
+        this.カカギ = id;
+        this.カカク = parameterIndex;
+        byte[] bytes = BitConverter.GetBytes(value);
+        if (オギォ == 1)
+        {
+          // カガガ is set to 2 while a send is in progress and reset to 0 at the end. It is left at 2
+          // if the send throws.
+          カガガ = 2;
+          if (カオオ != null)
+          {
+            ICanMessage message = (ICanMessage) VciServer.Instance().MsgFactory.CreateMsg(typeof (ICanMessage));
+            message.TimeStamp = 0U;
+            message.Identifier = id;
+            message.ExtendedFrameFormat = カカォ;
+            message.FrameType = CanMsgFrameType.Data;
+            message.DataLength = (byte) 6;
+            message.SelfReceptionRequest = false;
+            message[0] = (byte) 2;
+            message[1] = parameterIndex;
+            message[2] = bytes[3];
+            message[3] = bytes[2];
+            message[4] = bytes[1];
+            message[5] = bytes[0];
+            List<byte> byteList = new List<byte>();
+            for (int index = 0; index < message.DataLength; ++index)
+              byteList.Add(message[index]);
+            オギオ((int) id, name, byteList.ToArray(), DateTime.Now, 1);
+            this.Log("消息:" + message.ToString());
+            カオオ.SendMessage(message);
+          }
+        }
+        if (オギォ == 2)
+        {
+          カガガ = 2;
+          // The Vector transmit queue is flushed first, so only this frame is pending. Mask 1UL
+          // selects the first channel.
+          カオク.XL_CanFlushTransmitQueue(オクカ, 1UL);
+          XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
+          if (カカォ)
+            eventCollection.xlEvent[0].tagData.can_Msg.id = id | 2147483648U;
+          else
+            eventCollection.xlEvent[0].tagData.can_Msg.id = id;
+          eventCollection.xlEvent[0].tagData.can_Msg.dlc = 6;
+          eventCollection.xlEvent[0].tagData.can_Msg.data[0] = (byte) 2;
+          eventCollection.xlEvent[0].tagData.can_Msg.data[1] = parameterIndex;
+          eventCollection.xlEvent[0].tagData.can_Msg.data[2] = bytes[3];
+          eventCollection.xlEvent[0].tagData.can_Msg.data[3] = bytes[2];
+          eventCollection.xlEvent[0].tagData.can_Msg.data[4] = bytes[1];
+          eventCollection.xlEvent[0].tagData.can_Msg.data[5] = bytes[0];
+          eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
+          XLDefine.XL_Status xlStatus = カオク.XL_CanTransmit(オクカ, 1UL, eventCollection);
+          this.Log("消息:" + xlStatus.ToString());
+        }
+        // This runs for both adapters, and also when neither adapter is active, after the send.
+        this.ガォ(4);
+        オギオ((int) id, name, カガオ, DateTime.Now, 0);
+        カガガ = 0;
+      }
+      catch (Exception ex)
+      {
+        // The original exception is wrapped, so its stack trace is lost and only its message is
+        // kept.
+        throw new Exception("CAN离线工作消息发送失败:" + ex.Message);
+      }
+    }
+
+    private void Log(string message)
+    {
+    }
+  }
+}

@@ -1,0 +1,574 @@
+using Ixxat.Vci4;
+using Ixxat.Vci4.Bal.Can;
+using System;
+using System.Text;
+using Ixxat.Vci4.Bal;
+using PelriRio;
+using vxlapi_NET;
+
+namespace PelriRio
+{
+    public partial class Communication
+    {
+        /// <param name="Station"> CAN의 station number </param>
+        /// <param name="Command"> 수행하고자 하는 읽기 항목들, 주로 데이터 값</param>
+        /// <returns> {Command}에 대한 실제 systen에 변수의 반환</returns>
+        public float ReadCommandDemo(uint Station, string Command)
+        {
+            // Each branch stores its value as object, so every field type goes through ToString
+            // and then float.Parse.
+            Object retValue = null;
+
+            // Command codes are matched case-sensitively and exactly; a code with extra spaces or
+            // other casing falls to the default branch.
+            switch (Command)
+            {
+                case "MSP4":
+                    // Scaled value, e.g. y=2, n=3, t=1, aa=2, ad=0.5 gives ((6 - 1) * 2) - 0.5 =
+                    // 9.5. It shares (y * n) - t with MSP2, so a change to that base term changes
+                    // both commands.
+                    retValue = (((y * n) - t) * aa) - ad;
+
+                    // The limit flags are compared as double, while the running max/min below use
+                    // float, so a value right at a limit can land differently in the two checks.
+                    ah = (Convert.ToDouble(retValue) > ab);      //측정 최대값 체크
+                    ai = (Convert.ToDouble(retValue) < ac);      //측정 최소값 체크
+
+                    // q only ever grows across calls, so it holds the highest MSP4 reading since q
+                    // was last set elsewhere.
+                    if (Convert.ToSingle(retValue) > q)         // Read시 측정값의 최대치를 해당 변수에 Setting
+                        q = Convert.ToSingle(retValue);
+
+                    // r only ever shrinks across calls; if r starts at zero, only readings below
+                    // zero replace it.
+                    if (r > Convert.ToSingle(retValue))          // Read시 측정값의 최소치를 해당 변수에 Setting
+                        r = Convert.ToSingle(retValue);
+
+                    // Runs after the flags and the max/min are updated, so it sees this reading's
+                    // state.
+                    this.カカ();
+                    break;
+
+                case "MSP2":
+                    // MSP2 is the MSP4 base term without the aa scale and ad offset; it does not
+                    // update q or r.
+                    retValue = (y * n) - t;
+
+                    // o and s are the MSP2 limits; StartCur and StartTime return these same
+                    // fields, so changing either changes both meanings.
+                    u = (Convert.ToDouble(retValue) > o);      //측정 최대값 체크
+                    v = (Convert.ToDouble(retValue) < s);      //측정 최소값 체크
+
+                    // Called after u and v are set, as in MSP4.
+                    this.カカ();
+                    break;
+
+                case "MSP3":
+                    // Returns y unscaled, unlike MSP2 and MSP4 which build on it.
+                    retValue = y;
+                    break;
+
+                case "ALL":
+                    retValue = al;
+                    break;
+                
+                case "Start":
+                    retValue = aj;
+                    break;
+
+                case "ResultIG3":
+                    retValue = ak;
+                    break;
+
+                case "NextFlag":
+                    retValue = ag;
+                    break;
+                
+                case "MainSP":
+                    retValue = z;
+                    break;
+
+                case "LowCurrent":
+                    retValue = af;
+                    break;
+
+                case "TestInterval":
+                    retValue = ae;
+                    break;
+
+                case "StartTime":
+                    retValue = s;
+                    break;
+
+                case "StartCur":
+                    retValue = o;
+                    break;
+
+                case "StartTimeOut":
+                    retValue = ac;
+                    break;
+
+                case "RampTime":
+                    retValue = ab;
+                    break;
+
+                case "RampCur":
+                    retValue = am;
+                    break;
+
+                case "RampTimeOut":
+                    retValue = an;
+                    break;
+
+                case "NextTimedout41":
+                    retValue = ao;
+                    break;
+
+                case "Protection_Type":
+                    retValue = ap;
+                    break;
+
+                case "Output_Type":
+                    retValue = this.ガク;
+                    break;
+
+                case "Safe_Current_Filter":
+                    retValue = this.キォ;
+                    break;
+
+                case "Test_Current_Filter":
+                    retValue = this.キオ;
+                    break;
+
+                case "Protection_Cycle":
+                    retValue = this.キカ;
+                    break;
+
+                case "PMS_IG2_Vol_Onset":
+                    retValue = this.キガ;
+                    break;
+
+                case "Regulation_Mode":
+                    // Fixed value; no field backs it, so it never reflects device state.
+                    retValue = 187;
+                    break;
+
+                case "PMS_IG2_Mode":
+                    // Fixed value, like Regulation_Mode.
+                    retValue = 266;
+                    break;
+
+                case "PMS_IG2_PID":
+                    retValue = this.キキ;
+                    break;
+
+                case "IG2_Offset":
+                    retValue = this.キギ;
+                    break;
+
+                case "Pro_Current":
+                    retValue = this.キク;
+                    break;
+
+                case "rOutPMS1":
+                    retValue = this.ギォ;
+                    break;
+
+                case "rOutPMS2":
+                    retValue = this.ギオ;
+                    break;
+
+                case "rOutPMS3":
+                    retValue = this.ギカ;
+                    break;
+
+                case "rOutPMS6":
+                    retValue = this.ギガ;
+                    break;
+
+                case "rOutPMS4":
+                    retValue = this.ギキ;
+                    break;
+
+                case "rTelFail":
+                    retValue = this.ギギ;
+                    break;
+
+                case "rTelEcuFail":
+                    retValue = this.ギク;
+                    break;
+
+                case "rTelHwFail":
+                    retValue = this.クォ;
+                    break;
+
+                case "rTelComp0":
+                    retValue = this.クオ;
+                    break;
+
+                case "rTelComp1":
+                    retValue = this.クカ;
+                    break;
+
+                case "rTelExtFlAct1":
+                    retValue = this.クガ;
+                    break;
+
+                case "rTelExtFlAct6":
+                    retValue = this.クキ;
+                    break;
+
+                case "rTelExtFlAct2":
+                    retValue = クギ;
+                    break;
+
+                case "rTelExtFlAct5":
+                    retValue = ォォォ;
+                    break;
+
+                case "rTelExtFlAct4":
+                    retValue = ォォオ;
+                    break;
+
+                case "rTelExtFlAct3":
+                    retValue = ォォガ;
+                    break;
+
+                case "rTelExtFlAct8":
+                    retValue = ォォキ;
+                    break;
+
+                case "rTelExtFlAct7":
+                    retValue = ォォギ;
+                    break;
+
+                case "rTestIMS":
+                    retValue = ォォク;
+                    break;
+
+                case "rTelBus2GND":
+                    retValue = ォオォ;
+                    break;
+                    
+                case "rCrCurrGndErr":
+                    retValue = ォオオ;
+                    break;
+
+                case "rCrCurrGndErr2":
+                    retValue = ォオカ;
+                    break;
+
+                case "rCrCurrHighErr":
+                    retValue = ォオガ;
+                    break;
+
+                case "rCrPwmHighErr":
+                    retValue = クク;
+                    break;
+
+                case "rCrCurrVout":
+                    retValue = ォオキ;
+                    break;
+
+                case "rCrCurrDevErr":
+                    retValue = ォカキ;
+                    break;
+
+                case "rCrAvrCurr":
+                    retValue = ォオク;
+                    break;
+
+                case "rCrLimitPwm":
+                    retValue = ォオギ;
+                    break;
+
+                case "rCrLimitCurr":
+                    retValue = ォォカ;
+                    break;
+
+                case "rCrFbDutyCnt":
+                    retValue = ォカォ;
+                    break;
+
+                case "rTlRxCrcErr":
+                    retValue = ォカオ;
+                    break;
+
+                case "rTlRxMissErr":
+                    retValue = ォカカ;
+                    break;
+
+                case "rTxHostB1_7":
+                    retValue = ォカガ;
+                    break;
+
+                case "rTxHostB2_6":
+                    retValue = ォカク;
+                    break;
+
+                case "rTlRxHostErr":
+                    retValue = ォガォ;
+                    break;
+
+                case "rTlTxMissErr":
+                    retValue = ォガカ;
+                    break;
+
+                case "rTlRxMiss5":
+                    retValue = ォガガ;
+                    break;
+
+                case "rMonPwSwT":
+                    retValue = ォガキ;
+                    break;
+
+                case "rMonPmSwT":
+                    retValue = ォガギ;
+                    break;
+
+                case "rMonPmVolt1":
+                    retValue = ォガク;
+                    break;
+
+                case "rMonPmSwT3":
+                    retValue = ォキォ;
+                    break;
+
+                case "rMonIdd":
+                    retValue = ォキオ;
+                    break;
+
+                case "rMonChipT1":
+                    retValue = ォキカ;
+                    break;
+
+                case "rMonSvs01V3":
+                    retValue = ォカギ;
+                    break;
+
+                case "rMonSvs11V8":
+                    retValue = ォキガ;
+                    break;
+
+                case "rMonSvs02V3":
+                    retValue = ォギガ;
+                    break;
+
+                case "rMonSvs12V8":
+                    retValue = ォキギ;
+                    break;
+
+                case "rMonSvs03V3":
+                    retValue = ォキキ;
+                    break;
+
+                case "rMonSvs13V8":
+                    retValue = ォガオ;
+                    break;
+
+                case "rMonChipT4":
+                    retValue = ォキク;
+                    break;
+
+                case "rMonVbat1":
+                    retValue = ォギォ;
+                    break;
+
+                case "rMonExc1":
+                    retValue = ォギオ;
+                    break;
+
+                case "rMonChipT3":
+                    retValue = ォギカ;
+                    break;
+
+                case "rActControl":
+                    retValue = ォギギ;
+                    break;
+
+                case "rActFault":
+                    retValue = ォギク;
+                    break;
+
+                case "rActSafetyFault":
+                    retValue = ォクオ;
+                    break;
+
+                case "rMonPwT":
+                    retValue = ォクカ;
+                    break;
+
+                case "rMonPmT":
+                    retValue = ォクガ;
+                    break;
+
+                case "rMonPmVolt2":
+                    retValue = ォクキ;
+                    break;
+                
+                case "rMonPmSwT2":
+                    retValue = ォクギ;
+                    break;
+
+                case "rMonIdd2":
+                    retValue = ォクク;
+                    break;
+
+                case "rMonIdd3":
+                    retValue = オォォ;
+                    break;
+
+                case "rMonIdd4":
+                    retValue = オォオ;
+                    break;
+
+                case "rMonIdd5":
+                    retValue = ォギキ;
+                    break;
+
+                case "rMonChipT2":
+                    retValue = オォカ;
+                    break;
+
+                case "rMonVbat2":
+                    retValue = オオカ;
+                    break;
+
+                case "rMonExc2":
+                    retValue = オォキ;
+                    break;
+
+                case "rMonPmVolt3":
+                    retValue = オォガ;
+                    break;
+
+                case "rMonPmVolt4":
+                    retValue = ォクォ;
+                    break;
+
+                case "rMonPmVolt5":
+                    retValue = オォギ;
+                    break;
+
+                case "rMonPmSwT4":
+                    retValue = オォク;
+                    break;
+
+                case "rPT1State":
+                    retValue = オオォ;
+                    break;
+
+                case "rPT1FaultCause":
+                    retValue = オオオ;
+                    break;
+
+                case "rPT1OutVol":
+                    retValue = オオキ;
+                    break;
+
+                case "rPT1OutCurr":
+                    retValue = オオギ;
+                    break;
+
+                case "rPT2OutVol":
+                    retValue = オカォ;
+                    break;
+
+                case "rPT2OutCurr":
+                    retValue = オカオ;
+                    break;
+
+                case "rPT3State":
+                    retValue = オカカ;
+                    break;
+
+                case "rPT3FaultCause":
+                    retValue = オカガ;
+                    break;
+
+                case "rPT3OutVol":
+                    retValue = オカキ;
+                    break;
+
+                case "rPT3OutCurr":
+                    retValue = オカギ;
+                    break;
+
+                case "rPT6State":
+                    retValue = オカク;
+                    break;
+
+                case "rPT6FaultCause":
+                    retValue = オガォ;
+                    break;
+
+                case "rPT6OutVol":
+                    retValue = オオガ;
+                    break;
+
+                case "rPT6OutCurr":
+                    retValue = オガオ;
+                    break;
+                                
+                case "rTelPmFail":
+                    retValue = オキオ;
+                    break;
+
+                case "rPM63NDO4":
+                    retValue = オガガ;
+                    break;
+
+                case "rPM64NDO4":
+                    retValue = オガカ;
+                    break;
+
+                case "rPM1SwT2":
+                    retValue = オオク;
+                    break;
+
+                case "rPM1PostTest":
+                    retValue = オガキ;
+                    break;
+
+                case "rPM1PostRsp1":
+                    retValue = オガギ;
+                    break;
+
+                case "rPM1PostRsp2":
+                    retValue = オガク;
+                    break;
+
+                case "rPM2SwT2":
+                    retValue = オキォ;
+                    break;
+
+                case "rPM2PostTest":
+                    // The only command that calls out for its value; p keeps the last result after
+                    // the call.
+                    p = this.カキ();
+                    retValue = p;
+                    break;
+
+                default:
+                    retValue = "Err";
+                    break;
+            }
+
+            // Every branch goes through text here, so a field whose ToString is not a plain number
+            // for the current culture will not parse. Bool fields give "True" or "False", which
+            // float.Parse does not accept.
+            float result = float.Parse(retValue.ToString());
+
+            // The log calls run only after the parse succeeds, so a read that fails to parse logs
+            // neither the request nor the reply.
+            オギオ.Invoke(1, Command, Encoding.ASCII.GetBytes(Command + global::キク.カォキ(29153)), DateTime.Now, 1);
+            // The reply entry logs the text form of the raw value, not the parsed float, so the
+            // log can differ from the return value in rounding or format.
+            オギオ.Invoke(0, Command, Encoding.ASCII.GetBytes(retValue?.ToString() + global::キク.カォキ(29163)), DateTime.Now, 0);
+
+            // The returned float is the only numeric result; the limit flags, max and min stay in
+            // fields for other members to read.
+            return result;
+        }
+    }
+}

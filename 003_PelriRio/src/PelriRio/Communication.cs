@@ -1,0 +1,410 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Ixxat.Vci4.Bal.Can;
+using Ixxat.Vci4;
+using vxlapi_NET;
+
+namespace PelriRio//140
+{
+    public partial class Communication
+    {
+        /// <summary>
+        /// Reports whether the channel configured for application オギキ and hardware type
+        /// selectHWType is CAN-capable; driverMask and channelIndex are written even when the
+        /// result is false, so callers must not assume they are valid on a false return.
+        /// </summary>
+        static bool IsDetectedCAN(UInt32 selectHWType, ref UInt64 driverMask, ref int channelIndex)
+        {
+            // A failed lookup is only logged; execution continues and the mask and index below are
+            // derived from whatever オギク, オクォ and オクオ hold.
+            var st = カオク.XL_GetApplConfig(オギキ, selectHWType, ref オギク, ref オクォ, ref オクオ, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
+            if (st != XLDefine.XL_Status.XL_SUCCESS)
+                Console.WriteLine(オギキ + " = " + st.ToString());
+            driverMask = カオク.XL_GetChannelMask(オギク, (int)オクォ, (int)オクオ);
+            channelIndex = カオク.XL_GetChannelIndex(オギク, (int)オクォ, (int)オクオ);
+            // The index is checked against the driver's channel count before indexing the channel
+            // array, so a negative or out-of-range index yields false instead of an exception.
+            if ((channelIndex < オギギ.channelCount) && (channelIndex >= 0))
+            {
+                // All bits of XL_BUS_ACTIVE_CAP_CAN must be set, not just any one of them.
+                return (オギギ.channel[channelIndex].channelBusCapabilities & XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN) == XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+
+        /// <summary>
+        /// CAN thread Logic
+        /// </summary>
+        public void RXThread_VECTOR()
+        {
+            byte[] RxDATA;
+            Int32 CH;
+            try
+            {
+                XLClass.xl_event xlEvent = new XLClass.xl_event();
+
+                XLDefine.XL_Status xlStatus = XLDefine.XL_Status.XL_SUCCESS;
+
+                while (true)
+                {
+                    // The one-second timeout lets the loop wake periodically; a timeout simply
+                    // waits again without reading the queue.
+                    bool wait = カォカ.WaitOne(1000);
+
+                    if (!wait)
+                        continue;
+
+                    // After a signal the queue is drained until the driver reports it empty, so
+                    // frames that arrived together are all processed before waiting again.
+                    do
+                    {
+
+                        xlStatus = カオク.XL_Receive(オクカ, ref xlEvent);
+                        if ((xlStatus == XLDefine.XL_Status.XL_SUCCESS) && (xlEvent.tag == XLDefine.XL_EventTags.XL_RECEIVE_MSG))
+                        {
+                            this.オク("CAN Rx Msg : " + カオク.XL_GetEventString(xlEvent));
+                            RxDATA = xlEvent.tagData.can_Msg.data;
+                            // The step is read once into CH so that a step changed by one branch
+                            // is not re-evaluated by a later branch for the same frame.
+                            CH = カガガ;
+
+                            if (CH == 2)
+                            {
+                                this.オク("LDS TX Step : " + xlEvent.tagData.can_Msg.ToString());
+                                // The expected reply id is the configured id plus one; when カカォ is
+                                // set, bit 31 is set first (for example 0x18DA0000 becomes
+                                // 0x98DA0000, so the reply is 0x98DA0001). Byte 0x15 moves to one
+                                // step and 0x06 to another.
+                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
+                                    カガガ = 5;
+                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
+                                    カガガ = 4;
+                            }
+                            else if (CH == 6)
+                            {
+                                this.オク("LDS DATA Step : " + xlEvent.tagData.can_Msg.ToString());
+                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
+                                    カガガ = 9;
+
+                                // Besides 0x06, byte 1 must equal カカク before the payload is
+                                // accepted.
+                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == カカク))
+                                {
+                                    // Bytes 2 to 5 are stored in reverse order, so data 11 22 33
+                                    // 44 in bytes 2..5 becomes 44 33 22 11.
+                                    カガォ = new byte[] { RxDATA[5], RxDATA[4], RxDATA[3], RxDATA[2] };
+                                    // This keeps a reference to the driver's data array, not a
+                                    // copy.
+                                    カガオ = RxDATA;
+                                    カガガ = 8;
+                                }
+                            }
+                            else if (CH == 10)
+                            {
+                                this.オク("LDS RX Step : " + xlEvent.tagData.can_Msg.ToString());
+                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
+                                    カガガ = 13;
+                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
+                                    カガガ = 12;
+                            }
+                        }
+
+                    } while (xlStatus != XLDefine.XL_Status.XL_ERR_QUEUE_IS_EMPTY);
+
+                }
+
+            }
+            catch (Exception e)
+            {
+            }
+        } //CAN Thread
+
+
+
+
+
+        internal bool IS_RUNNING()
+        {
+            return m;
+        }
+
+        internal void StartCAN(bool IS_RUN)
+        {
+            m = IS_RUN;
+
+            if (IS_RUN)
+            {
+                // Run state is set before the timers start or stop, so IS_RUNNING reflects the
+                // request immediately.
+                k = 1f;
+                // Seeding from the tick count gives a different sequence on each start.
+                l = new Random((int)DateTime.Now.Ticks);
+                x.カォ(50);
+                x.ォガ();
+                x.ォォ(new EventHandler(this.ギ));
+
+                オキカ = new キ();
+                オキガ = new キ();
+                オキキ = new キ();
+                オキギ = new キ();
+
+                オキカ.ォォ(new EventHandler(this.FSK_A_Timer_Tick));
+                オキカ.ォガ();
+                オキガ.ォォ(new EventHandler(this.FSK_B_Timer_Tick));
+                オキガ.ォガ();
+                オキキ.ォォ(new EventHandler(this.FSK_C_Timer_Tick));
+                オキキ.ォガ();
+                オキギ.ォォ(new EventHandler(this.オカ));
+                オキギ.ォガ();
+            }
+            else
+            {
+                x.ォキ();
+                オキカ.ォキ();
+                オキガ.ォキ();
+                オキキ.ォキ();
+                オキギ.ォキ();
+            }
+
+        }
+
+
+
+
+        private void Message_TX_0x98EF8300()
+        {
+            var timespan = DateTime.Now;
+            // The seed is seconds times minutes, so calls within the same second reuse a seed, and
+            // any time with zero seconds or zero minutes gives seed 0.
+            var rd = new Random(timespan.Second * timespan.Minute);
+            // Next(200, 1000) returns 200..999, so p lies in 20.0..99.9 in steps of 0.1.
+            p = Convert.ToSingle(rd.Next(200, 1000) / 10.0f);
+        }
+
+        private void FSK_A_Timer_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                // Each channel sends only while its enable value is exactly 1.
+                if (クク != 1)
+                    return;
+
+                this.オク("FSK A Timer Tick");
+                // The id is built as low word plus high word times 65536; for example 0x8300 and
+                // 0x98EF give 0x98EF8300.
+                int canId = Convert.ToInt32(ォォォ) + Convert.ToInt32(ォォオ) * 65536;
+                byte[] value = null;
+                // Only the listed signal codes produce a value; for any other code value stays
+                // null, and the exception from value.Length below is swallowed, so nothing is sent
+                // on that tick.
+                switch (ォオキ)
+                {
+                    case 5:
+                    case 10:
+                    case 15:
+                    case 23:
+                        // Codes 5, 10, 15 and 23 share one scaled and offset form of the y*n-t
+                        // value; code 13 sends it unscaled.
+                        value = this.オガ((y * n - t) * aa - ad, ォオギ, ォオク);
+                        break;
+                    case 11:
+                        value = this.オガ(p, ォオギ, ォオク);
+                        break;
+                    case 13:
+                        value = this.オガ(y * n - t, ォオギ, ォオク);
+                        break;
+                    case 14:
+                        value = this.オガ(w, ォオギ, ォオク);
+                        break;
+                    case 24:
+                        value = this.オガ(q, ォオギ, ォオク);
+                        break;
+                    case 25:
+                        value = this.オガ(r, ォオギ, ォオク);
+                        break;
+                }
+
+                // The configured start byte is one-based; 0 or less leaves the default frame bytes
+                // untouched.
+                int pos = ォカォ - 1;
+                byte[] frame = new byte[] { ォォガ, ォォキ, ォォギ, ォォク, ォオォ, ォオオ, ォオカ, ォオガ };
+                // Each byte past index 7 is dropped, so a 4-byte value starting at position 7
+                // writes only two bytes; only a start position above 8 makes the first write fail.
+                if (pos >= 0)
+                {
+                    switch (value.Length)
+                    {
+                        case 1:
+                            frame[pos] = value[0];
+                            break;
+                        case 2:
+                            frame[pos] = value[0];
+                            if (pos + 1 < 8)
+                                frame[pos + 1] = value[1];
+                            break;
+                        case 4:
+                            frame[pos] = value[0];
+                            if (pos + 1 < 8)
+                                frame[pos + 1] = value[1];
+                            if (pos + 2 < 8)
+                                frame[pos + 2] = value[2];
+                            if (pos + 3 < 8)
+                                frame[pos + 3] = value[3];
+                            break;
+                    }
+                }
+
+                // Only the first ォォカ bytes are passed on, so the configured length trims the
+                // 8-byte frame; a length above 8 still yields 8.
+                カカキ.Invoke(canId, frame.Take((int)ォォカ).ToArray());
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void FSK_B_Timer_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                // B follows the same rules as A, using its own enable, id, signal, position,
+                // default bytes and length.
+                if (ォカギ != 1)
+                    return;
+
+                this.オク("FSK B Timer Tick");
+                int canId = Convert.ToInt32(ォカク) + Convert.ToInt32(ォガォ) * 65536;
+                byte[] value = null;
+                switch (ォキガ)
+                {
+                    case 5:
+                    case 10:
+                    case 15:
+                    case 23:
+                        value = this.オガ((y * n - t) * aa - ad, ォキキ, ォキギ);
+                        break;
+                    case 11:
+                        value = this.オガ(p, ォキキ, ォキギ);
+                        break;
+                    case 13:
+                        value = this.オガ(y * n - t, ォキキ, ォキギ);
+                        break;
+                    case 14:
+                        value = this.オガ(w, ォキキ, ォキギ);
+                        break;
+                    case 24:
+                        value = this.オガ(q, ォキキ, ォキギ);
+                        break;
+                    case 25:
+                        value = this.オガ(r, ォキキ, ォキギ);
+                        break;
+                }
+
+                int pos = ォキク - 1;
+                byte[] frame = new byte[] { ォガカ, ォガガ, ォガキ, ォガギ, ォガク, ォキォ, ォキオ, ォキカ };
+                if (pos >= 0)
+                {
+                    switch (value.Length)
+                    {
+                        case 1:
+                            frame[pos] = value[0];
+                            break;
+                        case 2:
+                            frame[pos] = value[0];
+                            if (pos + 1 < 8)
+                                frame[pos + 1] = value[1];
+                            break;
+                        case 4:
+                            frame[pos] = value[0];
+                            if (pos + 1 < 8)
+                                frame[pos + 1] = value[1];
+                            if (pos + 2 < 8)
+                                frame[pos + 2] = value[2];
+                            if (pos + 3 < 8)
+                                frame[pos + 3] = value[3];
+                            break;
+                    }
+                }
+
+                カカキ.Invoke(canId, frame.Take((int)ォガオ).ToArray());
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void FSK_C_Timer_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                // C follows the same rules as A, using its own set of configuration fields.
+                if (ォギキ != 1)
+                    return;
+
+                this.オク("FSK C Timer Tick");
+                int canId = Convert.ToInt32(ォギギ) + Convert.ToInt32(ォギク) * 65536;
+                byte[] value = null;
+                switch (オォカ)
+                {
+                    case 5:
+                    case 10:
+                    case 15:
+                    case 23:
+                        value = this.オガ((y * n - t) * aa - ad, オォガ, オォキ);
+                        break;
+                    case 11:
+                        value = this.オガ(p, オォガ, オォキ);
+                        break;
+                    case 13:
+                        value = this.オガ(y * n - t, オォガ, オォキ);
+                        break;
+                    case 14:
+                        value = this.オガ(w, オォガ, オォキ);
+                        break;
+                    case 24:
+                        value = this.オガ(q, オォガ, オォキ);
+                        break;
+                    case 25:
+                        value = this.オガ(r, オォガ, オォキ);
+                        break;
+                }
+
+                int pos = オォギ - 1;
+                byte[] frame = new byte[] { ォクオ, ォクカ, ォクガ, ォクキ, ォクギ, ォクク, オォォ, オォオ };
+                if (pos >= 0)
+                {
+                    switch (value.Length)
+                    {
+                        case 1:
+                            frame[pos] = value[0];
+                            break;
+                        case 2:
+                            frame[pos] = value[0];
+                            if (pos + 1 < 8)
+                                frame[pos + 1] = value[1];
+                            break;
+                        case 4:
+                            frame[pos] = value[0];
+                            if (pos + 1 < 8)
+                                frame[pos + 1] = value[1];
+                            if (pos + 2 < 8)
+                                frame[pos + 2] = value[2];
+                            if (pos + 3 < 8)
+                                frame[pos + 3] = value[3];
+                            break;
+                    }
+                }
+
+                カカキ.Invoke(canId, frame.Take((int)ォクォ).ToArray());
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}
