@@ -19,6 +19,15 @@ namespace Galvevik
       AppDomain.CurrentDomain.UnhandledException += OnException;
     }
 
+    /// <summary>
+    /// Hands over from the splash to the main window once the application has started.
+    /// </summary>
+    private void OnStartup(object sender, StartupEventArgs e)
+    {
+      new Window1().Show();
+      startupWindow.Close();
+    }
+
     private static void OnException(object sender, UnhandledExceptionEventArgs e)
     {
       var exception = (Exception)e.ExceptionObject;

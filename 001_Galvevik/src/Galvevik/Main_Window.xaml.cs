@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
-using Lib_MantraCan;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
@@ -17,12 +16,8 @@ using Arction.Wpf.Charting.Views.ViewXY;
 using Arction.Wpf.Charting;
 using System.Windows.Controls.Primitives;
 using Galvevik.Helpers;
-using Mantra.TplCore;
 using Galvevik.Controls;
-using Obtador.Drivers.ASCII;
-using Mantra.Models;
 using MahApps.Metro.Controls.Dialogs;
-using Mantra.AppSettings;
 
 namespace Galvevik
 {
@@ -36,7 +31,7 @@ namespace Galvevik
         /// Loads a saved measurement log into the chart and stops live updates while it is shown.
         /// Choosing no file leaves everything as it was.
         /// </summary>
-        private async void OnLoadLog(object sender, RoutedEventArgs e)
+        internal async void OnLoadLog(object sender, RoutedEventArgs e)
         {
             var path = string.Empty;
 
@@ -207,15 +202,15 @@ namespace Galvevik
 
                         // Values are written with current-culture ToString, so reading them back
                         // must use the same culture.
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.WindowHeightKey, this.Height.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficHeightKey, mainStatusBar.TrafficHeight.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.WindowWidthKey, this.Width.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficLeftKey, this.Left.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficTopKey, this.Top.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficPositionYKey, mainStatusBar.TrafficPositionY.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficPositionXKey, mainStatusBar.TrafficPositionX.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.WindowHeightKey, this.Height.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficHeightKey, mainStatusBar.TrafficHeight.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.WindowWidthKey, this.Width.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficLeftKey, this.Left.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficTopKey, this.Top.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficPositionYKey, mainStatusBar.TrafficPositionY.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficPositionXKey, mainStatusBar.TrafficPositionX.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), Constants.TrafficSection);
+                        MiscModule.CreateXMLFile(MiscModule.ScratchText4, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, Constants.TrafficSection);
 
                         if (mainStatusBar.IO_Min())
                         {
@@ -270,7 +265,7 @@ namespace Galvevik
             // An exception from Connected is treated as the menu being unavailable.
             try
             {
-                isAvailable = await Connected(e.name);
+                isAvailable = await ChangeLanguagePage(e.name);
             }
             catch (Exception)
             {

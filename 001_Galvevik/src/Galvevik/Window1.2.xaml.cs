@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
 using Compression;
-using DSC_Toolkit.DataTypes;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Galvevik.Helpers;
@@ -34,7 +33,7 @@ namespace Galvevik
 
             // Reads the folder saved by the previous export under the same name, key and section
             // used by the store after the dialog closes.
-            saveDialog.InitialDirectory = Settings.GetLocation(Name, @"LastFilePath", MiscModule.ScratchText5 + defaultFile, ResourceLoader.LookupString(9330));
+            saveDialog.InitialDirectory = MiscModule.ReadXMLFile(Name, @"LastFilePath", MiscModule.ScratchText5 + defaultFile, ResourceLoader.LookupString(9330));
             saveDialog.FileName = defaultFile;
             saveDialog.Filter = Strings.Window1CSVFiles;
             saveDialog.FilterIndex = 1;
@@ -44,7 +43,7 @@ namespace Galvevik
             // On cancel nothing is written and the method goes straight to resuming polling.
             if (saveDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                ShowBusyOverlay();
+                ShowOverlay();
 
                 // Passing false gives the dialog no cancel button, so an export cannot be
                 // interrupted once started.
@@ -66,7 +65,7 @@ namespace Galvevik
                     {
                         // The folder must be stored before Name is replaced by the chosen path,
                         // because this store uses the original settings name.
-                        Settings.StoreLocationProp(Name, @"LastFilePath", Path.GetDirectoryName(saveDialog.FileName), ResourceLoader.LookupString(9330));
+                        MiscModule.CreateXMLFile(Name, @"LastFilePath", Path.GetDirectoryName(saveDialog.FileName), ResourceLoader.LookupString(9330));
                         Name = saveDialog.FileName;
                     }
                     catch (Exception)
@@ -99,18 +98,18 @@ namespace Galvevik
                 }
 
                 string infoSection = ResourceLoader.LookupString(8446);
-                Settings.StoreLocationProp(Name, ResourceLoader.LookupString(8406), port, infoSection);
-                Settings.StoreLocationProp(Name, ResourceLoader.LookupString(8328), string.Format(ResourceLoader.LookupString(8355), version.Major, version.Minor), infoSection);
+                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8406), port, infoSection);
+                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8328), string.Format(ResourceLoader.LookupString(8355), version.Major, version.Minor), infoSection);
                 // A fixed pattern with invariant culture puts the day first with dashes, whatever
                 // the machine's regional settings.
-                Settings.StoreLocationProp(Name, ResourceLoader.LookupString(8367), DateTime.Now.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture), infoSection);
+                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8367), DateTime.Now.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture), infoSection);
 
                 await StepProgress(progressDialog, EmbeddedTables.GetDouble(14));
 
                 int progressDivisor = 1;
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(126) / progressDivisor);
 
-                Settings.StoreLocationProp(Name, ResourceLoader.LookupString(8268), appProt.VERS.ToString(""), ResourceLoader.LookupString(8280));
+                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8268), appProt.VERS.ToString(""), ResourceLoader.LookupString(8280));
                 // In each call the first id is the section and the rest are keys; sections 8280
                 // and 8253 are each filled across two calls.
                 StoreParameters(Name, dateFormat, 8280, 8297);
@@ -131,7 +130,7 @@ namespace Galvevik
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(19) / progressDivisor);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(125) / progressDivisor);
 
-                HideBusyOverlay();
+                HideOverlay();
                 await progressDialog.CloseAsync();
 
                 ShowNotification(Strings.DataHasBeenExporterdTo + Path.GetFileName(Name) + Strings.fileWasSuccessfullyCreated, NotificationType.Success, 5);
@@ -153,7 +152,7 @@ namespace Galvevik
                 string key = ResourceLoader.LookupString(keyId);
                 // Invariant culture keeps the decimal separator a dot regardless of the machine's
                 // locale.
-                Settings.StoreLocationProp(fileName, key, ReadParameter(key, false).ToString(format, CultureInfo.InvariantCulture), section);
+                MiscModule.CreateXMLFile(fileName, key, deviceModel.ReadValue(key, false).ToString(format, CultureInfo.InvariantCulture), section);
             }
         }
 
@@ -173,13 +172,13 @@ namespace Galvevik
         /// </summary>
         private async Task ShowMessage()
         {
-            ShowBusyOverlay();
+            ShowOverlay();
 
             // Affirmative shows a single button; the overlay stays until the user dismisses the
             // dialog.
             await this.ShowMessageAsync(ResourceLoader.LookupString(9539), ResourceLoader.LookupString(9730), MessageDialogStyle.Affirmative, null);
 
-            HideBusyOverlay();
+            HideOverlay();
         }
     }
 }

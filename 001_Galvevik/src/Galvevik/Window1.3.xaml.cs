@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Lib_MantraCan;
 using System.Timers;
 using System.Windows.Threading;
 using System.Security.Principal;
@@ -11,12 +10,8 @@ using Arction.Wpf.Charting.Views.ViewXY;
 using Arction.Wpf.Charting;
 using System.Windows.Controls.Primitives;
 using Galvevik.Helpers;
-using Mantra.TplCore;
 using Galvevik.Controls;
-using Obtador.Drivers.ASCII;
-using Mantra.Models;
 using MahApps.Metro.Controls.Dialogs;
-using Mantra.AppSettings;
 
 namespace Galvevik
 {

@@ -20,7 +20,7 @@ namespace Galvevik
         /// UpdateSetting call happens on the UI thread. An exception thrown here is raised on the
         /// dispatcher, not returned to the caller.
         /// </summary>
-        private async void menuItem_Click_1_Import_Data(object sender, RoutedEventArgs e)
+        internal async void menuItem_Click_1_Import_Data(object sender, RoutedEventArgs e)
         {
             // Report updates are switched off first, before the file dialog, so this also holds
             // when the user cancels or the file is rejected.
@@ -42,7 +42,7 @@ namespace Galvevik
             openFileDialog.RestoreDirectory = true;
 
             // Cancelling the dialog goes straight to CanClose with no settings touched.
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // Holds the full path of the chosen file, which every read below passes in.
                 string title = openFileDialog.FileName;
@@ -101,16 +101,16 @@ namespace Galvevik
                     // Asked only in factory mode and never in the GCN(11657) mode.
                     if (IsFactory && message != GCN(11657))
                     {
-                        LockGui();
+                        ShowOverlay();
                         result = await window.ShowMessageAsync(GCN(11411), GCN(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
                         // The affirmative answer sets isCancelled to true, which enables the four
                         // mapped reads further down. Any other result, including a dismissed
                         // dialog, leaves it false.
                         isCancelled = result == MessageDialogResult.Affirmative;
-                        UnlockGui();
+                        HideOverlay();
                     }
 
-                    LockGui();
+                    ShowOverlay();
                     // The GCN(11657) mode has no calibration prompt, and its import path further
                     // down does not consult importCalibration.
                     if (message != GCN(11657))
@@ -119,10 +119,10 @@ namespace Galvevik
                         // Only the affirmative button keeps calibration import on. The negative
                         // answer skips the calibration block but not the settings read after it.
                         importCalibration = result == MessageDialogResult.Affirmative;
-                        UnlockGui();
+                        HideOverlay();
                     }
 
-                    LockGui();
+                    ShowOverlay();
                     // Passing false makes the progress dialog non-cancellable, so once it opens
                     // the import runs to the end.
                     ProgressDialogController progress = await this.ShowProgressAsync(GCN(12286), GCN(12184), false, null);
@@ -1036,13 +1036,13 @@ namespace Galvevik
                     // The dialog is closed before the GUI is unlocked and the success notice is
                     // shown. The notice appears even if no key in the file was accepted.
                     await progress.CloseAsync();
-                    UnlockGui();
+                    HideOverlay();
                     ShowNotification(GCN(14725), NotificationType.Success, 5);
                 }
                 else
                 {
                     // Rejected files end here, before any prompt or setting change.
-                    LockGui();
+                    ShowOverlay();
                     MetroDialogSettings mismatchSettings = new MetroDialogSettings()
                     {
                         AffirmativeButtonText = GCN(11589)
@@ -1051,7 +1051,7 @@ namespace Galvevik
                     // Path.GetFileName strips the folder, so the message shows only the file name
                     // between the two texts.
                     await window.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(title) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
-                    UnlockGui();
+                    HideOverlay();
                     // Returning here skips CanClose. CanClose runs only after a completed import
                     // or a cancelled file dialog.
                     return;

@@ -19,7 +19,7 @@ namespace Galvevik
         /// async void: callers cannot await this, and exceptions thrown after an await surface on
         /// the dispatcher.
         /// </summary>
-        private async void StartLogging ( )
+        internal async void StartLogging ( )
         {
             if (( string.IsNullOrEmpty ( deviceModel.LOGFILENAME )))
             {
@@ -53,7 +53,7 @@ namespace Galvevik
                 // + binds tighter than <<, so the sum is shifted and doubled. For example, (5 + 3)
                 // << 1 gives 16, not 5 + 6. uint arithmetic wraps on overflow unless checked.
                 uint canId = deviceModel.globalCanID + ( uint ) EmbeddedTables.GetInt ( 206 ) << 1 ;
-                 deviceModel.SendCanRequest( canId, true) ;
+                 deviceModel.SetCanTraf( canId, true) ;
             }
             deviceModel.STATUS_LEFT = ResourceLoader.LookupString ( 14590 ) ;
 

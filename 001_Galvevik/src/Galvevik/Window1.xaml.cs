@@ -25,7 +25,7 @@ namespace Galvevik
         /// and menu state. This runs as an async void handler for a double click on the window, so
         /// an exception here is not returned to any caller.
         /// </summary>
-        private async void MetroWindow_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        internal async void MetroWindow_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             // Done before the part-number reads below, with the same false flag they use.
             this.UdsReadAllDID(false);
@@ -59,7 +59,7 @@ namespace Galvevik
             // Cancelling skips the whole export, and only the welcome screen is shown afterwards.
             if (dlgSave.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                this.ShowProgressPanel();
+                this.ShowOverlay();
 
                 var progressController = await DialogManager.ShowProgressAsync(this, "Loading", "Please wait while the application communicates with the device.");
 
@@ -524,7 +524,7 @@ namespace Galvevik
 
                 // The panel is hidden before the dialog closes, and the notification shows only
                 // after both.
-                this.HideProgressPanel();
+                this.HideOverlay();
                 await progressController.CloseAsync();
 
                 // Only the file name is shown, not the directory.

@@ -326,6 +326,30 @@ namespace Galvevik.Controls
             }
         }
 
+        /// <summary>
+        /// True when the named dependency property of this box has a value of its own, set in
+        /// XAML or code, rather than its default.
+        /// </summary>
+        private bool IsDependencyPropertySet(string name)
+        {
+            var descriptor = System.ComponentModel.DependencyPropertyDescriptor.FromName(name, typeof(MaTextBox), typeof(MaTextBox));
+            return ReadLocalValue(descriptor.DependencyProperty) != DependencyProperty.UnsetValue;
+        }
+
+        /// <summary>
+        /// Writes text to the property at path (dot-separated) of the view model's SelectedObject,
+        /// converted to the property's type.
+        /// </summary>
+        private void SetProperty(string path, string text)
+        {
+            object target = ((MainViewModel)Application.Current.MainWindow.DataContext).SelectedObject;
+            string[] names = path.Split('.');
+            for (int i = 0; i < names.Length - 1; i++)
+                target = target.GetType().GetProperty(names[i]).GetValue(target);
+            var property = target.GetType().GetProperty(names[names.Length - 1]);
+            property.SetValue(target, Convert.ChangeType(text, property.PropertyType, CultureInfo.CurrentCulture));
+        }
+
         #endregion
         #region Properties
 
@@ -399,6 +423,23 @@ namespace Galvevik.Controls
         }
 
         #endregion
+        /// <summary>
+        /// A property of the selected object as a property grid row shows it; the row is the
+        /// DataContext of its text box.
+        /// </summary>
+        public class ObjectProperty
+        {
+            /// <summary>
+            /// Dot-separated path of the property below the selected object, e.g. "Limits.Max".
+            /// </summary>
+            public string Path { get; set; }
+
+            public string GetMethodPath()
+            {
+                return Path;
+            }
+        }
+
         #region public enum InputDataTypes
 
         public enum InputDataTypes

@@ -84,6 +84,8 @@ namespace Galvevik.Controls
             Margin = new Thickness(5);
             // FindResource throws when the AccentColor resource is missing.
             flashBrush.Color = (Color)FindResource("AccentColor");
+            // The fades animate the Background's colour, so the tile starts with a brush of its own.
+            Background = new SolidColorBrush(((SolidColorBrush)FindResource("THEME_MENUBACK")).Color);
             Title = "Title";
             RegisterName("flash" + name, flashBrush);
             VerticalAlignment = VerticalAlignment.Center;
@@ -103,7 +105,7 @@ namespace Galvevik.Controls
             if (Mouse.LeftButton == MouseButtonState.Pressed) return;
 
             //If I am clicked
-            if (title == ((MainViewModel)Application.Current.MainWindow.DataContext).CurrentMenu)
+            if (Name == ((MainViewModel)Application.Current.MainWindow.DataContext).CurrentMenu)
                 FadeOutTile((SolidColorBrush)Application.Current.Resources["AccentColorBrush"]);
             else
                 FadeOutTile((SolidColorBrush)Application.Current.Resources["THEME_MENUBACK"]);
@@ -136,7 +138,7 @@ namespace Galvevik.Controls
             if (Mouse.LeftButton == MouseButtonState.Pressed) return;
 
             //If I am clicked
-            if (title == ((MainViewModel)Application.Current.MainWindow.DataContext).CurrentMenu)
+            if (Name == ((MainViewModel)Application.Current.MainWindow.DataContext).CurrentMenu)
                 FadeInTile((SolidColorBrush)Application.Current.Resources["AccentColorBrush"]);
             else
                 FadeInTile((SolidColorBrush)Application.Current.Resources["HighlightBrush"]);

@@ -1,17 +1,12 @@
 using Arction.Wpf.Charting;
 using Arction.Wpf.Charting.Axes;
 using Arction.Wpf.Charting.Views.ViewXY;
-using Lib_GalvevikCan;
-using Galvevik.Core.Templates;
 using Galvevik.Helpers;
-using Galvevik.Helpers.ChartModule;
-using Galvevik.Helpers.ileaProtocol;
-using Galvevik.Helpers.MiscModule;
-using Galvevik.Helpers.Modbus;
-using Galvevik.PluginInterface;
+using static Galvevik.Helpers.MiscModule;
+using PluginInterface;
 using Galvevik.Views;
 using Obtador.Helpers;
-using Obtador.Helpers.Products;
+using static Obtador.Helpers.Products;
 using Notifications.Wpf;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -101,12 +96,12 @@ namespace Galvevik.ViewModels
         public bool ChartMeasureY { get; set; } = false;
         /// <summary>
         /// The collapsed state is kept on the window rather than here, so this needs
-        /// Application.Current with its MainWindow set to a MainWindow. Any other window type
+        /// Application.Current with its MainWindow set to a Window1. Any other window type
         /// throws on the cast, and the call must come from the UI thread.
         /// </summary>
         internal bool GetStateFlag()
         {
-            return ((MainWindow)Application.Current.MainWindow).IsCollapsed;
+            return ((Window1)Application.Current.MainWindow).IsCollapsed;
         }
 
         /// <summary>
@@ -115,10 +110,10 @@ namespace Galvevik.ViewModels
         /// </summary>
         internal void SetStateFlag(bool value)
         {
-            ((MainWindow)Application.Current.MainWindow).IsCollapsed = value;
+            ((Window1)Application.Current.MainWindow).IsCollapsed = value;
         }
 
-        public IList<DriverItem> DRIVERS { get; set; }
+        public IList<DriverItem> DRIVERS { get; set; } = DriverItem.Drivers;
         public IList<Device> DEVICES { get; set; }
 
         public double DevicesWidth { get; set; } = 0;

@@ -1,6 +1,6 @@
 using Compression;
-using DSC_Toolkit;
-using Galvevik.Helpers.MiscModule;
+using static Galvevik.Helpers.MiscModule;
+using Obtador.Properties;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

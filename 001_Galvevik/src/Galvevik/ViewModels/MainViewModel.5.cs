@@ -1,6 +1,5 @@
 using Compression;
 using MahApps.Metro.Controls.Dialogs;
-using Mantra.Commands;
 using Galvevik.Controls;
 using Notifications.Wpf;
 using System;
@@ -48,29 +47,29 @@ namespace Galvevik.ViewModels
             AffirmativeButtonText = ResourceLoader.LookupString(10939),
             NegativeButtonText = ResourceLoader.LookupString(10816)
          };
-         Window1 window = this.bbg;
-         this.bbg.aib();
+         Window1 window = this._mainWindow;
+         this._mainWindow.ShowOverlay();
          MessageDialogResult messageDialogResult = await DialogManager.ShowMessageAsync(window, ResourceLoader.LookupString(10758), ResourceLoader.LookupString(10789) + Environment.NewLine + ResourceLoader.LookupString(13795), MessageDialogStyle.AffirmativeAndNegative, settings);
          // This runs for either answer.
-         this.bbg.aic();
+         this._mainWindow.HideOverlay();
          // Any result other than Affirmative, including a dismissed dialog, leaves the device
          // untouched.
          if (messageDialogResult == MessageDialogResult.Affirmative)
          {
-            this.ヾヾー();
+            this.ClearTraffic();
             // The writes below need traffic allowed. DisableTraffic closes it after the
             // notification.
             this.AllowTraffic();
-            this.bbg.aif(ResourceLoader.LookupString(13660), 1);
-            this.bbg.aif(ResourceLoader.LookupString(13723), 0);
-            this.bbg.aif(ResourceLoader.LookupString(13674), 0);
+            this.WriteValue(ResourceLoader.LookupString(13660), 1);
+            this.WriteValue(ResourceLoader.LookupString(13723), 0);
+            this.WriteValue(ResourceLoader.LookupString(13674), 0);
             this.blt();
-            this.bbg.aig(ResourceLoader.LookupString(13729), NotificationType.Success, 4);
+            this._mainWindow.ShowNotification(ResourceLoader.LookupString(13729), NotificationType.Success, 4);
             this.DisableTraffic();
             // Convert.ToInt32 turns a null read-back into 0 and throws on text that is not a
             // number.
-            this.SpeedLevel = Convert.ToInt32(this.bbg.ヾヽヽ(ResourceLoader.LookupString(13654), true));
-            this.blu();
+            this.SpeedLevel = Convert.ToInt32(this.ReadValue(ResourceLoader.LookupString(13654), true));
+            this.GUIColourScheme();
          }
       }
 
@@ -85,56 +84,56 @@ namespace Galvevik.ViewModels
             AffirmativeButtonText = ResourceLoader.LookupString(11223),
             NegativeButtonText = ResourceLoader.LookupString(11240)
          };
-         Window1 window = this.bbg;
-         this.bbg.aib();
+         Window1 window = this._mainWindow;
+         this._mainWindow.ShowOverlay();
          MessageDialogResult messageDialogResult = await DialogManager.ShowMessageAsync(window, ResourceLoader.LookupString(11253), ResourceLoader.LookupString(11159), MessageDialogStyle.AffirmativeAndNegative, settings);
-         this.bbg.aic();
+         this._mainWindow.HideOverlay();
          if (messageDialogResult == MessageDialogResult.Affirmative)
          {
-            this.ヾヾー();
+            this.ClearTraffic();
             this.AllowTraffic();
-            this.bbg.aif(ResourceLoader.LookupString(13659), 1);
-            this.bbg.aif(ResourceLoader.LookupString(13626), 0);
+            this.WriteValue(ResourceLoader.LookupString(13659), 1);
+            this.WriteValue(ResourceLoader.LookupString(13626), 0);
             this.ヾヽヾ(string.Empty);
-            this.bbg.aif(ResourceLoader.LookupString(13687), 0);
+            this.WriteValue(ResourceLoader.LookupString(13687), 0);
             // The fifteen 30 ms pauses from here on add about 450 ms, and one pause separates each
             // write from the next.
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13524), 0);
+            this.WriteValue(ResourceLoader.LookupString(13524), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13790), 0);
+            this.WriteValue(ResourceLoader.LookupString(13790), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13543), 0);
+            this.WriteValue(ResourceLoader.LookupString(13543), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13645), 0);
+            this.WriteValue(ResourceLoader.LookupString(13645), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13724), 0);
+            this.WriteValue(ResourceLoader.LookupString(13724), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13691), 0);
+            this.WriteValue(ResourceLoader.LookupString(13691), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13513), 0);
+            this.WriteValue(ResourceLoader.LookupString(13513), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13682), 0);
+            this.WriteValue(ResourceLoader.LookupString(13682), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13673), 0);
+            this.WriteValue(ResourceLoader.LookupString(13673), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13603), 0);
+            this.WriteValue(ResourceLoader.LookupString(13603), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13718), 0);
+            this.WriteValue(ResourceLoader.LookupString(13718), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13665), 0);
+            this.WriteValue(ResourceLoader.LookupString(13665), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(13615), 0);
+            this.WriteValue(ResourceLoader.LookupString(13615), 0);
             Thread.Sleep(30);
-            this.bbg.aif(ResourceLoader.LookupString(10784), 0);
+            this.WriteValue(ResourceLoader.LookupString(10784), 0);
             Thread.Sleep(30);
-            this.ヾーヽ();
-            this.bbg.aig(ResourceLoader.LookupString(10823), NotificationType.Success, 4);
+            this.blt();
+            this._mainWindow.ShowNotification(ResourceLoader.LookupString(10823), NotificationType.Success, 4);
             // This read-back happens before DisableTraffic, while write access is still open.
             // ConfirmReset reads after closing it.
-            this.SPHY = Convert.ToInt32(this.bbg.ヾヽヽ(ResourceLoader.LookupString(10943), true));
+            this.SPHY = Convert.ToInt32(this.ReadValue(ResourceLoader.LookupString(10943), true));
             this.DisableTraffic();
-            this.blu();
+            this.GUIColourScheme();
          }
       }
    }

@@ -53,6 +53,18 @@ namespace Galvevik.Views
 #region Events
 
         /// <summary>
+        /// Takes the view model and the number of points of a cycle (the selected temperature
+        /// points) when the view is shown, and enables the first point's button when there are any.
+        /// </summary>
+        private void NameAdvCalViewLoadedEvent(object sender, RoutedEventArgs e)
+        {
+            sectionalDifferences = (MainViewModel)DataContext;
+            numberPoints = Convert.ToInt32(sectionalDifferences.TEMP_POINTS_SELECTED.Value);
+            btnTempCal1.IsEnabled = numberPoints > 0;
+            isLoaded = true;
+        }
+
+        /// <summary>
         /// Shared by the five point buttons. It reads both values and rejects an ADC reading not
         /// above the previous point. It then writes this point to the device and enables the next
         /// button or ends the cycle.

@@ -1,11 +1,7 @@
 using Galvevik.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using Obtador.ELF2;
-using Obtador.ELF2.SegmentsHelpers;
-using Obtador.ELF2.SegmentsLedSorter;
 using Obtador.ELF2_Driver;
-using Obtador.ELF2_Driver.Properties;
-using Obtador.IndicatorConfiguration;
 using Notifications.Wpf;
 using System;
 using System.Linq;
@@ -71,9 +67,9 @@ namespace Galvevik.Views
                 (Application.Current.MainWindow as Window1).SendRawCommand("#LA1100CFB7DD24D98400C4E61C270FC9BC63D");
                 this.btnFactoryCal1.IsEnabled = true;
                 this.btnFactoryCal2.IsEnabled = false;
-                (Application.Current.MainWindow as Window1).ShowNotificationMessage("Send cal 1 (gain) command", NotificationType.Information, 1);
-                (Application.Current.MainWindow as Window1).ShowNotificationMessage("Send cal 2 (offset) command", NotificationType.Information, 1);
-                (Application.Current.MainWindow as Window1).ShowNotificationMessage("Factory calibration is done", NotificationType.Success, 1);
+                (Application.Current.MainWindow as Window1).ShowNotification("Send cal 1 (gain) command", NotificationType.Information, 1);
+                (Application.Current.MainWindow as Window1).ShowNotification("Send cal 2 (offset) command", NotificationType.Information, 1);
+                (Application.Current.MainWindow as Window1).ShowNotification("Factory calibration is done", NotificationType.Success, 1);
             }
             return;
         }

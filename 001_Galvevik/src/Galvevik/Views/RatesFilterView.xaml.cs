@@ -17,6 +17,8 @@ namespace Galvevik.Views
         public RatesFilterView()
         {
             InitializeComponent();
+            // Filter steps from 1 to 10 are accepted.
+            MaxSteps = 10;
         }
 
         private void txFilterSteps_MouseLeftButtonDown(object sender, MouseEventArgs e)

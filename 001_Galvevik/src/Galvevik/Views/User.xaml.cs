@@ -6,12 +6,7 @@ using System.IO.Ports;
 using System.Security.Cryptography;
 using System.Windows.Threading;
 using Microsoft.Win32;
-using Obtador.IndicatorConfiguration;
-using Obtador.ELF2_Driver;
 using MahApps.Metro.Controls.Dialogs;
-using Obtador.ELF2_Driver.Properties;
-using Obtador.ELF2.SegmentsLedSorter;
-using Obtador.ELF2.SegmentsHelpers;
 using Notifications.Wpf;
 
 namespace Galvevik.Views

@@ -45,5 +45,14 @@ namespace Obtador.Properties {
         internal static void SetCulture(global::System.Globalization.CultureInfo value) {
             resourceCulture = value;
         }
+        
+        /// <summary>
+        ///   Display text of the custom calibration unit entry.
+        /// </summary>
+        internal static string CaliSystem {
+            get {
+                return "Calibrated System";
+            }
+        }
     }
 }

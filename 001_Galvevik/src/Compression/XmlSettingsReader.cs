@@ -1,0 +1,25 @@
+using Galvevik.Helpers;
+
+namespace Compression
+{
+  internal static class XmlSettingsReader
+  {
+    /// <summary>
+    /// Reads key from section of the settings file at path, or defaultValue when it is not there;
+    /// the file format is the settings store's (MiscModule.ReadXMLFile).
+    /// </summary>
+    internal static string OpenXmlDoc(string path, string key, string defaultValue, string section)
+    {
+      return MiscModule.ReadXMLFile(path, key, defaultValue, section);
+    }
+
+    /// <summary>
+    /// Stand-in for the hidden-string look-up, whose table is not in the project: returns a
+    /// placeholder naming the id asked for ("#8902"), the same text for the same id.
+    /// </summary>
+    internal static string GCN(int id)
+    {
+      return "#" + id;
+    }
+  }
+}

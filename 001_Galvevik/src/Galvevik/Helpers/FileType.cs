@@ -1,0 +1,12 @@
+using static Compression.XmlSettingsReader;
+
+namespace Galvevik
+{
+    internal static class FileType
+    {
+        /// <summary>
+        /// The settings file version this program imports.
+        /// </summary>
+        internal static string FileVersion = GCN(8902);
+    }
+}

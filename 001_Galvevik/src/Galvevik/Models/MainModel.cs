@@ -1,0 +1,9 @@
+namespace Galvevik.Models
+{
+    /// <summary>
+    /// The main model the view model holds in viewMainModel; nothing reads from it yet.
+    /// </summary>
+    public class MainModel
+    {
+    }
+}

@@ -1,0 +1,621 @@
+using Compression;
+using Galvevik.Controls;
+using Galvevik.Helpers;
+using MahApps.Metro.Controls.Dialogs;
+using Notifications.Wpf;
+using Obtador.Helpers;
+using PluginInterface;
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using static Galvevik.Helpers.MiscModule;
+
+namespace Galvevik.ViewModels
+{
+    public partial class MainViewModel : INotifyPropertyChanged
+    {
+        #region device access through the selected driver
+
+        /// <summary>
+        /// Reads a device value through the selected driver; log also writes it to the traffic
+        /// list. A value the driver cannot give as a number reads as 0.
+        /// </summary>
+        public float ReadValue(string name, bool log)
+        {
+            float.TryParse(_mainWindow.canDevice.ReadCommand(name, globalCanID), NumberStyles.Float, CultureInfo.InvariantCulture, out float value);
+            if (log) WriteLog(name + " = " + value.ToString(CultureInfo.InvariantCulture), false);
+            return value;
+        }
+
+        /// <summary>
+        /// Writes a device value through the selected driver.
+        /// </summary>
+        public void WriteValue(string name, float value)
+        {
+            _mainWindow.canDevice.WriteCommand(name, value.ToString(CultureInfo.InvariantCulture), globalCanID);
+        }
+
+        /// <summary>
+        /// Adds a line to the traffic list; isError marks it as an error line.
+        /// </summary>
+        public void WriteLog(string text, bool isError)
+        {
+            TRAFFIC_MESSAGES.Add(new TrafficMessage { Timestamp = DateTime.Now, Text = text, DataType = isError ? 1 : 0 });
+        }
+
+        /// <summary>
+        /// Lets driver traffic into the traffic list.
+        /// </summary>
+        public void AllowTraffic()
+        {
+            TrafficAllowed = true;
+            TRAFFIC_MESSAGE_VISIBLE = Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Keeps driver traffic, such as the live polling, out of the traffic list.
+        /// </summary>
+        public void DisableTraffic()
+        {
+            TrafficAllowed = false;
+            TRAFFIC_MESSAGE_VISIBLE = Visibility.Hidden;
+        }
+
+        public void ClearTraffic()
+        {
+            TRAFFIC_MESSAGES.Clear();
+        }
+
+        /// <summary>
+        /// Accepts (active) or drops the CAN traffic of one identifier.
+        /// </summary>
+        public void SetCanTraf(uint canId, bool active)
+        {
+            _mainWindow.canDevice.SetFilter(canId, active);
+        }
+
+        #endregion
+
+        #region window and view state
+
+        /// <summary>
+        /// Applies the colour scheme again: every binding rereads its property, so the theme and
+        /// BLUR, which notify nothing themselves, show their current values.
+        /// </summary>
+        public void GUIColourScheme()
+        {
+            OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>
+        /// Enables or disables every action button of the forms.
+        /// </summary>
+        public void ToggleButton(bool state)
+        {
+            AdvCalAutoCalButton1Action_Enabled = AdvCalAutoCalButton2Action_Enabled = state;
+            BasicCalAutoCalButton1Action_Enabled = BasicCalAutoCalButton2Action_Enabled = state;
+            BasicCalTableCalButtonAction_Enabled = AdvCalTableCalButtonAction_Enabled = state;
+            CanopenPDOSave_Enabled = state;
+            GalvevikCanCommunicationUpdate_Enabled = GalvevikBusCommunicationUpdate_Enabled = ModbusCommunicationUpdate_Enabled = state;
+            OnPropertyChanged(string.Empty);
+        }
+
+        public void SetLoggingActive(bool active)
+        {
+            loggingActive = active;
+        }
+
+        /// <summary>
+        /// True while the activity log runs.
+        /// </summary>
+        public bool IO_Min()
+        {
+            return loggingActive;
+        }
+
+        /// <summary>
+        /// Shows or hides the IO activity (visibility as a Visibility value); notify refreshes
+        /// its binding.
+        /// </summary>
+        public void IO_ACTIVITY_VISIBLE(uint visibility, bool notify)
+        {
+            IO_ACTIVITY = (Visibility)visibility;
+            if (notify) OnPropertyChanged(nameof(IO_ACTIVITY));
+        }
+
+        /// <summary>
+        /// Fills the measurement rates, one per rate code; selectCurrent also selects the rate the
+        /// device runs at.
+        /// </summary>
+        private void PopulateRates(bool selectCurrent)
+        {
+            MEAS_RATE = new ObservableCollection<ComboBoxListItem>
+            {
+                new ComboBoxListItem(Value: 0, Text: "5.2Hz"),
+                new ComboBoxListItem(Value: 1, Text: "13.8Hz"),
+                new ComboBoxListItem(Value: 2, Text: "27.7Hz"),
+                new ComboBoxListItem(Value: 3, Text: "57.6Hz"),
+                new ComboBoxListItem(Value: 4, Text: "115Hz"),
+                new ComboBoxListItem(Value: 5, Text: "236Hz"),
+                new ComboBoxListItem(Value: 6, Text: "472Hz"),
+                new ComboBoxListItem(Value: 7, Text: "964Hz"),
+            };
+            if (selectCurrent) MEAS_RATE_SELECTED = Rates[RATE];
+        }
+
+        /// <summary>
+        /// Asked when a tile is clicked while an algorithm or sequence is being edited: leaving
+        /// ends the edit and goes on with the click, staying keeps the form.
+        /// </summary>
+        internal async void ShowSaveAlgorithmSaveDialog(MaTile tile)
+        {
+            var settings = new MetroDialogSettings { AffirmativeButtonText = "Leave", NegativeButtonText = "Stay" };
+            MessageDialogResult result = await DialogManager.ShowMessageAsync(_mainWindow, tile.MenuTitle, "Leave this form? Changes that are not saved are lost.", MessageDialogStyle.AffirmativeAndNegative, settings);
+            if (result == MessageDialogResult.Affirmative)
+            {
+                FormState = MenuState.Normal;
+                tile.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
+            }
+        }
+
+        /// <summary>
+        /// Sets the status text of the device operation under way.
+        /// </summary>
+        private void ヾヽヾ(string text)
+        {
+            STATUS_LEFT = text;
+        }
+
+        /// <summary>
+        /// Makes the device keep the values written to it.
+        /// </summary>
+        private void blt()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Nosv, globalCanID);
+        }
+
+        #endregion
+
+        #region command handlers
+
+        /// <summary>
+        /// Creates the driver named by SelectedDriver with new, hands it to the window's driver
+        /// fields and subscribes the window's handlers to its events. A name that is not in
+        /// DRIVERS leaves the current driver.
+        /// </summary>
+        private void SelectDriver()
+        {
+            DriverItem item = DRIVERS.FirstOrDefault(d => d.Name == SelectedDriver);
+            if (item == null) return;
+            IDriverInterface driver = item.Create();
+            driver.OnTrafficReceived += _mainWindow.OnTrafficReceivedRead;
+            driver.OnMessageReceived += _mainWindow.OnMessageReceived;
+            _mainWindow.canDevice = _mainWindow._canOpen = _mainWindow.UdsUtilities = driver;
+            STATUS_DLL = driver.Name() + " " + driver.Version();
+        }
+
+        /// <summary>
+        /// Selects the driver and stores it in the settings file as the one to start with.
+        /// </summary>
+        private void SetDriverAsDefault()
+        {
+            SelectDriver();
+            MiscModule.CreateXMLFile(MiscModule.ScratchText4, "DefaultDriver", SelectedDriver, "Settings");
+        }
+
+        /// <summary>
+        /// Connects the selected driver: a serial driver on the selected port at the selected baud
+        /// rate, a CAN driver through the selected controller at the selected bit rate.
+        /// </summary>
+        private void ConnectToDevice()
+        {
+            IDriverInterface driver = _mainWindow.canDevice;
+            DriverItem item = DRIVERS.First(d => d.Name == SelectedDriver);
+            if (item.Serial)
+            {
+                SELECTED_COMPORT = Convert.ToInt32(CON_SERIALPORT_SELECTED.Value);
+                driver.ConnectSerialPort(SELECTED_COMPORT, Convert.ToInt32(CON_BAUDRATE_SELECTED.Value));
+            }
+            else
+            {
+                string[] adapters = driver.GetCANDevices();
+                LibType = CON_CONTROLLER_SELECTED.Text;
+                driver.ConnectCanDriver(LibType, adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
+            }
+            CONNECTION_TYPE = ConnectionMode = driver.Name();
+            Protocol = SelectedDriver;
+            STATUS_LEFT = driver.Status();
+            if (driver.IsConnected())
+            {
+                FIRMWARE_VERSION = driver.Version();
+                VERS = (int)ReadValue(ObjectDictionary.Vers, false);
+                _mainWindow.ResumePolling();
+            }
+        }
+
+        /// <summary>
+        /// The bit rate in bit/s of a bit rate entry such as "62.5k" or "1M".
+        /// </summary>
+        private static int BitRate(ComboBoxListItem item)
+        {
+            string text = item.Text;
+            double factor = text.EndsWith("M") ? 1000000 : 1000;
+            return (int)(double.Parse(text.TrimEnd('k', 'M'), CultureInfo.InvariantCulture) * factor);
+        }
+
+        /// <summary>
+        /// Connects the selected driver in demo mode.
+        /// </summary>
+        private void ConnectToDemo()
+        {
+            _mainWindow.canDevice.Mode = true;
+            ConnectToDevice();
+        }
+
+        private void Update_CMIN()
+        {
+            WriteValue(ObjectDictionary.Cmin, SMIN);
+        }
+
+        private void AdvCalNumberFormat()
+        {
+            SYS_ADVCAL_FORMAT = Convert.ToString(ADV_CAL_INFO_FORMAT_SELECTED.Value);
+        }
+
+        /// <summary>
+        /// The auto calibration buttons take the present raw reading as the input of their point.
+        /// </summary>
+        private void AdvCalAutoCalButton1()
+        {
+            AdvCalTableCalInput1 = ReadValue(ObjectDictionary.Sraw, true);
+            AdvCalAutoCalButton2Action_Enabled = true;
+        }
+
+        private void AdvCalAutoCalButton2()
+        {
+            AdvCalTableCalInput2 = ReadValue(ObjectDictionary.Sraw, true);
+            AdvCalTableCalButtonAction_Enabled = true;
+        }
+
+        private void BasicCalAutoCalButton1()
+        {
+            BasicCalTableCalInput1 = ReadValue(ObjectDictionary.Craw, true);
+            BasicCalAutoCalButton2Action_Enabled = true;
+        }
+
+        private void BasicCalAutoCalButton2()
+        {
+            BasicCalTableCalInput2 = ReadValue(ObjectDictionary.Craw, true);
+            BasicCalTableCalButtonAction_Enabled = true;
+        }
+
+        /// <summary>
+        /// Takes the present output as the tare value; true once it is taken.
+        /// </summary>
+        private bool CalZero()
+        {
+            GlobalTareValue = ReadValue(ObjectDictionary.Sout, true);
+            return true;
+        }
+
+        private void CalZeroNow()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Dozr, globalCanID);
+        }
+
+        private void CalRemove()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Remz, globalCanID);
+            GlobalTareValue = 0;
+        }
+
+        private void BasicCalTableCalButton()
+        {
+            WriteValue(ObjectDictionary.Clx1, BasicCalTableCalInput1);
+            WriteValue(ObjectDictionary.Clk1, BasicCalTableCalValue1);
+            WriteValue(ObjectDictionary.Clx2, BasicCalTableCalInput2);
+            WriteValue(ObjectDictionary.Clk2, BasicCalTableCalValue2);
+            calTableChanged = true;
+        }
+
+        private void AdvCalTableCalButton()
+        {
+            WriteValue(ObjectDictionary.Clx1, AdvCalTableCalInput1);
+            WriteValue(ObjectDictionary.Clk1, AdvCalTableCalValue1);
+            WriteValue(ObjectDictionary.Clx2, AdvCalTableCalInput2);
+            WriteValue(ObjectDictionary.Clk2, AdvCalTableCalValue2);
+            calTableChanged = true;
+        }
+
+        private void AdvCompensatedCalTableCalButton()
+        {
+            WriteValue(ObjectDictionary.Ct1, AdvCompensatedCalTableCalInput1);
+            WriteValue(ObjectDictionary.Ctg1, AdvCompensatedCalTableCalValue1);
+            WriteValue(ObjectDictionary.Ct2, AdvCompensatedCalTableCalInput2);
+            WriteValue(ObjectDictionary.Ctg2, AdvCompensatedCalTableCalValue2);
+            calTableChanged = true;
+        }
+
+        /// <summary>
+        /// Switches the shunt calibration on or off; the button text names the next action.
+        /// </summary>
+        private void ShuntCalButton()
+        {
+            bool enable = ShuntCalButtonAction_Text == "Enable";
+            _mainWindow.canDevice.ExecuteCommand(enable ? ObjectDictionary.Scon : ObjectDictionary.Scof, globalCanID);
+            ShuntCalButtonAction_Text = enable ? "Disable" : "Enable";
+        }
+
+        /// <summary>
+        /// Writes the cell and system unit codes, which are held as hex text.
+        /// </summary>
+        private void UnitsUpdateButton()
+        {
+            WriteValue(ObjectDictionary.Cell, Convert.ToInt32(CELL_UNITS, 16));
+            WriteValue(ObjectDictionary.Sys, Convert.ToInt32(SYS_UNITS, 16));
+        }
+
+        private void ResetUserCalibration()
+        {
+            ConfirmReset();
+        }
+
+        private void ResetFactoryCalibration()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Rst, globalCanID);
+        }
+
+        /// <summary>
+        /// Asks for the new password and stores its hash in the settings file.
+        /// </summary>
+        private async void PasswordChangeButton()
+        {
+            string password = await _mainWindow.BlinkingSave();
+            if (!string.IsNullOrEmpty(password))
+                MiscModule.CreateXMLFile(MiscModule.ScratchText4, "Password", BrandingController.MD5Hash(password), "Settings");
+        }
+
+        /// <summary>
+        /// Starts logging, or stops it while it runs.
+        /// </summary>
+        private void Logging()
+        {
+            if (loggingActive) _mainWindow.StopActivityLog();
+            else _mainWindow.StartLogging();
+        }
+
+        private void BackToLive()
+        {
+            _mainWindow.BackToLive();
+        }
+
+        private void LoadAnotherLogFile()
+        {
+            _mainWindow.OnLoadLog(_mainWindow, null);
+        }
+
+        private void ExportDevice()
+        {
+            _mainWindow.MetroWindow_MouseDoubleClick(_mainWindow, null);
+        }
+
+        private void RestoreDevice()
+        {
+            _mainWindow.menuItem_Click_1_Import_Data(_mainWindow, null);
+        }
+
+        private void CopyUnitsToUser()
+        {
+            CustomCellUnits = ADV_CAL_UNITS_SELECTED.DisplayText;
+        }
+
+        private void CanMessageSave()
+        {
+            blt();
+        }
+
+        private void MantraCanReboot()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Reboot, globalCanID);
+        }
+
+        private void MantraCanFullReboot()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+        }
+
+        /// <summary>
+        /// Starts the device's packet updates, or stops them while they run.
+        /// </summary>
+        private void CanMessageStartStopPacketUpdate()
+        {
+            packetUpdate = !packetUpdate;
+            WriteValue(ObjectDictionary.Strmtype, packetUpdate ? 1 : 0);
+        }
+
+        private void CanMessageStreamingType()
+        {
+            WriteValue(ObjectDictionary.Strmtype, STAT);
+        }
+
+        private void CanopenStartStreaming()
+        {
+            WriteValue(ObjectDictionary.Strmtype, 1);
+        }
+
+        private void CanopenStopStreaming()
+        {
+            WriteValue(ObjectDictionary.Strmtype, 0);
+        }
+
+        // I/O >> CAN COMMS SETTINGS
+        private void MantraCanCommunicationUpdate()
+        {
+            WriteValue(ObjectDictionary.Bps, Convert.ToSingle(CAN_BITRATES_SELECTED.Value));
+            WriteValue(ObjectDictionary.IdSize, IDSIZE);
+            WriteValue(ObjectDictionary.NodeIdH, NODEIDH);
+            WriteValue(ObjectDictionary.NodeIdL, NODEIDL);
+        }
+
+        private void CanopenCommunicationUpdate()
+        {
+            WriteValue(ObjectDictionary.Bps, Convert.ToSingle(CAN_BITRATES_SELECTED.Value));
+            WriteValue(ObjectDictionary.NodeIdL, NODEIDL);
+        }
+
+        // I/O >> MANTRABUS COMMS SETTINGS
+        private void MantraBusCommunicationUpdate()
+        {
+            WriteValue(ObjectDictionary.Busb, Convert.ToSingle(MANTRABUS_BITRATES_SELECTED.Value));
+            WriteValue(ObjectDictionary.Stn, STN);
+        }
+
+        // I/O >> MODBUS COMMS SETTINGS
+        private void ModbusCommunicationUpdate()
+        {
+            WriteValue(ObjectDictionary.Baud, BAUD);
+            WriteValue(ObjectDictionary.Stn, CON_STATION);
+        }
+
+        //I/O >> ASCII COMMS SETTINGS
+        private void AsciiCommunicationUpdate()
+        {
+            WriteValue(ObjectDictionary.Baud, Convert.ToSingle(CON_BAUDRATE_SELECTED.Value));
+        }
+
+        private void CanopenPDOSave()
+        {
+            blt();
+        }
+
+        private void CanopenNMTStart()
+        {
+            _mainWindow._canOpen.ExecuteCommand("NMT_START", globalCanID);
+        }
+
+        private void CanopenNMTStop()
+        {
+            _mainWindow._canOpen.ExecuteCommand("NMT_STOP", globalCanID);
+        }
+
+        private void CanopenNMTPreop()
+        {
+            _mainWindow._canOpen.ExecuteCommand("NMT_PREOP", globalCanID);
+        }
+
+        private void CanopenNMTSync()
+        {
+            _mainWindow._canOpen.ExecuteCommand("SYNC", globalCanID);
+        }
+
+        private void CanopenNMTResetNode()
+        {
+            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_NODE", globalCanID);
+        }
+
+        private void CanopenNMTResetComms()
+        {
+            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_COMMS", globalCanID);
+        }
+
+        private void CanopenReboot()
+        {
+            _mainWindow._canOpen.ExecuteCommand(ObjectDictionary.Reboot, globalCanID);
+        }
+
+        private void CanopenRebootFull()
+        {
+            _mainWindow._canOpen.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+        }
+
+        private void ModbusRebootFull()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+        }
+
+        private void AsciiRebootFull()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+        }
+
+        private void CanopenResetToDefault()
+        {
+            _mainWindow._canOpen.ExecuteCommand("RESTORE_DEFAULT", globalCanID);
+        }
+
+        private void CanopenRestoreAllParams()
+        {
+            _mainWindow._canOpen.ExecuteCommand("RESTORE_ALL", globalCanID);
+        }
+
+        private void CanopenRestoreCommsProfile()
+        {
+            _mainWindow._canOpen.ExecuteCommand("RESTORE_COMMS", globalCanID);
+        }
+
+        private void CanopenRestoreCanComms()
+        {
+            _mainWindow._canOpen.ExecuteCommand("RESTORE_CAN_COMMS", globalCanID);
+        }
+
+        private void ResetView()
+        {
+            _mainWindow.ResetViewControls();
+        }
+
+        /// <summary>
+        /// Writes the received CANopen messages to Export_CANopen_yyyyMMdd_HH-mm.txt in the
+        /// export folder.
+        /// </summary>
+        private void ExportCanopenMessages()
+        {
+            string path = Path.Combine(MiscModule.ScratchText1, "Export_CANopen_" + DateTime.Now.ToString("yyyyMMdd_HH-mm") + ".txt");
+            File.WriteAllLines(path, CANOPEN_MESSAGES.Select(m => m.Content));
+            _mainWindow.ShowNotification(Path.GetFileName(path), NotificationType.Success, 5);
+        }
+
+        private void ExportMantracanMessages()
+        {
+            MiscModule.ExportCanMessages();
+            _mainWindow.ShowNotification(Path.GetFileName(MiscModule.ScratchText4), NotificationType.Success, 5);
+        }
+
+        private void ExportTrafficMessages()
+        {
+            bool exported = MiscModule.ExportModbusMessages(string.Empty);
+            _mainWindow.ShowNotification(Path.GetFileName(MiscModule.ScratchText3), exported ? NotificationType.Success : NotificationType.Error, 5);
+        }
+
+        private void ClearCanopenMessages()
+        {
+            CANOPEN_MESSAGES.Clear();
+        }
+
+        private void SetCanHeartbeat()
+        {
+            WriteValue(ObjectDictionary.Heartbeat, HEARTBEAT);
+        }
+
+        private void ConvertUnits()
+        {
+            ConfirmSwitch();
+        }
+
+        /// <summary>
+        /// Writes the user values USR1 to USR9 to the device's record.
+        /// </summary>
+        private void SaveUserDataToRecord()
+        {
+            float[] values = { USR1, USR2, USR3, USR4, USR5, USR6, USR7, USR8, USR9 };
+            for (int i = 0; i < values.Length; i++)
+                WriteValue("USR" + (i + 1), values[i]);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Galvevik.Views
+{
+    /// <summary>
+    /// Interaction logic for DataChartView.xaml
+    /// </summary>
+    public partial class DataChartView : UserControl
+    {
+        public DataChartView()
+        {
+            InitializeComponent();
+            capDataViewer.ViewXY.PointLineSeries.Add(new Arction.Wpf.Charting.SeriesXY.PointLineSeries(capDataViewer.ViewXY, capDataViewer.ViewXY.XAxes[0], capDataViewer.ViewXY.YAxes[0]));
+        }
+
+        /// <summary>
+        /// Shows the chart with its data, or hides it.
+        /// </summary>
+        internal void VisualizeData(bool visible)
+        {
+            capDataViewer.Visibility = visible ? Visibility.Visible : Visibility.Hidden;
+        }
+    }
+}
