@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
 
@@ -9,7 +11,7 @@ namespace Compression
     /// Static holder for controller command keys, shared scratch values and the entry type that
     /// SendEntries turns into command text.
     /// </summary>
-    internal static class ObjectDictionary
+    internal static partial class ObjectDictionary
     {
         /// <summary>
         /// Plain mutable record. Setters store whatever they are given, with no range or null
@@ -586,28 +588,6 @@ namespace Compression
         {
             return entries.GroupBy(x => x.Name).Where(x => x.Count() > 1).Select(x => x.Key).ToList();
         }
-
-        /// <summary>
-        /// Blocks the calling thread for about 20 ms per entry plus 50 ms, so 10 entries hold the
-        /// caller for roughly 250 ms.
-        /// </summary>
-        internal static void SendEntries(List<ObjectEntry> entries)
-        {
-            // The flush command always goes out first, even when the list is empty.
-            MainWindow.ヾ.Send("CAN0FLUSH");
-            entries.ForEach(delegate (ObjectEntry e)
-            {
-                // Example: Name "SMIN" with length 2 gives "CAN0TX 0 SMIN 1 [1] 2". A null Name
-                // concatenates as an empty token, which leaves two spaces between "0" and "1".
-                string text = "CAN0TX 0 " + e.Name + " 1 [1] " + e.GetLength() + "";
-                // The wait comes before each send, so consecutive commands, including the flush
-                // and the first entry, are at least 20 ms apart.
-                Thread.Sleep(20);
-                MainWindow.ヾ.Send(text);
-            });
-            // Final pause after the last entry before control returns to the caller.
-            Thread.Sleep(50);
-        }
     }
     /// <summary>
     /// One parameter row: display key, ordinal, description, dash-separated address and multiplier.
@@ -625,6 +605,13 @@ namespace Compression
         internal double Multiplier;
 
         /// <summary>
+        /// Set only for the records of the units file.
+        /// </summary>
+        internal string Name;
+
+        internal int UnitId;
+
+        /// <summary>
         /// Arguments go in the order key, index, description, address, multiplier. Description and
         /// address are both strings, so swapping them still compiles.
         /// </summary>
@@ -639,6 +626,35 @@ namespace Compression
     }
     internal static class RecordLoader
     {
+        /// <summary>
+        /// Reads Units.csv beside the program, one unit a line as "UnitId;Name;Description;Key",
+        /// in the file's order. Lines with fewer than four fields are skipped; a missing file gives
+        /// an empty list.
+        /// </summary>
+        internal static List<ObjectRecord> ReadUnitsFile()
+        {
+            List<ObjectRecord> list = new List<ObjectRecord>();
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Units.csv");
+            if (!File.Exists(path))
+            {
+                return list;
+            }
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] fields = line.Split(';');
+                if (fields.Length < 4)
+                {
+                    continue;
+                }
+                list.Add(new ObjectRecord(fields[3], list.Count + 1, fields[2], "", 1.0)
+                {
+                    Name = fields[1],
+                    UnitId = int.Parse(fields[0], CultureInfo.InvariantCulture)
+                });
+            }
+            return list;
+        }
+
         /// <summary>
         /// Each line is "Key Address", then a lone carriage return, then Description. For example,
         /// the first row gives "SN 1018-02-00-0000\r" followed by its description. An empty

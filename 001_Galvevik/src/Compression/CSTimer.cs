@@ -404,6 +404,7 @@ namespace Compression
         /// Read only by Start. Changing it while the timer runs takes effect after the next Stop
         /// and Start.
         /// </summary>
+        [DefaultValue(0)]
         public int Mode { get; set; }
 
         public bool GetPeriodicMode()

@@ -7,8 +7,9 @@ using System.Windows;
 namespace Compression
 {
 	/// <summary>
-	/// Reads and writes settings through the Win32 profile functions. A null filePath uses the
-	/// fixed default path.
+	/// Reads and writes settings through the settings store (MiscModule.ReadXMLFile and
+	/// CreateXMLFile); the other members use the Win32 profile functions, on the same file format.
+	/// A null filePath uses the fixed default path.
 	/// </summary>
 	internal static class IniFile
 	{
@@ -20,18 +21,15 @@ namespace Compression
 
 		internal static string ReadValue(string section, string key, string Default, string filePath = null)
 		{
-			// Values longer than 254 characters come back truncated. A missing key returns
-			// Default.
-			StringBuilder stringBuilder = new StringBuilder(255);
-			GetPrivateProfileString(section, key, Default, stringBuilder, 255, filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini");
-			return stringBuilder.ToString();
+			// A missing key returns Default.
+			return Galvevik.Helpers.MiscModule.ReadXMLFile(filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini", key, Default, section);
 		}
 
 		internal static void WriteValue(string section, string key, string value, string filePath = null)
 		{
 			try
 			{
-				WritePrivateProfileString(section, key, value, filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini");
+				Galvevik.Helpers.MiscModule.CreateXMLFile(filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini", key, value, section);
 			}
 			catch (Exception e2)
 			{

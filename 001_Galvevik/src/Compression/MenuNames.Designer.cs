@@ -52,5 +52,6 @@ namespace Compression
     internal static string MenuText32;
     internal static string MenuText33;
     internal static string MenuText34;
+    internal static string MenuText35;
   }
 }

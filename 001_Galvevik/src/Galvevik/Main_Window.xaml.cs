@@ -207,15 +207,15 @@ namespace Galvevik
 
                         // Values are written with current-culture ToString, so reading them back
                         // must use the same culture.
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.WindowHeightKey, this.Height.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficHeightKey, mainStatusBar.TrafficHeight.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.WindowWidthKey, this.Width.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficLeftKey, this.Left.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficTopKey, this.Top.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficPositionYKey, mainStatusBar.TrafficPositionY.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficPositionXKey, mainStatusBar.TrafficPositionX.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), Constants.TrafficSection);
-                        Compression.IniFile.WriteString(MiscModule.ScratchText4, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, Constants.TrafficSection);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.WindowHeightKey, this.Height.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficHeightKey, mainStatusBar.TrafficHeight.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.WindowWidthKey, this.Width.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficLeftKey, this.Left.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficTopKey, this.Top.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficPositionYKey, mainStatusBar.TrafficPositionY.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficPositionXKey, mainStatusBar.TrafficPositionX.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, MiscModule.ScratchText4);
 
                         if (mainStatusBar.IO_Min())
                         {

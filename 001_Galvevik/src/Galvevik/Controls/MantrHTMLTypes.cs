@@ -5,6 +5,25 @@ using System.Windows.Media;
 
 namespace Galvevik.Controls
 {
+    [Flags]
+    public enum HTMLFlag
+    {
+        none = 0,
+        cANIMATION = 1,
+        cFORMATTED = 2,
+        cFONT = 4,
+        cIMAGE = 8
+    }
+
+    public enum symbolType
+    {
+        sFORMATTED
+    }
+
+    public class CurrentStateType
+    {
+    }
+
     public class ColorSettings
     {
         public Color fontColor;
@@ -30,6 +49,11 @@ namespace Galvevik.Controls
     /// </summary>
     public class HTMLTagInfo
     {
+        /// <summary>
+        /// Name of the tag at the root of every HtmlTagTree.
+        /// </summary>
+        public const string ROOT_TAG = "ROOT";
+
         public string Html;
         public HTMLFlag flags;
         public short tagLevel;

@@ -12,7 +12,7 @@ using System.Windows.Media.Imaging;
 
 namespace Galvevik.Helpers
 {
-    public static class MiscModule
+    public static partial class MiscModule
     {
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Galvevik.Helpers
         /// <summary>
         /// Writes every queued send packet to Export_CAN_yyyyMMdd_HH-mm.txt. Two exports in the
         /// same minute share a name, and the second overwrites the first. Packets whose
-        /// ExpirationTime has passed are also posted to MessageListCAN as TIMEOUT rows.
+        /// ExpirationTime has passed are also posted to MANTRACAN_MESSAGES as TIMEOUT rows.
         /// </summary>
         internal static void ExportCanMessages()
         {
@@ -109,12 +109,12 @@ namespace Galvevik.Helpers
                                     HexSourceFormatted = MiscModule.EncodeBytes(packet.Data, "{0:X2} "),
                                     Type = "TIMEOUT"
                                 };
-                                // Rows of MessageListCAN are added on the UI thread. Invoke blocks
+                                // Rows of MANTRACAN_MESSAGES are added on the UI thread. Invoke blocks
                                 // this loop, with the lock still held, until the add has run.
                                 Application.Current.Dispatcher.Invoke(new Action(delegate
                                 {
 
-                                    Program.ViewModel.MessageListCAN.Add(item);
+                                    Program.ViewModel.MANTRACAN_MESSAGES.Add(item);
                                 }), new object[0]);
                             }
                         }
@@ -143,11 +143,11 @@ namespace Galvevik.Helpers
                 Debug.WriteLine("Export path: " + fileInfo.FullName);
                 using (StreamWriter streamWriter = new StreamWriter(fileInfo.FullName))
                 {
-                    lock (Program.ViewModel.MessageListRS485)
+                    lock (Program.ViewModel.TRAFFIC_MESSAGES)
                     {
                         // Matching is ordinal and case-sensitive, and runs against the derived
                         // Content, where line breaks in Text or Data appear as " | ".
-                        foreach (MiscModule.TrafficMessage trafficMessage in from s in Program.ViewModel.MessageListRS485
+                        foreach (MiscModule.TrafficMessage trafficMessage in from s in Program.ViewModel.TRAFFIC_MESSAGES
                                                                              where s.Content.Contains(filter)
                                                                              select s)
                         {
@@ -177,9 +177,9 @@ namespace Galvevik.Helpers
                 List<string> data;
                 using (StreamWriter streamWriter = new StreamWriter(fileInfo.FullName))
                 {
-                    lock (Program.ViewModel.MessageListModbus)
+                    lock (Program.ViewModel.TRAFFIC_MESSAGES)
                     {
-                        foreach (MiscModule.TrafficMessage trafficMessage in from s in Program.ViewModel.MessageListModbus
+                        foreach (MiscModule.TrafficMessage trafficMessage in from s in Program.ViewModel.TRAFFIC_MESSAGES
                                                                              where s.Content.Contains(filter)
                                                                              select s)
                         {
@@ -504,7 +504,7 @@ namespace Galvevik.Helpers
         }
 
         /// <summary>
-        /// Row type of MessageListCAN. ExportCanMessages fills one for each expired packet with
+        /// Row type of MANTRACAN_MESSAGES. ExportCanMessages fills one for each expired packet with
         /// Type "TIMEOUT" and Content such as "| ID:01A3 | DATA: 2* | 0120FF | TIMEOUT".
         /// </summary>
         public class MantracanMessage
@@ -729,6 +729,20 @@ namespace Galvevik.Helpers
                 {
                     this._DisplayText = value;
                 }
+            }
+
+            public ComboBoxListItem()
+            {
+            }
+
+            /// <summary>
+            /// Without a DisplayText the item shows its Text; an empty DisplayText shows nothing.
+            /// </summary>
+            public ComboBoxListItem(object Value, string Text, string DisplayText = null)
+            {
+                this._Value = Value;
+                this._Text = Text;
+                this._DisplayText = DisplayText ?? Text;
             }
 
             /// <summary>
