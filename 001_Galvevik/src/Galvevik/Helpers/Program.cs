@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Windows;
 using Galvevik.ViewModels;
 
 namespace Galvevik.Helpers
@@ -14,10 +15,16 @@ namespace Galvevik.Helpers
         internal static readonly CommunicationState Communication = new CommunicationState();
 
         /// <summary>
-        /// Set by the main window when it creates its MainViewModel; MiscModule reads it from its
-        /// own threads too, so it is not looked up through the window.
+        /// The main window's DataContext, read on the UI thread, so MiscModule's own threads can
+        /// use it too.
         /// </summary>
-        internal static MainViewModel ViewModel;
+        internal static MainViewModel ViewModel
+        {
+            get
+            {
+                return Application.Current.Dispatcher.Invoke(() => (MainViewModel)Application.Current.MainWindow.DataContext);
+            }
+        }
 
         internal sealed class CommunicationState
         {
