@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -6,6 +7,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Arction.Wpf.Charting;
+using Galvevik.Helpers;
 using static Galvevik.Helpers.MiscModule;
 
 namespace Galvevik.ViewModels
@@ -203,6 +205,11 @@ namespace Galvevik.ViewModels
         internal bool TrafficAllowed;
         private bool loggingActive;
         private bool packetUpdate;
+
+        /// <summary>
+        /// Alerts that MiscModule.SetMode queues from its own threads.
+        /// </summary>
+        internal ConcurrentQueue<AlertBase.Alert> MessageQueue { get; } = new ConcurrentQueue<AlertBase.Alert>();
         #endregion
 
         #region commands bound by the constructor
