@@ -28,7 +28,27 @@ namespace Arction.Wpf.Charting.Axes
 
     public class AxisX : AxisXYBase
     {
+        private readonly Views.ViewXY.ViewXY view;
+
+        internal AxisX(Views.ViewXY.ViewXY view)
+        {
+            this.view = view;
+        }
+
         public XAxisScrollMode ScrollMode { get; set; }
+
+        /// <summary>
+        /// Sets the range to the X values of the view's series, widened by marginPercents of that
+        /// span (half before, half after). Leaves the range as it is when there are no points.
+        /// </summary>
+        public void Fit(double marginPercents)
+        {
+            var values = view.PointLineSeries.SelectMany(s => s.Points).Select(p => p.X).ToList();
+            if (values.Count == 0)
+                return;
+            var margin = (values.Max() - values.Min()) * marginPercents / 200;
+            SetRange(values.Min() - margin, values.Max() + margin);
+        }
 
         /// <summary>Seconds since DateTime.MinValue.</summary>
         public double DateTimeToAxisValue(DateTime dateTime)

@@ -10,7 +10,7 @@ namespace Arction.Wpf.Charting.Views.ViewXY
     {
         public ViewXY()
         {
-            XAxes = new List<AxisX> { new AxisX() };
+            XAxes = new List<AxisX> { new AxisX(this) };
             YAxes = new List<AxisY> { new AxisY(this) };
         }
 

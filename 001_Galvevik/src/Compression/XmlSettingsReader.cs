@@ -14,12 +14,12 @@ namespace Compression
     }
 
     /// <summary>
-    /// Stand-in for the hidden-string look-up, whose table is not in the project: returns a
-    /// placeholder naming the id asked for ("#8902"), the same text for the same id.
+    /// Stand-in for the hidden-string look-up, whose table is not in the project: the placeholder
+    /// of the program's string table (ResourceLoader) naming the id asked for, e.g. "#8902".
     /// </summary>
     internal static string GCN(int id)
     {
-      return "#" + id;
+      return ResourceLoader.LookupString(id);
     }
   }
 }

@@ -46,11 +46,6 @@ namespace Galvevik
         internal IDriverInterface _canOpen;
         internal IDriverInterface UdsUtilities;
 
-        /// <summary>
-        /// The main window, for the code that sends raw commands without a window at hand.
-        /// </summary>
-        internal static Window1 ヾ;
-
         #endregion
 
         #region timers
@@ -131,12 +126,11 @@ namespace Galvevik
         public Window1()
         {
             InitializeComponent();
-            ヾ = this;
 
             string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Galvevik");
             Directory.CreateDirectory(dataFolder);
             MiscModule.ScratchText1 = dataFolder;
-            MiscModule.ScratchText4 = Path.Combine(dataFolder, "Settings.xml");
+            MiscModule.ScratchText4 = Path.Combine(dataFolder, "Settings.ini");
             MiscModule.ScratchText5 = dataFolder + Path.DirectorySeparatorChar;
 
             // The tiles read the main window's view model when they are created.
@@ -210,14 +204,14 @@ namespace Galvevik
         /// <summary>
         /// Asks for the address to save to; null when cancelled.
         /// </summary>
-        internal Task<string> BlinkingSave()
+        private Task<string> BlinkingSave()
         {
-            return this.ShowInputAsync(deviceModel.ApplicationFamilyName, "Enter the address:");
+            return Task.FromResult(Microsoft.VisualBasic.Interaction.InputBox("Enter the address:", deviceModel.ApplicationFamilyName));
         }
 
         private Task BlinkingSaveToAddress()
         {
-            return this.ShowMessageAsync(deviceModel.ApplicationFamilyName, "The address entered does not match the device's address.");
+            return this.ShowMessageAsync(deviceModel.ApplicationFamilyName, "The address entered does not match the device's address.", MessageDialogStyle.Affirmative, null);
         }
 
         /// <summary>

@@ -198,7 +198,7 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// The chart whose range changes OnChartRangeChanged follows.
         /// </summary>
-        private LightningChartUltimate _Chart1;
+        private LightningChart _Chart1;
         /// <summary>
         /// While false, traffic from the driver is not added to TRAFFIC_MESSAGES.
         /// </summary>

@@ -186,12 +186,12 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// Creates the driver named by SelectedDriver with new, hands it to the window's driver
         /// fields and subscribes the window's handlers to its events. A name that is not in
-        /// DRIVERS leaves the current driver.
+        /// DRIVERS selects the first driver.
         /// </summary>
         private void SelectDriver()
         {
-            DriverItem item = DRIVERS.FirstOrDefault(d => d.Name == SelectedDriver);
-            if (item == null) return;
+            DriverItem item = DRIVERS.FirstOrDefault(d => d.Name == SelectedDriver) ?? DRIVERS[0];
+            SelectedDriver = item.Name;
             IDriverInterface driver = item.Create();
             driver.OnTrafficReceived += _mainWindow.OnTrafficReceivedRead;
             driver.OnMessageReceived += _mainWindow.OnMessageReceived;
@@ -373,9 +373,9 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// Asks for the new password and stores its hash in the settings file.
         /// </summary>
-        private async void PasswordChangeButton()
+        private void PasswordChangeButton()
         {
-            string password = await _mainWindow.BlinkingSave();
+            string password = Microsoft.VisualBasic.Interaction.InputBox("Enter the new password:", ApplicationFamilyName);
             if (!string.IsNullOrEmpty(password))
                 MiscModule.CreateXMLFile(MiscModule.ScratchText4, "Password", BrandingController.MD5Hash(password), "Settings");
         }

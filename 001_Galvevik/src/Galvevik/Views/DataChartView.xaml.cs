@@ -11,7 +11,7 @@ namespace Galvevik.Views
         public DataChartView()
         {
             InitializeComponent();
-            capDataViewer.ViewXY.PointLineSeries.Add(new Arction.Wpf.Charting.SeriesXY.PointLineSeries(capDataViewer.ViewXY, capDataViewer.ViewXY.XAxes[0], capDataViewer.ViewXY.YAxes[0]));
+            capDataViewer.ViewXY.PointLineSeries.Add(new Arction.Wpf.Charting.SeriesXY.PointLineSeries());
         }
 
         /// <summary>

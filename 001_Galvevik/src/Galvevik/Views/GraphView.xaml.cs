@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using Arction.Wpf.Charting;
 using Galvevik.ViewModels;
 
 namespace Galvevik.Views
@@ -12,15 +11,15 @@ namespace Galvevik.Views
         public GraphView()
         {
             InitializeComponent();
-            ChartScreen.ViewXY.PointLineSeries.Add(new Arction.Wpf.Charting.SeriesXY.PointLineSeries(ChartScreen.ViewXY, ChartScreen.ViewXY.XAxes[0], ChartScreen.ViewXY.YAxes[0]));
+            ChartScreen.ViewXY.PointLineSeries.Add(new Arction.Wpf.Charting.SeriesXY.PointLineSeries());
         }
 
         /// <summary>
-        /// True shows the X axis as the timestamps of a log file, false as the live time.
+        /// True lets the time axis be zoomed through a log file; live time is not zoomed.
         /// </summary>
         internal void ToggleTimeAxis(bool logFile)
         {
-            ChartScreen.ViewXY.XAxes[0].ValueType = logFile ? AxisValueType.DateTimeUnspecified : AxisValueType.Time;
+            ChartScreen.ViewXY.XAxes[0].ZoomingEnabled = logFile;
         }
 
         /// <summary>
@@ -32,12 +31,12 @@ namespace Galvevik.Views
         }
 
         /// <summary>
-        /// Sets the chart back to live data: old points are dropped as new ones scroll in.
+        /// Sets the chart back to live data: old points are dropped as new ones come in.
         /// </summary>
         internal void ReloadChart()
         {
             ChartScreen.ViewXY.DropOldSeriesData = true;
-            ChartScreen.ViewXY.XAxes[0].ScrollMode = XAxisScrollMode.Scrolling;
+            SetMeasuringUnit();
         }
     }
 }
