@@ -1,19 +1,21 @@
 // Does the host's part for a driver plug-in, as the program does: creates the driver chosen by
 // name with new, subscribes to its events through IDriverInterface, connects, runs one command
 // and prints the result, the traffic and the status.
-//   DriverHost <driver> <port>[:<baud>] read <command> [id]
-//   DriverHost <driver> <port>[:<baud>] write <command> <value> [id]
-//   DriverHost <driver> <port>[:<baud>] execute <command> [id]
+//   DriverHost <driver> <connection> read <command> [id]
+//   DriverHost <driver> <connection> write <command> <value> [id]
+//   DriverHost <driver> <connection> execute <command> [id]
+// <connection> is <port>[:<baud>] for a serial driver, <device type>:<device name>:<bit rate> for CAN.
 using System;
 using System.Linq;
 using PluginInterface;
 
 if (args.Length < 4)
 {
-    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus> <port>[:<baud>] <read|write|execute> <command> [value] [id]");
+    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus> <port>[:<baud>] | <type>:<name>:<bitrate> <read|write|execute> <command> [value] [id]");
     return 2;
 }
 
+// One line per driver, created with new as the program does.
 IDriverInterface driver = args[0].ToLowerInvariant() switch
 {
     "modbus" => new Obtador.Drivers.ModBus.Main(),
@@ -30,7 +32,10 @@ driver.OnMessageReceived += (sender, e) => Console.WriteLine("message 0x" + e.ID
 driver.OnTrafficReceived += (sender, e) => Console.WriteLine("traffic: " + e.Text + " " + BitConverter.ToString(e.Data ?? new byte[0]));
 
 string[] connection = args[1].Split(':');
-driver.ConnectSerialPort(int.Parse(connection[0]), connection.Length > 1 ? int.Parse(connection[1]) : 9600);
+if (int.TryParse(connection[0], out int port))
+    driver.ConnectSerialPort(port, connection.Length > 1 ? int.Parse(connection[1]) : 9600);
+else
+    driver.ConnectCanDriver(connection[0], connection[1], int.Parse(connection[2]), false);
 Console.WriteLine(driver.Name() + " " + driver.Version() + ": " + driver.Status());
 if (!driver.IsConnected())
     return 1;
