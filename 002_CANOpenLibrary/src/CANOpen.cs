@@ -308,7 +308,7 @@ namespace CANOpenLibrary
             message.FrameType = CanMsgFrameType.Data;
             message.DataLength = 8;
             for (int i = 0; i < data.Length; i++) message[i] = data[i];
-            LoopTraffic?.Invoke((int)message.Identifier, Text("Tx", message.Identifier, data), data, DateTime.Now, data.Length);
+            LoopTraffic?.Invoke((int)message.Identifier, "Tx " + message.Identifier.ToString("X3"), data, DateTime.Now, data.Length);
             writer.SendMessage(message);
         }
 
@@ -328,7 +328,7 @@ namespace CANOpenLibrary
 
         private void Received(uint id, byte[] data)
         {
-            LoopTraffic?.Invoke((int)id, Text("Rx", id, data), data, DateTime.Now, data.Length);
+            LoopTraffic?.Invoke((int)id, "Rx " + id.ToString("X3"), data, DateTime.Now, data.Length);
             bool accepted;
             lock (filters)
             {
@@ -343,11 +343,6 @@ namespace CANOpenLibrary
                     responseReceived.Set();
                 }
             }
-        }
-
-        private static string Text(string direction, uint id, byte[] data)
-        {
-            return direction + " " + id.ToString("X3") + " " + BitConverter.ToString(data).Replace('-', ' ');
         }
     }
 }
