@@ -22,8 +22,9 @@ namespace Galvevik.Tests
         private IDriverInterface Connect(bool mode, uint mask = 0)
         {
             IDriverInterface driver = new CANOpenLibrary.Main();
-            driver.OnTrafficReceived += (s, e) => traffic.Enqueue(e);
-            driver.OnMessageReceived += (s, e) => messages.Enqueue(e);
+            // Only SDO frames (0x580-0x67F): other drivers' tests may use the bus too.
+            driver.OnTrafficReceived += (s, e) => { if (e.DataType >= 0x580 && e.DataType < 0x680) traffic.Enqueue(e); };
+            driver.OnMessageReceived += (s, e) => { if (e.ID >= 0x580 && e.ID < 0x680) messages.Enqueue(e); };
             string[] devices = driver.GetCANDevices();
             driver.Mode = mode;
             driver.ConnectCanDriver("IXXAT", devices[0], 500000, false, mask);
