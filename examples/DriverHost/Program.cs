@@ -11,7 +11,7 @@ using PluginInterface;
 
 if (args.Length < 4)
 {
-    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus> <port>[:<baud>] | <type>:<name>:<bitrate> <read|write|execute> <command> [value] [id]");
+    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus|canopen> <port>[:<baud>] | <type>:<name>:<bitrate> <read|write|execute> <command> [value] [id]");
     return 2;
 }
 
@@ -20,6 +20,7 @@ IDriverInterface driver = args[0].ToLowerInvariant() switch
 {
     "modbus" => new Obtador.Drivers.ModBus.Main(),
     "mantrabus" => new Obtador.Drivers.Mantrabus.Main(),
+    "canopen" => new CANOpenLibrary.Main(),
     _ => null,
 };
 if (driver == null)
@@ -35,7 +36,11 @@ string[] connection = args[1].Split(':');
 if (int.TryParse(connection[0], out int port))
     driver.ConnectSerialPort(port, connection.Length > 1 ? int.Parse(connection[1]) : 9600);
 else
+{
+    // A CAN host lists the adapters before it connects, as the program does.
+    driver.GetCANDevices();
     driver.ConnectCanDriver(connection[0], connection[1], int.Parse(connection[2]), false);
+}
 Console.WriteLine(driver.Name() + " " + driver.Version() + ": " + driver.Status());
 if (!driver.IsConnected())
     return 1;
