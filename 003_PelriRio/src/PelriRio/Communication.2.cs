@@ -97,7 +97,7 @@ namespace PelriRio
           }
         }
         // The frame is cut to オオク bytes. A value placed at or after that length is never sent.
-        this.カカキ(id, data.Take<byte>((int) オオク).ToArray<byte>());
+        this.MessageReceived(id, data.Take<byte>((int) オオク).ToArray<byte>());
       }
       catch (Exception ex)
       {
@@ -218,40 +218,40 @@ namespace PelriRio
     internal void InitIxxatChannel(int bitrate, uint option)
     {
       // This is the default. A bitrate not listed below runs at 500 kbit/s without any notice.
-      this.カカカ = CanBitrate.Cia500KBit;
+      this.canBitrate = CanBitrate.Cia500KBit;
       this.カカガ = CanBitrate2.Cia500KBit;
       switch (bitrate)
       {
         case 20000:
-          this.カカカ = CanBitrate.Cia20KBit;
+          this.canBitrate = CanBitrate.Cia20KBit;
           this.カカガ = CanBitrate2.Cia20KBit;
           break;
         case 50000:
-          this.カカカ = CanBitrate.Cia50KBit;
+          this.canBitrate = CanBitrate.Cia50KBit;
           this.カカガ = CanBitrate2.Cia50KBit;
           break;
         case 100000:
-          this.カカカ = CanBitrate._100KBit;
+          this.canBitrate = CanBitrate._100KBit;
           this.カカガ = CanBitrate2._100KBit;
           break;
         case 125000:
-          this.カカカ = CanBitrate.Cia125KBit;
+          this.canBitrate = CanBitrate.Cia125KBit;
           this.カカガ = CanBitrate2.Cia125KBit;
           break;
         case 250000:
-          this.カカカ = CanBitrate.Cia250KBit;
+          this.canBitrate = CanBitrate.Cia250KBit;
           this.カカガ = CanBitrate2.Cia250KBit;
           break;
         case 500000:
-          this.カカカ = CanBitrate.Cia500KBit;
+          this.canBitrate = CanBitrate.Cia500KBit;
           this.カカガ = CanBitrate2.Cia500KBit;
           break;
         case 800000:
-          this.カカカ = CanBitrate.Cia800KBit;
+          this.canBitrate = CanBitrate.Cia800KBit;
           this.カカガ = CanBitrate2.Cia800KBit;
           break;
         case 1000000:
-          this.カカカ = CanBitrate.Cia1000KBit;
+          this.canBitrate = CanBitrate.Cia1000KBit;
           this.カカガ = CanBitrate2.Cia1000KBit;
           break;
       }
@@ -270,12 +270,12 @@ namespace PelriRio
           // be activated before the control line starts, so the socket is open when traffic
           // begins.
           this.カォギ.Initialize((ushort) 100, (ushort) 100, 1024U, CanFilterModes.Pass, true);
-          this.カォク = this.カォギ.GetMessageReader();
+          this.canReader = this.カォギ.GetMessageReader();
           // A threshold of 1 makes the event fire on every received message. The event starts
           // signalled, so the receive thread's first wait returns at once.
-          this.カォク.Threshold = (ushort) 1;
+          this.canReader.Threshold = (ushort) 1;
           this.カオォ = new AutoResetEvent(true);
-          this.カォク.AssignEvent(this.カオォ);
+          this.canReader.AssignEvent(this.カオォ);
           this.カオオ = this.カォギ.GetMessageWriter();
           this.カオオ.Threshold = (ushort) 1;
           this.カォギ.Activate();
@@ -292,19 +292,19 @@ namespace PelriRio
           System.Type type1 = typeof (ICanChannel);
           canOperatingModes = CanOperatingModes.Standard | CanOperatingModes.ErrFrame | CanOperatingModes.Extended;
           this.カカオ = this.カォガ.OpenBusAccessLayer();
-          this.カォキ = (ICanChannel) this.カカオ.OpenSocket((byte) 0, type1);
-          this.カォキ.Initialize((ushort) 100, (ushort) 100, false);
-          this.カォク = this.カォキ.GetMessageReader();
-          this.カォク.Threshold = (ushort) 1;
+          canChannel = (ICanChannel) this.カカオ.OpenSocket((byte) 0, type1);
+          canChannel.Initialize((ushort) 100, (ushort) 100, false);
+          this.canReader = canChannel.GetMessageReader();
+          this.canReader.Threshold = (ushort) 1;
           this.カオォ = new AutoResetEvent(true);
-          this.カォク.AssignEvent(this.カオォ);
-          this.カオオ = this.カォキ.GetMessageWriter();
+          this.canReader.AssignEvent(this.カオォ);
+          this.カオオ = canChannel.GetMessageWriter();
           this.カオオ.Threshold = (ushort) 1;
-          this.カォキ.Activate();
+          canChannel.Activate();
           System.Type cls = typeof (ICanControl);
-          this.カオカ = (ICanControl) this.カカオ.OpenSocket((byte) 0, cls);
-          this.カオカ.InitLine(canOperatingModes, this.カカカ);
-          this.カオカ.StartLine();
+          this.canControl = (ICanControl) this.カカオ.OpenSocket((byte) 0, cls);
+          this.canControl.InitLine(canOperatingModes, this.canBitrate);
+          this.canControl.StartLine();
           this.カオキ = new Thread(new ThreadStart(this.カォ));
           this.カオキ.Start();
         }
@@ -330,10 +330,10 @@ namespace PelriRio
       // default text are returned.
       if (!カカォ)
       {
-        CanChannelStatus channelStatus = カォキ.ChannelStatus;
+        CanChannelStatus channelStatus = canChannel.ChannelStatus;
         num2 = channelStatus.ReceiveFifoLoad;
         num1 = channelStatus.TransmitFifoLoad;
-        CanLineStatus lineStatus = カォキ.LineStatus;
+        CanLineStatus lineStatus = canChannel.LineStatus;
         busload = lineStatus.Busload;
         CanCtrlStatus controllerStatus = lineStatus.ControllerStatus;
         // Only single status values are recognised. A combination of flags keeps the default text.
@@ -404,7 +404,7 @@ namespace PelriRio
             List<byte> byteList = new List<byte>();
             for (int index = 0; index < message.DataLength; ++index)
               byteList.Add(message[index]);
-            オギオ((int) id, name, byteList.ToArray(), DateTime.Now, 1);
+            EvtCall((int) id, name, byteList.ToArray(), DateTime.Now, 1);
             this.Log("消息:" + message.ToString());
             カオオ.SendMessage(message);
           }
@@ -414,7 +414,7 @@ namespace PelriRio
           カガガ = 2;
           // The Vector transmit queue is flushed first, so only this frame is pending. Mask 1UL
           // selects the first channel.
-          カオク.XL_CanFlushTransmitQueue(オクカ, 1UL);
+          カオク.XL_CanFlushTransmitQueue(portHandle, 1UL);
           XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
           if (カカォ)
             eventCollection.xlEvent[0].tagData.can_Msg.id = id | 2147483648U;
@@ -428,12 +428,12 @@ namespace PelriRio
           eventCollection.xlEvent[0].tagData.can_Msg.data[4] = bytes[1];
           eventCollection.xlEvent[0].tagData.can_Msg.data[5] = bytes[0];
           eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
-          XLDefine.XL_Status xlStatus = カオク.XL_CanTransmit(オクカ, 1UL, eventCollection);
+          XLDefine.XL_Status xlStatus = カオク.XL_CanTransmit(portHandle, 1UL, eventCollection);
           this.Log("消息:" + xlStatus.ToString());
         }
         // This runs for both adapters, and also when neither adapter is active, after the send.
         this.ガォ(4);
-        オギオ((int) id, name, カガオ, DateTime.Now, 0);
+        EvtCall((int) id, name, カガオ, DateTime.Now, 0);
         カガガ = 0;
       }
       catch (Exception ex)

@@ -5,7 +5,6 @@ using System;
 using System.Text;
 using System.Threading.Tasks;
 using System.Timers;
-using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using System.Globalization;
 using vxlapi_NET;

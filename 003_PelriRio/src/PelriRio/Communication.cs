@@ -10,25 +10,25 @@ namespace PelriRio//140
     public partial class Communication
     {
         /// <summary>
-        /// Reports whether the channel configured for application オギキ and hardware type
+        /// Reports whether the channel configured for application defaultName and hardware type
         /// selectHWType is CAN-capable; driverMask and channelIndex are written even when the
         /// result is false, so callers must not assume they are valid on a false return.
         /// </summary>
         static bool IsDetectedCAN(UInt32 selectHWType, ref UInt64 driverMask, ref int channelIndex)
         {
             // A failed lookup is only logged; execution continues and the mask and index below are
-            // derived from whatever オギク, オクォ and オクオ hold.
-            var st = カオク.XL_GetApplConfig(オギキ, selectHWType, ref オギク, ref オクォ, ref オクオ, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
+            // derived from whatever hardwareType, hardwareIndex and hardwareChannel hold.
+            var st = カオク.XL_GetApplConfig(defaultName, selectHWType, ref hardwareType, ref hardwareIndex, ref hardwareChannel, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
             if (st != XLDefine.XL_Status.XL_SUCCESS)
-                Console.WriteLine(オギキ + " = " + st.ToString());
-            driverMask = カオク.XL_GetChannelMask(オギク, (int)オクォ, (int)オクオ);
-            channelIndex = カオク.XL_GetChannelIndex(オギク, (int)オクォ, (int)オクオ);
+                Console.WriteLine(defaultName + " = " + st.ToString());
+            driverMask = カオク.XL_GetChannelMask(hardwareType, (int)hardwareIndex, (int)hardwareChannel);
+            channelIndex = カオク.XL_GetChannelIndex(hardwareType, (int)hardwareIndex, (int)hardwareChannel);
             // The index is checked against the driver's channel count before indexing the channel
             // array, so a negative or out-of-range index yields false instead of an exception.
-            if ((channelIndex < オギギ.channelCount) && (channelIndex >= 0))
+            if ((channelIndex < driverConfig.channelCount) && (channelIndex >= 0))
             {
                 // All bits of XL_BUS_ACTIVE_CAP_CAN must be set, not just any one of them.
-                return (オギギ.channel[channelIndex].channelBusCapabilities & XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN) == XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN;
+                return (driverConfig.channel[channelIndex].channelBusCapabilities & XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN) == XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN;
             }
             else
             {
@@ -54,7 +54,7 @@ namespace PelriRio//140
                 {
                     // The one-second timeout lets the loop wake periodically; a timeout simply
                     // waits again without reading the queue.
-                    bool wait = カォカ.WaitOne(1000);
+                    bool wait = waitHandle.WaitOne(1000);
 
                     if (!wait)
                         continue;
@@ -64,10 +64,10 @@ namespace PelriRio//140
                     do
                     {
 
-                        xlStatus = カオク.XL_Receive(オクカ, ref xlEvent);
+                        xlStatus = カオク.XL_Receive(portHandle, ref xlEvent);
                         if ((xlStatus == XLDefine.XL_Status.XL_SUCCESS) && (xlEvent.tag == XLDefine.XL_EventTags.XL_RECEIVE_MSG))
                         {
-                            this.オク("CAN Rx Msg : " + カオク.XL_GetEventString(xlEvent));
+                            this.Log("CAN Rx Msg : " + カオク.XL_GetEventString(xlEvent));
                             RxDATA = xlEvent.tagData.can_Msg.data;
                             // The step is read once into CH so that a step changed by one branch
                             // is not re-evaluated by a later branch for the same frame.
@@ -75,7 +75,7 @@ namespace PelriRio//140
 
                             if (CH == 2)
                             {
-                                this.オク("LDS TX Step : " + xlEvent.tagData.can_Msg.ToString());
+                                this.Log("LDS TX Step : " + xlEvent.tagData.can_Msg.ToString());
                                 // The expected reply id is the configured id plus one; when カカォ is
                                 // set, bit 31 is set first (for example 0x18DA0000 becomes
                                 // 0x98DA0000, so the reply is 0x98DA0001). Byte 0x15 moves to one
@@ -87,7 +87,7 @@ namespace PelriRio//140
                             }
                             else if (CH == 6)
                             {
-                                this.オク("LDS DATA Step : " + xlEvent.tagData.can_Msg.ToString());
+                                this.Log("LDS DATA Step : " + xlEvent.tagData.can_Msg.ToString());
                                 if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
                                     カガガ = 9;
 
@@ -106,7 +106,7 @@ namespace PelriRio//140
                             }
                             else if (CH == 10)
                             {
-                                this.オク("LDS RX Step : " + xlEvent.tagData.can_Msg.ToString());
+                                this.Log("LDS RX Step : " + xlEvent.tagData.can_Msg.ToString());
                                 if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
                                     カガガ = 13;
                                 if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
@@ -144,31 +144,31 @@ namespace PelriRio//140
                 k = 1f;
                 // Seeding from the tick count gives a different sequence on each start.
                 l = new Random((int)DateTime.Now.Ticks);
-                x.カォ(50);
-                x.ォガ();
-                x.ォォ(new EventHandler(this.ギ));
+                x.SetInterval(50);
+                x.Start();
+                x.Tick += new EventHandler(this.ギ);
 
                 オキカ = new キ();
                 オキガ = new キ();
                 オキキ = new キ();
                 オキギ = new キ();
 
-                オキカ.ォォ(new EventHandler(this.FSK_A_Timer_Tick));
-                オキカ.ォガ();
-                オキガ.ォォ(new EventHandler(this.FSK_B_Timer_Tick));
-                オキガ.ォガ();
-                オキキ.ォォ(new EventHandler(this.FSK_C_Timer_Tick));
-                オキキ.ォガ();
-                オキギ.ォォ(new EventHandler(this.オカ));
-                オキギ.ォガ();
+                オキカ.Tick += new EventHandler(this.FSK_A_Timer_Tick);
+                オキカ.Start();
+                オキガ.Tick += new EventHandler(this.FSK_B_Timer_Tick);
+                オキガ.Start();
+                オキキ.Tick += new EventHandler(this.FSK_C_Timer_Tick);
+                オキキ.Start();
+                オキギ.Tick += new EventHandler(this.SimulateReceive);
+                オキギ.Start();
             }
             else
             {
-                x.ォキ();
-                オキカ.ォキ();
-                オキガ.ォキ();
-                オキキ.ォキ();
-                オキギ.ォキ();
+                x.Stop();
+                オキカ.Stop();
+                オキガ.Stop();
+                オキキ.Stop();
+                オキギ.Stop();
             }
 
         }
@@ -194,7 +194,7 @@ namespace PelriRio//140
                 if (クク != 1)
                     return;
 
-                this.オク("FSK A Timer Tick");
+                this.Log("FSK A Timer Tick");
                 // The id is built as low word plus high word times 65536; for example 0x8300 and
                 // 0x98EF give 0x98EF8300.
                 int canId = Convert.ToInt32(ォォォ) + Convert.ToInt32(ォォオ) * 65536;
@@ -210,22 +210,22 @@ namespace PelriRio//140
                     case 23:
                         // Codes 5, 10, 15 and 23 share one scaled and offset form of the y*n-t
                         // value; code 13 sends it unscaled.
-                        value = this.オガ((y * n - t) * aa - ad, ォオギ, ォオク);
+                        value = this.EncodeValue((y * n - t) * aa - ad, ォオギ, ォオク);
                         break;
                     case 11:
-                        value = this.オガ(p, ォオギ, ォオク);
+                        value = this.EncodeValue(p, ォオギ, ォオク);
                         break;
                     case 13:
-                        value = this.オガ(y * n - t, ォオギ, ォオク);
+                        value = this.EncodeValue(y * n - t, ォオギ, ォオク);
                         break;
                     case 14:
-                        value = this.オガ(w, ォオギ, ォオク);
+                        value = this.EncodeValue(w, ォオギ, ォオク);
                         break;
                     case 24:
-                        value = this.オガ(q, ォオギ, ォオク);
+                        value = this.EncodeValue(q, ォオギ, ォオク);
                         break;
                     case 25:
-                        value = this.オガ(r, ォオギ, ォオク);
+                        value = this.EncodeValue(r, ォオギ, ォオク);
                         break;
                 }
 
@@ -261,7 +261,7 @@ namespace PelriRio//140
 
                 // Only the first ォォカ bytes are passed on, so the configured length trims the
                 // 8-byte frame; a length above 8 still yields 8.
-                カカキ.Invoke(canId, frame.Take((int)ォォカ).ToArray());
+                MessageReceived.Invoke(canId, frame.Take((int)ォォカ).ToArray());
             }
             catch (Exception)
             {
@@ -277,7 +277,7 @@ namespace PelriRio//140
                 if (ォカギ != 1)
                     return;
 
-                this.オク("FSK B Timer Tick");
+                this.Log("FSK B Timer Tick");
                 int canId = Convert.ToInt32(ォカク) + Convert.ToInt32(ォガォ) * 65536;
                 byte[] value = null;
                 switch (ォキガ)
@@ -286,22 +286,22 @@ namespace PelriRio//140
                     case 10:
                     case 15:
                     case 23:
-                        value = this.オガ((y * n - t) * aa - ad, ォキキ, ォキギ);
+                        value = this.EncodeValue((y * n - t) * aa - ad, ォキキ, ォキギ);
                         break;
                     case 11:
-                        value = this.オガ(p, ォキキ, ォキギ);
+                        value = this.EncodeValue(p, ォキキ, ォキギ);
                         break;
                     case 13:
-                        value = this.オガ(y * n - t, ォキキ, ォキギ);
+                        value = this.EncodeValue(y * n - t, ォキキ, ォキギ);
                         break;
                     case 14:
-                        value = this.オガ(w, ォキキ, ォキギ);
+                        value = this.EncodeValue(w, ォキキ, ォキギ);
                         break;
                     case 24:
-                        value = this.オガ(q, ォキキ, ォキギ);
+                        value = this.EncodeValue(q, ォキキ, ォキギ);
                         break;
                     case 25:
-                        value = this.オガ(r, ォキキ, ォキギ);
+                        value = this.EncodeValue(r, ォキキ, ォキギ);
                         break;
                 }
 
@@ -331,7 +331,7 @@ namespace PelriRio//140
                     }
                 }
 
-                カカキ.Invoke(canId, frame.Take((int)ォガオ).ToArray());
+                MessageReceived.Invoke(canId, frame.Take((int)ォガオ).ToArray());
             }
             catch (Exception)
             {
@@ -346,7 +346,7 @@ namespace PelriRio//140
                 if (ォギキ != 1)
                     return;
 
-                this.オク("FSK C Timer Tick");
+                this.Log("FSK C Timer Tick");
                 int canId = Convert.ToInt32(ォギギ) + Convert.ToInt32(ォギク) * 65536;
                 byte[] value = null;
                 switch (オォカ)
@@ -355,22 +355,22 @@ namespace PelriRio//140
                     case 10:
                     case 15:
                     case 23:
-                        value = this.オガ((y * n - t) * aa - ad, オォガ, オォキ);
+                        value = this.EncodeValue((y * n - t) * aa - ad, オォガ, オォキ);
                         break;
                     case 11:
-                        value = this.オガ(p, オォガ, オォキ);
+                        value = this.EncodeValue(p, オォガ, オォキ);
                         break;
                     case 13:
-                        value = this.オガ(y * n - t, オォガ, オォキ);
+                        value = this.EncodeValue(y * n - t, オォガ, オォキ);
                         break;
                     case 14:
-                        value = this.オガ(w, オォガ, オォキ);
+                        value = this.EncodeValue(w, オォガ, オォキ);
                         break;
                     case 24:
-                        value = this.オガ(q, オォガ, オォキ);
+                        value = this.EncodeValue(q, オォガ, オォキ);
                         break;
                     case 25:
-                        value = this.オガ(r, オォガ, オォキ);
+                        value = this.EncodeValue(r, オォガ, オォキ);
                         break;
                 }
 
@@ -400,7 +400,7 @@ namespace PelriRio//140
                     }
                 }
 
-                カカキ.Invoke(canId, frame.Take((int)ォクォ).ToArray());
+                MessageReceived.Invoke(canId, frame.Take((int)ォクォ).ToArray());
             }
             catch (Exception)
             {

@@ -251,7 +251,7 @@ namespace PelriRio
             if (this.Mode)
             {
                 Console.WriteLine("Demo write: " + Command);
-                this.hw.WriteCommandDemo((int)CanID, Command, Value);
+                this.hw.SetVariable((int)CanID, Command, Value);
                 return;
             }
             this.hw.ExpertWrite(CanID, Command, Value);
@@ -292,7 +292,7 @@ namespace PelriRio
         public void SetFilter(uint id, bool active)
         {
             // Throws NullReferenceException if hw has not been created by GetCANDevices.
-            this.hw.AddReceiveFilter(id, active);
+            this.hw.InitCan(id, active);
         }
 
         public void Reconnect()
