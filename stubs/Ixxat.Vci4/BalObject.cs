@@ -16,10 +16,13 @@ namespace Ixxat.Vci4.Bal
 
     internal sealed class BalObject : IBalObject
     {
+        // The adapter's one CAN line: every control socket is this line, every channel reads through it.
+        private readonly CanControl line = new CanControl();
+
         public IBalResource OpenSocket(byte portNo, Type socketType)
         {
-            if (socketType == typeof(ICanChannel) || socketType == typeof(ICanChannel2)) return new CanChannel();
-            if (socketType == typeof(ICanControl) || socketType == typeof(ICanControl2)) return new CanControl();
+            if (socketType == typeof(ICanChannel) || socketType == typeof(ICanChannel2)) return new CanChannel { Line = line };
+            if (socketType == typeof(ICanControl) || socketType == typeof(ICanControl2)) return line;
             throw new NotSupportedException(socketType.Name);
         }
 

@@ -8,7 +8,7 @@ using CanDevice;
 
 namespace Ixxat.Vci4.Bal.Can
 {
-    public interface ICanChannel : IBalResource
+    public partial interface ICanChannel : IBalResource
     {
         void Initialize(ushort receiveFifoSize, ushort transmitFifoSize, bool exclusive);
         ICanMessageReader GetMessageReader();
@@ -26,7 +26,7 @@ namespace Ixxat.Vci4.Bal.Can
         void Deactivate();
     }
 
-    public interface ICanControl : IBalResource
+    public partial interface ICanControl : IBalResource
     {
         void InitLine(CanOperatingModes operatingMode, CanBitrate bitrate);
         void StartLine();
@@ -40,7 +40,7 @@ namespace Ixxat.Vci4.Bal.Can
         void StopLine();
     }
 
-    public interface ICanMessageReader : IDisposable
+    public partial interface ICanMessageReader : IDisposable
     {
         ushort Threshold { get; set; }
         void AssignEvent(AutoResetEvent autoResetEvent);
@@ -53,7 +53,7 @@ namespace Ixxat.Vci4.Bal.Can
         bool SendMessage(ICanMessage message);
     }
 
-    internal sealed class CanChannel : ICanChannel, ICanChannel2, ICanMessageReader, ICanMessageWriter
+    internal sealed partial class CanChannel : ICanChannel, ICanChannel2, ICanMessageReader, ICanMessageWriter
     {
         private CanBusAttachment port;
         private AutoResetEvent receiveEvent;
@@ -96,7 +96,13 @@ namespace Ixxat.Vci4.Bal.Can
         public bool ReadMessage(out ICanMessage message)
         {
             message = null;
-            if (port == null || !port.TryReceive(out CanFrame frame)) return false;
+            CanFrame frame;
+            // Frames the line's acceptance filter refuses are taken and dropped.
+            do
+            {
+                if (port == null || !port.TryReceive(out frame)) return false;
+            }
+            while (Line != null && !Line.Accepts(frame));
             var received = new CanMessage
             {
                 TimeStamp = (uint)frame.TimeStamp,
@@ -126,7 +132,7 @@ namespace Ixxat.Vci4.Bal.Can
     }
 
     /// <summary>The line control; the simulated line needs no bit timing and is always on.</summary>
-    internal sealed class CanControl : ICanControl, ICanControl2
+    internal sealed partial class CanControl : ICanControl, ICanControl2
     {
         public void InitLine(CanOperatingModes operatingMode, CanBitrate bitrate)
         {

@@ -1,0 +1,353 @@
+using Ixxat.Vci4;
+using Ixxat.Vci4.Bal;
+using Ixxat.Vci4.Bal.Can;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using vxlapi_NET;
+
+namespace PelriRio
+{
+    public partial class Communication
+    {
+        #region "Adapters"
+        // Vector XL: the driver, the application name its channel is assigned to, the channel found
+        // for it and the port opened on it. The receive thread waits on waitHandle.
+        private static XLDriver カオク = new XLDriver();
+        private static string defaultName;
+        private static XLClass.xl_driver_config driverConfig;
+        private static XLDefine.XL_HardwareType hardwareType;
+        private static uint hardwareIndex, hardwareChannel;
+        private static int portHandle, txChannelIndex, rxChannelIndex;
+        private static ulong txMask, rxMask, accessMask, permissionMask;
+        private static EventWaitHandle waitHandle;
+
+        // IXXAT: the device, its bus access layer, the channel, line control, reader and writer of
+        // the standard (ICanChannel) or the extended (ICanChannel2) path, and the receive thread.
+        private static ICanChannel canChannel;
+        private IVciDevice カォガ;
+        private IBalObject カカオ;
+        private ICanChannel2 カォギ;
+        private ICanControl canControl;
+        private ICanControl2 カオガ;
+        private ICanMessageReader canReader;
+        private ICanMessageWriter カオオ;
+        private AutoResetEvent カオォ;
+        private Thread カオキ;
+        private CanBitrate canBitrate;
+        private CanBitrate2 カカガ;
+
+        /// <summary>The adapter in use: 1 IXXAT, 2 Vector, 0 none.</summary>
+        private int オギォ;
+
+        /// <summary>True for extended (29-bit) identifiers.</summary>
+        private bool カカォ;
+
+        // The parameter handshake: the id and parameter index of the request, the step (2 write,
+        // 6 read, 10 execute; the receive thread adds 2 on 0x06 and 3 on 0x15), the value of the
+        // reply (bytes 2 to 5 reversed) and the reply's data.
+        private uint カカギ;
+        private byte カカク;
+        private int カガガ;
+        private byte[] カガォ;
+        private byte[] カガオ;
+
+        private List<Registers> statusRegisters = new List<Registers>();
+        #endregion
+
+        #region "Simulation"
+        // The measurement: y the raw value, n and t its scale and offset, aa and ad those of the
+        // scaled value, q and r its highest and lowest scaled reading, p and w further values.
+        private float y, n, t, aa, ad, p, q, r, w, o, s, ab, ac;
+        // The limit flags of the last MSP4 (ah, ai) and MSP2 (u, v) reading.
+        private bool ah, ai, u, v;
+        // The other values the demo reads.
+        private float al, aj, ak, ag, z, af, ae, am, an, ao, ap, ガク, キォ, キオ, キカ, キガ, キキ, キギ, キク,
+            ギォ, ギオ, ギカ, ギガ, ギキ, ギギ, ギク, クォ, クオ, クカ, クガ, クキ, クギ, ォカキ, ォカオ, ォカカ, ォカガ,
+            ォギガ, ォギォ, ォギオ, ォギカ, オオカ, オォク, オオォ, オオオ, オキオ, オガギ, オガク, オキォ;
+
+        // The simulated frames of channels A, B, C and of SimulateReceive: enable (sent when 1),
+        // identifier low and high word, signal code, data type and byte order for EncodeValue, start
+        // byte, the eight default bytes and the length.
+        private byte クク, ォオキ, ォオギ, ォオク, ォカォ, ォォガ, ォォキ, ォォギ, ォォク, ォオォ, ォオオ, ォオカ, ォオガ, ォォカ;
+        private ushort ォォォ, ォォオ;
+        private byte ォカギ, ォキガ, ォキキ, ォキギ, ォキク, ォガカ, ォガガ, ォガキ, ォガギ, ォガク, ォキォ, ォキオ, ォキカ, ォガオ;
+        private ushort ォカク, ォガォ;
+        private byte ォギキ, オォカ, オォガ, オォキ, オォギ, ォクオ, ォクカ, ォクガ, ォクキ, ォクギ, ォクク, オォォ, オォオ, ォクォ;
+        private ushort ォギギ, ォギク;
+        private byte オオガ, オガオ, オガカ, オガガ, オガキ, オカォ, オカオ, オカカ, オカガ, オカキ, オカギ, オカク, オガォ, オオク;
+        private ushort オオキ, オオギ;
+
+        // The run state, the scale and random source of the measurement, its timer and the frame
+        // timers.
+        private bool m;
+        private float k;
+        private Random l;
+        private キ x = new キ();
+        private キ オキカ, オキガ, オキキ, オキギ;
+
+        // The settings SetVariable keeps.
+        private int callPeriod, timerPeriod, pointTrigger, pointTest, pointHigh, pointLow;
+        private float voltsPerDivision, hertzPerDivision, pressurePerDivision, triggerLevel, timePerDivision, timerReset,
+            timePointSet, p1Acv, taad, p1Value, timeLimitValue, p2Acv, t34Acv, lowLevel1, highLevel1, pulse, duty, org5T,
+            stRb, frequency, center, lowLimit, highLimit;
+        private string triggerMode, entry, screenCount, screenSave, screenNumber, p2Format, eventText, canBaud, p1Scale, p2Scale;
+        private byte t34Lock, t34Cr, p1Adb, p2Adb, p3Adb, p4Adb, p5Adb, taad1, dcg12, dcg34, dcg56, dcgT1, dcgT2, dcgT3,
+            dcgT4, dcgP1, p1LimitMode, p1Org, t2Org, point, tgOrg, p1Set, p2Set, p3Set, p4Set, p5Set, p6Set, p7Set, p8Set,
+            t34Set, p1Mode, p2LimitMode, t34Org, p2Org, t34Cu, p2Cu, p2Select, indv1, maxV1, minV1, avgV1, indv2, maxV2,
+            minV2, avgV2, indv3, polarity, p2Org1, org1T, p2Org2, org2T, pMote, p1Or1T, p1Or2T, p2HighLiv, p2LowLiv,
+            p2Org3, p2Org4, p2Org5, org3T, org4T, p2Send, p1Check, p3Check, p4Check, p5Check, p6Check, p7Check, p8Check,
+            p9Check, p1Check1, p2Check1, p1Check2, p2Check2, p2Check3, p3Check1;
+        private uint timeValue, timeValue2, timeValue3, timeValue4;
+        private キ sampleTimer = new キ(), p1LimitTimer = new キ(), p2LimitTimer = new キ(), polarityTimer = new キ(), p2SendTimer = new キ();
+        #endregion
+
+        #region "Events"
+        public delegate void MessageEventHandler(int CanID, byte[] Data);
+
+        public delegate void TrafficEventHandler(int CanId, string message, byte[] data, DateTime time_stamp, int duration);
+
+        /// <summary>Raised for every frame received and every simulated frame.</summary>
+        public event MessageEventHandler MessageReceived;
+
+        /// <summary>
+        /// The traffic handlers: called for each frame sent (last argument 1) and each reply or
+        /// demo value (0).
+        /// </summary>
+        private TrafficEventHandler EvtCall;
+
+        public event TrafficEventHandler OnTraffic
+        {
+            add { EvtCall += value; }
+            remove { EvtCall -= value; }
+        }
+        #endregion
+
+        /// <summary>
+        /// demo starts the simulation at once (see DemoModeSetup).
+        /// </summary>
+        public Communication(bool demo)
+        {
+            LoadStatusRegisters();
+            DemoModeSetup(demo);
+        }
+
+        /// <summary>
+        /// The IXXAT devices by description, then the Vector channels by name.
+        /// </summary>
+        public string[] GetCanDevices()
+        {
+            List<string> devices = new List<string>();
+            foreach (IVciDevice device in VciServer.Instance().DeviceManager.GetDeviceList())
+                devices.Add(device.Description);
+            if (カオク.XL_OpenDriver() == XLDefine.XL_Status.XL_SUCCESS && カオク.XL_GetDriverConfig(ref driverConfig) == XLDefine.XL_Status.XL_SUCCESS)
+            {
+                for (int index = 0; index < driverConfig.channelCount; index++)
+                    devices.Add(driverConfig.channel[index].name);
+            }
+            return devices.ToArray();
+        }
+
+        /// <summary>
+        /// DeviceType "IXXAT" opens the IXXAT device described DeviceName; "VECTOR" opens the Vector
+        /// channel assigned to application channel 0 of defaultName (GetCanDevices reads the
+        /// driver configuration first). Any other type connects nothing.
+        /// </summary>
+        public void ConnectToInterface(string DeviceType, string DeviceName, int Bautrate, bool Extended, uint Mask)
+        {
+            カカォ = Extended;
+            switch (DeviceType)
+            {
+                case "IXXAT":
+                    オギォ = 1;
+                    foreach (IVciDevice device in VciServer.Instance().DeviceManager.GetDeviceList())
+                    {
+                        if (device.Description == DeviceName)
+                            カォガ = device;
+                    }
+                    InitIxxatChannel(Bautrate, Mask);
+                    break;
+                case "VECTOR":
+                    オギォ = 2;
+                    if (!IsDetectedCAN(0, ref txMask, ref txChannelIndex))
+                        throw new Exception("No Vector CAN channel for " + defaultName);
+                    accessMask = txMask;
+                    permissionMask = accessMask;
+                    カオク.XL_OpenPort(ref portHandle, defaultName, accessMask, ref permissionMask, 1024, XLDefine.XL_InterfaceVersion.XL_INTERFACE_VERSION, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
+                    カオク.XL_CanSetChannelBitrate(portHandle, accessMask, (uint)Bautrate);
+                    カオク.XL_ActivateChannel(portHandle, accessMask, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN, XLDefine.XL_AC_Flags.XL_ACTIVATE_NONE);
+                    カオク.XL_SetNotification(portHandle, waitHandle, 1);
+                    new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true }.Start();
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Starts the simulation (StartCAN) when demo is true, stops it when false.
+        /// </summary>
+        public void DemoModeSetup(bool demo)
+        {
+            if (demo != IS_RUNNING())
+                StartCAN(demo);
+        }
+
+        /// <summary>
+        /// Stops the simulation, ends the IXXAT receive thread and closes the adapter.
+        /// </summary>
+        public void Disconnect()
+        {
+            DemoModeSetup(false);
+            int adapter = オギォ;
+            オギォ = 0;
+            if (adapter == 1)
+            {
+                カオキ?.Join();
+                canChannel?.Deactivate();
+                カォギ?.Deactivate();
+            }
+            if (adapter == 2)
+            {
+                カオク.XL_ClosePort(portHandle);
+                カオク.XL_CloseDriver();
+            }
+        }
+
+        public List<Registers> GetRegisters()
+        {
+            return statusRegisters;
+        }
+
+        /// <summary>
+        /// Reads the parameter whose index is the register number of Command, in the register's
+        /// DataType.
+        /// </summary>
+        public string ReadCommand(uint CanID, string Command)
+        {
+            Registers register = Request(CanID, Command, 1, 6);
+            return Convert.ToString(Convert.ChangeType(BitConverter.ToSingle(カガォ, 0), register.DataType, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+        }
+
+        public void ExpertWrite(uint CanID, string Command, string Value)
+        {
+            SendParameter(CanID, (byte)statusRegisters.First(register => register.Command == Command).Register, Convert.ToSingle(Value, CultureInfo.InvariantCulture), Command);
+        }
+
+        public void AmpBuzzings(uint CanID, string Command)
+        {
+            Request(CanID, Command, 3, 10);
+        }
+
+        /// <summary>
+        /// Sends request (1 read, 3 execute) for the parameter of Command and waits for the node's
+        /// answer at step + 2, as SendParameter does for a write.
+        /// </summary>
+        private Registers Request(uint CanID, string Command, byte request, int step)
+        {
+            Registers register = statusRegisters.First(entry => entry.Command == Command);
+            カカギ = CanID;
+            カカク = (byte)register.Register;
+            カガガ = step;
+            byte[] data = new byte[] { request, カカク, 0, 0, 0, 0 };
+            EvtCall((int)CanID, Command, data, DateTime.Now, 1);
+            if (オギォ == 1)
+            {
+                ICanMessage message = (ICanMessage)VciServer.Instance().MsgFactory.CreateMsg(typeof(ICanMessage));
+                message.Identifier = CanID;
+                message.ExtendedFrameFormat = カカォ;
+                message.FrameType = CanMsgFrameType.Data;
+                message.DataLength = (byte)data.Length;
+                for (int index = 0; index < data.Length; ++index)
+                    message[index] = data[index];
+                カオオ.SendMessage(message);
+            }
+            if (オギォ == 2)
+            {
+                XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
+                eventCollection.xlEvent[0].tagData.can_Msg.id = カカォ ? CanID | 2147483648U : CanID;
+                eventCollection.xlEvent[0].tagData.can_Msg.dlc = (ushort)data.Length;
+                data.CopyTo(eventCollection.xlEvent[0].tagData.can_Msg.data, 0);
+                eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
+                カオク.XL_CanTransmit(portHandle, 1UL, eventCollection);
+            }
+            ガォ(step + 2);
+            EvtCall((int)CanID, Command, カガオ, DateTime.Now, 0);
+            カガガ = 0;
+            return register;
+        }
+
+        /// <summary>
+        /// Waits up to one second for the receive thread to move the handshake to step; the node's
+        /// rejection (step + 1) and the timeout throw.
+        /// </summary>
+        private void ガォ(int step)
+        {
+            DateTime timeout = DateTime.Now.AddSeconds(1);
+            while (カガガ != step)
+            {
+                if (カガガ == step + 1)
+                    throw new Exception("Parameter " + カカク + " rejected by node 0x" + カカギ.ToString("X"));
+                if (DateTime.Now > timeout)
+                    throw new TimeoutException("No answer from node 0x" + カカギ.ToString("X"));
+                Thread.Sleep(1);
+            }
+        }
+
+        /// <summary>
+        /// IXXAT receive thread: runs while the IXXAT adapter is in use, hands every frame to
+        /// MessageReceived and moves the handshake on like RXThread_VECTOR, the reply being the
+        /// frame on the request id + 1.
+        /// </summary>
+        private void カォ()
+        {
+            while (オギォ == 1)
+            {
+                if (!カオォ.WaitOne(100))
+                    continue;
+                canReader.ReadMessages(out ICanMessage[] messages);
+                foreach (ICanMessage message in messages)
+                {
+                    byte[] data = new byte[8];
+                    for (int index = 0; index < message.DataLength; ++index)
+                        data[index] = message[index];
+                    int step = カガガ;
+                    if (message.Identifier == カカギ + 1 && (step == 2 || step == 6 || step == 10))
+                    {
+                        if (data[0] == 0x15)
+                            カガガ = step + 3;
+                        if (data[0] == 0x06 && (step != 6 || data[1] == カカク))
+                        {
+                            カガォ = new byte[] { data[5], data[4], data[3], data[2] };
+                            カガオ = data;
+                            カガガ = step + 2;
+                        }
+                    }
+                    MessageReceived?.Invoke((int)message.Identifier, data.Take(message.DataLength).ToArray());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Measurement timer tick: a new raw value between 0 and k.
+        /// </summary>
+        private void ギ(object sender, EventArgs e)
+        {
+            y = k * (float)l.NextDouble();
+        }
+
+        /// <summary>
+        /// After an MSP2 or MSP4 reading: NextFlag (ag) is 1 while any limit flag is set.
+        /// </summary>
+        private void カカ()
+        {
+            ag = (ah || ai || u || v) ? 1 : 0;
+        }
+
+        private float カキ()
+        {
+            Message_TX_0x98EF8300();
+            return p;
+        }
+    }
+}

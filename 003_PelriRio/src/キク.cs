@@ -1,0 +1,11 @@
+/// <summary>
+/// Stands in for the hidden-string look-up whose table is not in the project: it decodes nothing
+/// and returns a placeholder naming the id asked for ("#29153").
+/// </summary>
+internal static class キク
+{
+    public static string カォキ(int id)
+    {
+        return "#" + id;
+    }
+}
