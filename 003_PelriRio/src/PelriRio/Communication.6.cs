@@ -296,7 +296,7 @@ namespace PelriRio
 
         /// <summary>
         /// IXXAT receive thread: runs while the IXXAT adapter is in use, hands every frame to
-        /// MessageReceived and moves the handshake on like RXThread_VECTOR, the reply being the
+        /// MessageReceived, then moves the handshake on like RXThread_VECTOR, the reply being the
         /// frame on the request id + 1.
         /// </summary>
         private void カォ()
@@ -311,6 +311,7 @@ namespace PelriRio
                     byte[] data = new byte[8];
                     for (int index = 0; index < message.DataLength; ++index)
                         data[index] = message[index];
+                    MessageReceived?.Invoke((int)message.Identifier, data.Take(message.DataLength).ToArray());
                     int step = カガガ;
                     if (message.Identifier == カカギ + 1 && (step == 2 || step == 6 || step == 10))
                     {
@@ -323,7 +324,6 @@ namespace PelriRio
                             カガガ = step + 2;
                         }
                     }
-                    MessageReceived?.Invoke((int)message.Identifier, data.Take(message.DataLength).ToArray());
                 }
             }
         }

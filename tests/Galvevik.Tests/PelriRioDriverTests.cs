@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using PluginInterface;
+using Xunit;
+
+namespace Galvevik.Tests
+{
+    /// <summary>
+    /// The PelriRio CAN driver through IDriverInterface, over the IXXAT and Vector stand-ins on the
+    /// simulated CAN bus (whose node answers the parameter frames) and in demo mode.
+    /// </summary>
+    public class PelriRioDriverTests
+    {
+        private const uint CanID = 0x321;
+
+        private static IDriverInterface Connect(string deviceType, bool demo = false)
+        {
+            IDriverInterface driver = new PelriRio.Main();
+            string[] devices = driver.GetCANDevices();
+            driver.Mode = demo;
+            driver.ConnectCanDriver(deviceType, devices[deviceType == "VECTOR" ? 1 : 0], 500000, false);
+            return driver;
+        }
+
+        [Theory]
+        [InlineData("IXXAT", "42")]
+        [InlineData("VECTOR", "7")]
+        public void WritesAndReadsAParameterOfTheNode(string deviceType, string value)
+        {
+            IDriverInterface driver = Connect(deviceType);
+            try
+            {
+                driver.WriteCommand("sys.uptime", value, CanID);
+                Assert.Equal(value, driver.ReadCommand("sys.uptime", CanID));
+                driver.ExecuteCommand("sys.uptime", CanID);
+            }
+            finally
+            {
+                driver.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void DemoReadsItsValuesAndWritesSettings()
+        {
+            IDriverInterface driver = Connect("DEMO", demo: true);
+            var traffic = new List<TrafficEventArgs>();
+            driver.OnTrafficReceived += (sender, e) => traffic.Add(e);
+
+            Assert.Equal("187", driver.ReadCommand("Regulation_Mode", CanID));
+            driver.WriteCommand("P1VAL", "2.5", CanID);
+            driver.Disconnect();
+
+            TrafficEventArgs written = traffic.Last();
+            Assert.Equal("P1VAL", written.Text);
+            Assert.Equal("2.5", Encoding.ASCII.GetString(written.Data));
+        }
+
+        [Fact]
+        public void DemoRejectsAnUnknownCommand()
+        {
+            IDriverInterface driver = Connect("DEMO", demo: true);
+            Assert.Throws<FormatException>(() => driver.ReadCommand("NoSuchCommand", CanID));
+            driver.Disconnect();
+        }
+
+        [Fact]
+        public void StatusReportsTheIxxatChannelAndOtherwiseTheSimulation()
+        {
+            IDriverInterface driver = Connect("IXXAT");
+            string status = driver.Status();
+            driver.Disconnect();
+
+            Assert.StartsWith("<?xml", status);
+            Assert.Contains("<Busload>0%</Busload>", status);
+            Assert.Equal("ホストポートのシミュレーション", driver.Status());
+        }
+
+        [Fact]
+        public void DeviceRegistersListTheStatusRegisters()
+        {
+            IDriverInterface driver = new PelriRio.Main();
+            driver.GetCANDevices();
+
+            Registers uptime = driver.DeviceRegisters.Single(register => register.Register == 14);
+            Assert.Equal("sys.uptime", uptime.Command);
+            Assert.Equal(typeof(uint), uptime.DataType);
+        }
+
+        [Fact]
+        public void ReportsTheFramesSentAndReceived()
+        {
+            IDriverInterface driver = Connect("IXXAT");
+            var traffic = new List<TrafficEventArgs>();
+            var messages = new List<MessageReceivedEventArgs>();
+            driver.OnTrafficReceived += (sender, e) => traffic.Add(e);
+            driver.OnMessageReceived += (sender, e) => messages.Add(e);
+            try
+            {
+                driver.WriteCommand("sys.uptime", "1", CanID);
+            }
+            finally
+            {
+                driver.Disconnect();
+            }
+
+            // The request (1.0f most significant byte first), then the node's answer.
+            Assert.Equal(new byte[] { 2, 14, 0x3F, 0x80, 0, 0 }, traffic[0].Data);
+            Assert.Equal(1, traffic[0].Content);
+            Assert.Equal(0, traffic[1].Content);
+            MessageReceivedEventArgs answer = Assert.Single(messages, message => message.ID == CanID + 1);
+            Assert.Equal(new byte[] { 0x06, 14, 0x3F, 0x80, 0, 0 }, answer.Data);
+        }
+
+        [Fact]
+        public void NodeRejectsAParameterItDoesNotHave()
+        {
+            IDriverInterface driver = Connect("IXXAT");
+            try
+            {
+                // Register 128 is past the node's parameters 0 to 127: it answers 0x15.
+                Exception error = Assert.ThrowsAny<Exception>(() => driver.WriteCommand("tx.timeWatermark1", "1", CanID));
+                Assert.Contains("rejected", error.Message);
+            }
+            finally
+            {
+                driver.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void FilterKeepsOtherIdentifiersOut()
+        {
+            IDriverInterface driver = Connect("IXXAT");
+            try
+            {
+                driver.SetFilter(0x100, true);
+                Exception error = Assert.ThrowsAny<Exception>(() => driver.WriteCommand("sys.uptime", "3", CanID));
+                Assert.Contains("No answer", error.Message);
+
+                driver.SetFilter(CanID + 1, true);
+                driver.WriteCommand("sys.uptime", "3", CanID);
+            }
+            finally
+            {
+                driver.Disconnect();
+            }
+        }
+
+        /// <summary>
+        /// The encodings of the simulated frames: the data type picks the width and the signed or
+        /// float form, the byte order rearranges types 4 and up.
+        /// </summary>
+        [Theory]
+        [InlineData(1f, 0, 0, "3F-80-00-00")]
+        [InlineData(10f, 2, 0, "8A-00-00-00")]
+        [InlineData(4660f, 4, 0, "12-34")]
+        [InlineData(4660f, 4, 1, "34-12")]
+        [InlineData(16909060f, 7, 2, "03-04-01-02")]
+        [InlineData(16909060f, 7, 3, "02-01-04-03")]
+        public void EncodesSimulatedValues(float value, byte dataType, byte byteOrder, string expected)
+        {
+            MethodInfo encodeValue = typeof(PelriRio.Communication).GetMethod("EncodeValue", BindingFlags.NonPublic | BindingFlags.Instance);
+            byte[] bytes = (byte[])encodeValue.Invoke(new PelriRio.Communication(false), new object[] { value, dataType, byteOrder });
+            Assert.Equal(expected, BitConverter.ToString(bytes));
+        }
+    }
+}
