@@ -11,5 +11,17 @@ namespace Obtador.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool ModeSwitch {
+            get {
+                return ((bool)(this["ModeSwitch"]));
+            }
+            set {
+                this["ModeSwitch"] = value;
+            }
+        }
     }
 }

@@ -1,4 +1,4 @@
-using Compression;
+using Obtador.Drivers.ModBus;
 using PluginInterface;
 using System;
 using System.Collections.Generic;
@@ -6,14 +6,14 @@ using System.Collections.Generic;
 namespace Obtador.Drivers.Mantrabus
 {
     /// <summary>
-    /// IDriverInterface implementation that forwards to DriverCore and discards its int return
+    /// IDriverInterface implementation that forwards to Communication and discards its int return
     /// codes.
     /// </summary>
     public class Main : IDriverInterface
     {
         internal const string StationMismatchMessage = "The station number doesn't match";
 
-        private DriverCore MyCommunication = new DriverCore();
+        private Communication MyCommunication = new Communication();
 
         private EventHandler<MessageReceivedEventArgs> _MessageReceived;
         private EventHandler<TrafficEventArgs> _TrafficReceived;
@@ -66,7 +66,7 @@ namespace Obtador.Drivers.Mantrabus
         public void ConnectSerialPort(int port, int baudrate)
         {
             // The return code is dropped, so the outcome is visible only through IsConnected.
-            // Exceptions from DriverCore propagate.
+            // Exceptions from Communication propagate.
             _ = MyCommunication.OpenPort(port, baudrate);
         }
 
@@ -123,9 +123,10 @@ namespace Obtador.Drivers.Mantrabus
         /// </summary>
         public string ReadCommand(string Command, uint CanID)
         {
-            // Result is whatever DriverCore assigns to the out parameter. The int return code is
-            // discarded.
-            _ = MyCommunication.ReadCommand((int)CanID, Command, out string Result);
+            // Result is whatever Communication assigns to it, "" for a command with no case. The
+            // int return code is discarded.
+            string Result = string.Empty;
+            _ = MyCommunication.ReadCommand((int)CanID, Command, ref Result);
 
             return Result;
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Linq;
 using Modbus.Device;
-using Modbus.Extensions.Enron;
 
 namespace Obtador.Drivers.ModBus
 {
@@ -330,12 +329,12 @@ namespace Obtador.Drivers.ModBus
 
         private byte[] TransmitByte(byte[] Input)
         {
-            // Only elements 0, 2 and 4 are used: slave address, start address and number of
-            // points. Elements 1, 3 and 5 are ignored. master must exist, so OpenPort must run
-            // first.
+            // Input is {slave, function, start high, start low, count high, count low}; the
+            // function byte is not used, function 03 is always sent. master must exist, so
+            // OpenPort must run first.
             ushort[] NewInput = Array.ConvertAll(Input, z => (ushort)z);
 
-            ushort[] Read = master.ReadHoldingRegisters(Input[0], NewInput[2], NewInput[4]);
+            ushort[] Read = master.ReadHoldingRegisters(Input[0], (ushort)((NewInput[2] << 8) | NewInput[3]), (ushort)((NewInput[4] << 8) | NewInput[5]));
 
             // Convert.ToByte throws OverflowException for any register value above 255.
             return Array.ConvertAll(Read, z => Convert.ToByte(z));
@@ -373,9 +372,9 @@ namespace Obtador.Drivers.ModBus
             string Output = __MyComPort.ReadExisting();
             string Input = TransmitASCII(":0007", ref Output);
 
-            // Int16.Parse throws FormatException on non-numeric text and OverflowException outside
-            // −32768..32767.
-            if ((Int16.Parse(Input) + 0x10000) / 100.0f == 0.01f || (Int16.Parse(Input) + 0x10000) / 100.0f == 0.02f)
+            // Versions 1 and 2 (0.01 and 0.02) are accepted. Int16.Parse throws FormatException on
+            // non-numeric text and OverflowException outside −32768..32767.
+            if (Int16.Parse(Input) / 100.0f == 0.01f || Int16.Parse(Input) / 100.0f == 0.02f)
             {
                 _Connected = true;
 
@@ -481,9 +480,10 @@ namespace Obtador.Drivers.ModBus
         {
             _MyPort.Write(Command + "\r");
 
-            // ReadExisting returns only what arrived during the 1 ms pause, so a slower or partial
-            // reply is parsed as it stands.
-            System.Threading.Thread.Sleep(1);
+            // ReadExisting returns only what arrived during the 50 ms pause (the Modbus read
+            // timeout), time for the request and the short reply at 9600 baud and up; a slower or
+            // partial reply is parsed as it stands.
+            System.Threading.Thread.Sleep(50);
 
             Output = _MyPort.ReadExisting();
 

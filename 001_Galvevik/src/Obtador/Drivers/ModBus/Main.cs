@@ -117,7 +117,7 @@ namespace Obtador.Drivers.ModBus
         /// </summary>
         public string Name()
         {
-            return "Mantrabus";
+            return "ModBus";
         }
 
         /// <summary>

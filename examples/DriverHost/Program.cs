@@ -1,0 +1,59 @@
+// Does the host's part for a driver plug-in, as the program does: creates the driver chosen by
+// name with new, subscribes to its events through IDriverInterface, connects, runs one command
+// and prints the result, the traffic and the status.
+//   DriverHost <driver> <port>[:<baud>] read <command> [id]
+//   DriverHost <driver> <port>[:<baud>] write <command> <value> [id]
+//   DriverHost <driver> <port>[:<baud>] execute <command> [id]
+using System;
+using System.Linq;
+using PluginInterface;
+
+if (args.Length < 4)
+{
+    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus> <port>[:<baud>] <read|write|execute> <command> [value] [id]");
+    return 2;
+}
+
+IDriverInterface driver = args[0].ToLowerInvariant() switch
+{
+    "modbus" => new Obtador.Drivers.ModBus.Main(),
+    "mantrabus" => new Obtador.Drivers.Mantrabus.Main(),
+    _ => null,
+};
+if (driver == null)
+{
+    Console.Error.WriteLine("unknown driver " + args[0]);
+    return 2;
+}
+
+driver.OnMessageReceived += (sender, e) => Console.WriteLine("message 0x" + e.ID.ToString("X") + ": " + BitConverter.ToString(e.Data ?? new byte[0]));
+driver.OnTrafficReceived += (sender, e) => Console.WriteLine("traffic: " + e.Text + " " + BitConverter.ToString(e.Data ?? new byte[0]));
+
+string[] connection = args[1].Split(':');
+driver.ConnectSerialPort(int.Parse(connection[0]), connection.Length > 1 ? int.Parse(connection[1]) : 9600);
+Console.WriteLine(driver.Name() + " " + driver.Version() + ": " + driver.Status());
+if (!driver.IsConnected())
+    return 1;
+
+uint id = uint.Parse(args.Length > (args[2] == "write" ? 5 : 4) ? args.Last() : "1");
+switch (args[2])
+{
+    case "read":
+        Console.WriteLine(args[3] + " = " + driver.ReadCommand(args[3], id));
+        break;
+    case "write":
+        driver.WriteCommand(args[3], args[4], id);
+        Console.WriteLine(args[3] + " written: " + args[4]);
+        break;
+    case "execute":
+        driver.ExecuteCommand(args[3], id);
+        Console.WriteLine(args[3] + " executed");
+        break;
+    default:
+        Console.Error.WriteLine("unknown action " + args[2]);
+        break;
+}
+
+driver.Disconnect();
+Console.WriteLine(driver.Status());
+return 0;
