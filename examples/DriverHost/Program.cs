@@ -4,13 +4,15 @@
 //   DriverHost <driver> <port>[:<baud>] read <command> [id]
 //   DriverHost <driver> <port>[:<baud>] write <command> <value> [id]
 //   DriverHost <driver> <port>[:<baud>] execute <command> [id]
+// A CAN driver takes its adapter in place of the port: IXXAT, VECTOR or DEMO (demo mode),
+// optionally with :<bit rate>.
 using System;
 using System.Linq;
 using PluginInterface;
 
 if (args.Length < 4)
 {
-    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus> <port>[:<baud>] <read|write|execute> <command> [value] [id]");
+    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus|pelririo> <port>[:<baud>]|<IXXAT|VECTOR|DEMO>[:<bitrate>] <read|write|execute> <command> [value] [id]");
     return 2;
 }
 
@@ -18,6 +20,7 @@ IDriverInterface driver = args[0].ToLowerInvariant() switch
 {
     "modbus" => new Obtador.Drivers.ModBus.Main(),
     "mantrabus" => new Obtador.Drivers.Mantrabus.Main(),
+    "pelririo" => new PelriRio.Main(),
     _ => null,
 };
 if (driver == null)
@@ -30,7 +33,15 @@ driver.OnMessageReceived += (sender, e) => Console.WriteLine("message 0x" + e.ID
 driver.OnTrafficReceived += (sender, e) => Console.WriteLine("traffic: " + e.Text + " " + BitConverter.ToString(e.Data ?? new byte[0]));
 
 string[] connection = args[1].Split(':');
-driver.ConnectSerialPort(int.Parse(connection[0]), connection.Length > 1 ? int.Parse(connection[1]) : 9600);
+if (int.TryParse(connection[0], out int port))
+    driver.ConnectSerialPort(port, connection.Length > 1 ? int.Parse(connection[1]) : 9600);
+else
+{
+    string[] devices = driver.GetCANDevices();
+    Console.WriteLine("adapters: " + string.Join(", ", devices));
+    driver.Mode = connection[0] == "DEMO";
+    driver.ConnectCanDriver(connection[0], devices.FirstOrDefault(), connection.Length > 1 ? int.Parse(connection[1]) : 500000, false);
+}
 Console.WriteLine(driver.Name() + " " + driver.Version() + ": " + driver.Status());
 if (!driver.IsConnected())
     return 1;
