@@ -3,6 +3,7 @@
 // links COM<port> in the working folder to a pseudo-terminal and answers until Ctrl+C.
 using System;
 using System.Globalization;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace SerialDevice
@@ -30,10 +31,11 @@ namespace SerialDevice
             foreach (var register in device.Registers)
                 Console.WriteLine("  register 0x" + register.Key.ToString("X4") + " = 0x" + register.Value.ToString("X2"));
 
+            // Ctrl+C or SIGTERM ends the wait; the device then removes its link.
             ManualResetEventSlim stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-            // On SIGTERM the runtime ends after this handler, so the link is removed here.
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => System.IO.File.Delete(device.LinkPath);
+            Action<PosixSignalContext> onSignal = context => { context.Cancel = true; stop.Set(); };
+            using PosixSignalRegistration sigint = PosixSignalRegistration.Create(PosixSignal.SIGINT, onSignal);
+            using PosixSignalRegistration sigterm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, onSignal);
             stop.Wait();
             return 0;
         }
