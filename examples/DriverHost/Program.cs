@@ -5,14 +5,14 @@
 //   DriverHost <driver> <port>[:<baud>] write <command> <value> [id]
 //   DriverHost <driver> <port>[:<baud>] execute <command> [id]
 // A CAN driver takes its adapter in place of the port: IXXAT, VECTOR or DEMO (demo mode),
-// optionally with :<bit rate>.
+// optionally with :<adapter name> (the first adapter listed otherwise) and :<bit rate>.
 using System;
 using System.Linq;
 using PluginInterface;
 
 if (args.Length < 4)
 {
-    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus|pelririo> <port>[:<baud>]|<IXXAT|VECTOR|DEMO>[:<bitrate>] <read|write|execute> <command> [value] [id]");
+    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus|canopen|pelririo> <port>[:<baud>] | <IXXAT|VECTOR|DEMO>[:<adapter name>][:<bitrate>] <read|write|execute> <command> [value] [id]");
     return 2;
 }
 
@@ -21,6 +21,7 @@ IDriverInterface driver = args[0].ToLowerInvariant() switch
     "modbus" => new Obtador.Drivers.ModBus.Main(),
     "mantrabus" => new Obtador.Drivers.Mantrabus.Main(),
     "pelririo" => new PelriRio.Main(),
+    "canopen" => new CANOpenLibrary.Main(),
     _ => null,
 };
 if (driver == null)
@@ -37,10 +38,13 @@ if (int.TryParse(connection[0], out int port))
     driver.ConnectSerialPort(port, connection.Length > 1 ? int.Parse(connection[1]) : 9600);
 else
 {
+    // A CAN host lists the adapters before it connects, as the program does.
     string[] devices = driver.GetCANDevices();
     Console.WriteLine("adapters: " + string.Join(", ", devices));
     driver.Mode = connection[0] == "DEMO";
-    driver.ConnectCanDriver(connection[0], devices.FirstOrDefault(), connection.Length > 1 ? int.Parse(connection[1]) : 500000, false);
+    bool hasBitrate = int.TryParse(connection[connection.Length - 1], out int bitrate);
+    string name = connection.Length > (hasBitrate ? 2 : 1) ? connection[1] : devices.FirstOrDefault();
+    driver.ConnectCanDriver(connection[0], name, hasBitrate && connection.Length > 1 ? bitrate : 500000, false);
 }
 Console.WriteLine(driver.Name() + " " + driver.Version() + ": " + driver.Status());
 if (!driver.IsConnected())

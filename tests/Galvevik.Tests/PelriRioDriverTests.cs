@@ -12,6 +12,7 @@ namespace Galvevik.Tests
     /// The PelriRio CAN driver through IDriverInterface, over the IXXAT and Vector stand-ins on the
     /// simulated CAN bus (whose node answers the parameter frames) and in demo mode.
     /// </summary>
+    [Collection("CanBus")]
     public class PelriRioDriverTests
     {
         private const uint CanID = 0x321;
