@@ -1,25 +1,26 @@
 // Does the host's part for a driver plug-in, as the program does: creates the driver chosen by
 // name with new, subscribes to its events through IDriverInterface, connects, runs one command
 // and prints the result, the traffic and the status.
-//   DriverHost <driver> <connection> read <command> [id]
-//   DriverHost <driver> <connection> write <command> <value> [id]
-//   DriverHost <driver> <connection> execute <command> [id]
-// <connection> is <port>[:<baud>] for a serial driver, <device type>:<device name>:<bit rate> for CAN.
+//   DriverHost <driver> <port>[:<baud>] read <command> [id]
+//   DriverHost <driver> <port>[:<baud>] write <command> <value> [id]
+//   DriverHost <driver> <port>[:<baud>] execute <command> [id]
+// A CAN driver takes its adapter in place of the port: IXXAT, VECTOR or DEMO (demo mode),
+// optionally with :<adapter name> (the first adapter listed otherwise) and :<bit rate>.
 using System;
 using System.Linq;
 using PluginInterface;
 
 if (args.Length < 4)
 {
-    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus|canopen> <port>[:<baud>] | <type>:<name>:<bitrate> <read|write|execute> <command> [value] [id]");
+    Console.Error.WriteLine("usage: DriverHost <modbus|mantrabus|canopen|pelririo> <port>[:<baud>] | <IXXAT|VECTOR|DEMO>[:<adapter name>][:<bitrate>] <read|write|execute> <command> [value] [id]");
     return 2;
 }
 
-// One line per driver, created with new as the program does.
 IDriverInterface driver = args[0].ToLowerInvariant() switch
 {
     "modbus" => new Obtador.Drivers.ModBus.Main(),
     "mantrabus" => new Obtador.Drivers.Mantrabus.Main(),
+    "pelririo" => new PelriRio.Main(),
     "canopen" => new CANOpenLibrary.Main(),
     _ => null,
 };
@@ -38,8 +39,12 @@ if (int.TryParse(connection[0], out int port))
 else
 {
     // A CAN host lists the adapters before it connects, as the program does.
-    driver.GetCANDevices();
-    driver.ConnectCanDriver(connection[0], connection[1], int.Parse(connection[2]), false);
+    string[] devices = driver.GetCANDevices();
+    Console.WriteLine("adapters: " + string.Join(", ", devices));
+    driver.Mode = connection[0] == "DEMO";
+    bool hasBitrate = int.TryParse(connection[connection.Length - 1], out int bitrate);
+    string name = connection.Length > (hasBitrate ? 2 : 1) ? connection[1] : devices.FirstOrDefault();
+    driver.ConnectCanDriver(connection[0], name, hasBitrate && connection.Length > 1 ? bitrate : 500000, false);
 }
 Console.WriteLine(driver.Name() + " " + driver.Version() + ": " + driver.Status());
 if (!driver.IsConnected())
