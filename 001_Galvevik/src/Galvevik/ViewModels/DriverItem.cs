@@ -19,13 +19,14 @@ namespace Galvevik.ViewModels
         internal Func<IDriverInterface> Create { get; set; }
 
         /// <summary>
-        /// The drivers the program brings.
+        /// The four drivers the program brings.
         /// </summary>
         internal static readonly IList<DriverItem> Drivers = new List<DriverItem>
         {
             new DriverItem { Name = "ModBus", Serial = true, Create = () => new Obtador.Drivers.ModBus.Main() },
             new DriverItem { Name = "Mantrabus", Serial = true, Create = () => new Obtador.Drivers.Mantrabus.Main() },
             new DriverItem { Name = "CANopen", Serial = false, Create = () => new CANOpenLibrary.Main() },
+            new DriverItem { Name = "PelriRio", Serial = false, Create = () => new PelriRio.Main() },
         };
     }
 }
