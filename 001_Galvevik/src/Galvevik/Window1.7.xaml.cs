@@ -155,7 +155,7 @@ namespace Galvevik
 
             updateTimer.Tick += (s, e) => { deviceModel.STATUS_LEFT = logStatusText + (DateTime.Now - logStartTime).ToString(@"hh\:mm\:ss"); deviceModel.GUIColourScheme(); };
             logTimer.Tick += (s, e) => TakeLogSample();
-            _updateIO.Tick += (s, e) => deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false);
+            _updateIO.Tick += (s, e) => { if (canDevice.IsConnected()) deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
             _chartTimer.Tick += (s, e) => dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 

@@ -13,16 +13,16 @@ namespace Galvevik.Helpers
         internal static ObservableCollection<ComboBoxListItem> ConSerialPortNR = new ObservableCollection<ComboBoxListItem>(
             Enumerable.Range(1, 16).Select(port => new ComboBoxListItem(Value: port, Text: "COM" + port)));
 
-        internal static ObservableCollection<ComboBoxListItem> ConBaudrateNR = Items(4800, 9600, 19200, 38400, 57600, 115200);
+        internal static ObservableCollection<ComboBoxListItem> ConBaudrateNR = Items(1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200);
 
         internal static ObservableCollection<ComboBoxListItem> ConInfoFormatNR = Formats();
 
         internal static ObservableCollection<ComboBoxListItem> ComboAdvCalInfoFormatNR = Formats();
 
         /// <summary>
-        /// The CAN adapter types, as the drivers and the export name them.
+        /// The CAN adapter types, as the export names them; the CAN drivers take IXXAT and Vector.
         /// </summary>
-        internal static ObservableCollection<ComboBoxListItem> ConControllerNR = Texts("Kvaser", "Pcan", "PcanTp", "Vector", "PET", "IXXAT", "Virtual");
+        internal static ObservableCollection<ComboBoxListItem> ConControllerNR = Texts("Kvaser", "Pcan", "PcanTp", "PET", "Demo", "Vector", "IXXAT");
 
         internal static ObservableCollection<ComboBoxListItem> ConIDTypeNR = Texts("Standard", "Extended");
 

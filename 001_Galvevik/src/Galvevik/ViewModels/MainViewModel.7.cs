@@ -225,7 +225,8 @@ namespace Galvevik.ViewModels
             {
                 string[] adapters = driver.GetCANDevices();
                 LibType = CON_CONTROLLER_SELECTED.Text;
-                driver.ConnectCanDriver(LibType, adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
+                // The CAN drivers name their adapter types in capitals (IXXAT, VECTOR).
+                driver.ConnectCanDriver(LibType.ToUpperInvariant(), adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
             }
             CONNECTION_TYPE = ConnectionMode = driver.Name();
             Protocol = SelectedDriver;
@@ -490,7 +491,7 @@ namespace Galvevik.ViewModels
 
         private void CanopenPDOSave()
         {
-            blt();
+            _mainWindow._canOpen.ExecuteCommand("StoreParameters", globalCanID);
         }
 
         private void CanopenNMTStart()
@@ -543,24 +544,28 @@ namespace Galvevik.ViewModels
             _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
         }
 
+        /// <summary>
+        /// The restores run the CANopen driver's restore object (0x1011), the only one its object
+        /// dictionary has.
+        /// </summary>
         private void CanopenResetToDefault()
         {
-            _mainWindow._canOpen.ExecuteCommand("RESTORE_DEFAULT", globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
         }
 
         private void CanopenRestoreAllParams()
         {
-            _mainWindow._canOpen.ExecuteCommand("RESTORE_ALL", globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
         }
 
         private void CanopenRestoreCommsProfile()
         {
-            _mainWindow._canOpen.ExecuteCommand("RESTORE_COMMS", globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
         }
 
         private void CanopenRestoreCanComms()
         {
-            _mainWindow._canOpen.ExecuteCommand("RESTORE_CAN_COMMS", globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
         }
 
         private void ResetView()
@@ -596,9 +601,12 @@ namespace Galvevik.ViewModels
             CANOPEN_MESSAGES.Clear();
         }
 
+        /// <summary>
+        /// Sets the CANopen producer heartbeat time (0x1017) to HEARTBEAT.
+        /// </summary>
         private void SetCanHeartbeat()
         {
-            WriteValue(ObjectDictionary.Heartbeat, HEARTBEAT);
+            _mainWindow._canOpen.WriteCommand("ProducerHeartbeatTime", HEARTBEAT.ToString(CultureInfo.InvariantCulture), globalCanID);
         }
 
         private void ConvertUnits()
