@@ -22,7 +22,7 @@ namespace Galvevik
     /// <summary>
     /// Hands over from the splash to the main window once the application has started.
     /// </summary>
-    private void OnStartup(object sender, StartupEventArgs e)
+    private void App_Startup(object sender, StartupEventArgs e)
     {
       new Window1().Show();
       startupWindow.Close();

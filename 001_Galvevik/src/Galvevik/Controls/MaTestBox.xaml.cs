@@ -43,6 +43,7 @@ namespace Galvevik.Controls
         public MaTextBox()
         {
             flipFlop = true;
+            KeyDown += TextBox_KeyEnterUpdate;
         }
 
         #region ValidationError
