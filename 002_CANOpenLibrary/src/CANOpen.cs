@@ -49,6 +49,7 @@ namespace CANOpenLibrary
             new SDODeviceObjects { name = "LifeTimeFactor", dataset = 0x100D, subindex = 0, type = typeof(byte), readable = true },
             new SDODeviceObjects { name = "StoreParameters", dataset = 0x1010, subindex = 1, type = typeof(UInt32), readable = true },
             new SDODeviceObjects { name = "RestoreDefaultParameters", dataset = 0x1011, subindex = 1, type = typeof(UInt32), readable = true },
+            new SDODeviceObjects { name = "RestoreCommunicationParameters", dataset = 0x1011, subindex = 2, type = typeof(UInt32), readable = true },
             new SDODeviceObjects { name = "CobIdEmcy", dataset = 0x1014, subindex = 0, type = typeof(UInt32), readable = true },
             new SDODeviceObjects { name = "ProducerHeartbeatTime", dataset = 0x1017, subindex = 0, type = typeof(UInt16), readable = true },
             new SDODeviceObjects { name = "IdentityEntries", dataset = 0x1018, subindex = 0, type = typeof(byte), readable = true },

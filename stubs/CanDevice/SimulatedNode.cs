@@ -33,6 +33,7 @@ namespace CanDevice
                 [Key(0x100D, 0)] = new byte[] { 0 },                      // life time factor
                 [Key(0x1010, 1)] = BitConverter.GetBytes(1u),             // store parameters: on command
                 [Key(0x1011, 1)] = BitConverter.GetBytes(1u),             // restore default parameters
+                [Key(0x1011, 2)] = BitConverter.GetBytes(1u),             // restore communication parameters
                 [Key(0x1014, 0)] = BitConverter.GetBytes(0x80u + nodeId), // COB-ID EMCY
                 [Key(0x1017, 0)] = BitConverter.GetBytes((ushort)0),      // producer heartbeat time
                 [Key(0x1018, 0)] = new byte[] { 4 },                      // identity: number of entries

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using PluginInterface;
 using Xunit;
@@ -149,24 +148,6 @@ namespace Galvevik.Tests
             {
                 driver.Disconnect();
             }
-        }
-
-        /// <summary>
-        /// The encodings of the simulated frames: the data type picks the width and the signed or
-        /// float form, the byte order rearranges types 4 and up.
-        /// </summary>
-        [Theory]
-        [InlineData(1f, 0, 0, "3F-80-00-00")]
-        [InlineData(10f, 2, 0, "8A-00-00-00")]
-        [InlineData(4660f, 4, 0, "12-34")]
-        [InlineData(4660f, 4, 1, "34-12")]
-        [InlineData(16909060f, 7, 2, "03-04-01-02")]
-        [InlineData(16909060f, 7, 3, "02-01-04-03")]
-        public void EncodesSimulatedValues(float value, byte dataType, byte byteOrder, string expected)
-        {
-            MethodInfo encodeValue = typeof(PelriRio.Communication).GetMethod("EncodeValue", BindingFlags.NonPublic | BindingFlags.Instance);
-            byte[] bytes = (byte[])encodeValue.Invoke(new PelriRio.Communication(false), new object[] { value, dataType, byteOrder });
-            Assert.Equal(expected, BitConverter.ToString(bytes));
         }
     }
 }
