@@ -15,7 +15,7 @@ namespace Compression
 
     /// <summary>
     /// Stand-in for the hidden-string look-up, whose table is not in the project: the placeholder
-    /// of the program's string table (ResourceLoader) naming the id asked for, e.g. "#8902".
+    /// of the program's string table (ResourceLoader) naming the id asked for, e.g. "_8902".
     /// </summary>
     internal static string GCN(int id)
     {

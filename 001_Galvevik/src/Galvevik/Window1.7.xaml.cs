@@ -95,7 +95,7 @@ namespace Galvevik
         /// True while the traffic panel is collapsed.
         /// </summary>
         internal bool IsCollapsed { get; set; }
-        private bool IsFactory => deviceModel.CurrentMenu == MenuNames.FactoryMenu;
+        private bool IsFactory => deviceModel.CurrentMenu == ResourceLoader.LookupString(14440);
         private bool SwitchingToHome;
         private bool AwaitingReconnecting;
         private bool GlobalIDFirst;
@@ -136,21 +136,23 @@ namespace Galvevik
             DataContext = deviceModel = new MainViewModel(this);
             Application.Current.MainWindow = this;
 
-            mnuMain.AddMenu(MenuNames.HomeMenu, string.Empty, MenuNames.MenuText19, MenuNames.MenuText20);
-            mnuMain.AddMenu(MenuNames.InfoMenu, string.Empty, MenuNames.MenuText10, MenuNames.MenuText09);
-            mnuMain.AddMenu(MenuNames.CalMenu, string.Empty, MenuNames.MenuText02, MenuNames.MenuText03);
-            mnuMain.AddMenu(MenuNames.AdvCalMenu, string.Empty, MenuNames.MenuText26, MenuNames.MenuText25);
-            mnuMain.AddMenu(MenuNames.FactoryMenu, string.Empty, MenuNames.MenuText08, MenuNames.MenuText07);
-            mnuMain.AddMenu(MenuNames.UserMenu, string.Empty, MenuNames.MenuText27, MenuNames.MenuText28);
-            mnuMain.AddMenu(MenuNames.FileMenu, string.Empty, MenuNames.MenuText18, MenuNames.MenuText17);
-            mnuMain.AddMenu(MenuNames.LoggingMenu, string.Empty, MenuNames.MenuText24, MenuNames.MenuText23);
-            mnuMain.AddMenu(MenuNames.DataRateFiltersMenu, string.Empty, MenuNames.MenuText04, MenuNames.MenuText05);
-            mnuMain.AddMenu(MenuNames.CanopenMenu, string.Empty, MenuNames.MenuText16, MenuNames.MenuText15);
-            mnuMain.AddMenu(MenuNames.MantracanMenu, string.Empty, MenuNames.MenuText21, MenuNames.MenuText22);
-            mnuMain.AddMenu(MenuNames.MantrabusMenu, string.Empty, MenuNames.MenuText14, MenuNames.MenuText13);
-            mnuMain.AddMenu(MenuNames.ModbusMenu, string.Empty, MenuNames.MenuText30, MenuNames.MenuText31);
-            mnuMain.AddMenu(MenuNames.AsciiMenu, string.Empty, MenuNames.MenuText32, MenuNames.MenuText33);
-            mnuMain.AddMenu(MenuNames.Ds485Menu, string.Empty, MenuNames.MenuText34, MenuNames.MenuText35);
+            // Each tile is named by the page key ChangeLanguagePage switches on, the page whose
+            // title and subtitle are the tile's texts; MaMenu hands the name on when it is clicked.
+            mnuMain.AddMenu(ResourceLoader.LookupString(14426), string.Empty, MenuNames.MenuText19, MenuNames.MenuText20);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14372), string.Empty, MenuNames.MenuText10, MenuNames.MenuText09);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14462), string.Empty, MenuNames.MenuText02, MenuNames.MenuText03);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15318), string.Empty, MenuNames.MenuText26, MenuNames.MenuText25);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14440), string.Empty, MenuNames.MenuText08, MenuNames.MenuText07);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15300), string.Empty, MenuNames.MenuText27, MenuNames.MenuText28);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14449), string.Empty, MenuNames.MenuText18, MenuNames.MenuText17);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14414), string.Empty, MenuNames.MenuText24, MenuNames.MenuText23);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14352), string.Empty, MenuNames.MenuText04, MenuNames.MenuText05);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14360), string.Empty, MenuNames.MenuText16, MenuNames.MenuText15);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14435), string.Empty, MenuNames.MenuText21, MenuNames.MenuText22);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14384), string.Empty, MenuNames.MenuText14, MenuNames.MenuText13);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14341), string.Empty, MenuNames.MenuText30, MenuNames.MenuText31);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15328), string.Empty, MenuNames.MenuText32, MenuNames.MenuText33);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15342), string.Empty, MenuNames.MenuText34, MenuNames.MenuText35);
 
             updateTimer.Tick += (s, e) => { deviceModel.STATUS_LEFT = logStatusText + (DateTime.Now - logStartTime).ToString(@"hh\:mm\:ss"); deviceModel.GUIColourScheme(); };
             logTimer.Tick += (s, e) => TakeLogSample();

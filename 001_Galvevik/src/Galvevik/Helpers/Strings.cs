@@ -45,9 +45,9 @@ namespace Galvevik
         internal static string LogFileDateTimeFormat() { return "yyyy-MM-dd HH:mm:ss.fff"; }
 
         /// <summary>
-        /// The tile that shows help: the information menu.
+        /// The tile that shows help: the information page's tile, named by its page key.
         /// </summary>
-        internal static string MenuName_HELP() { return Compression.MenuNames.InfoMenu; }
+        internal static string MenuName_HELP() { return Compression.ResourceLoader.LookupString(14372); }
 
         internal static string RateChange() { return "The data rate has changed, restarting communication..."; }
     }

@@ -19,14 +19,20 @@ namespace Galvevik.ViewModels
         internal Func<IDriverInterface> Create { get; set; }
 
         /// <summary>
+        /// Look-up id (ResourceLoader) of the protocol the driver stands for, as the parameter
+        /// export (Window1.2) compares it.
+        /// </summary>
+        internal int ProtocolId { get; set; }
+
+        /// <summary>
         /// The four drivers the program brings.
         /// </summary>
         internal static readonly IList<DriverItem> Drivers = new List<DriverItem>
         {
-            new DriverItem { Name = "ModBus", Serial = true, Create = () => new Obtador.Drivers.ModBus.Main() },
-            new DriverItem { Name = "Mantrabus", Serial = true, Create = () => new Obtador.Drivers.Mantrabus.Main() },
-            new DriverItem { Name = "CANopen", Serial = false, Create = () => new CANOpenLibrary.Main() },
-            new DriverItem { Name = "PelriRio", Serial = false, Create = () => new PelriRio.Main() },
+            new DriverItem { Name = "ModBus", Serial = true, ProtocolId = 10225, Create = () => new Obtador.Drivers.ModBus.Main() },
+            new DriverItem { Name = "Mantrabus", Serial = true, ProtocolId = 8572, Create = () => new Obtador.Drivers.Mantrabus.Main() },
+            new DriverItem { Name = "CANopen", Serial = false, ProtocolId = 8458, Create = () => new CANOpenLibrary.Main() },
+            new DriverItem { Name = "PelriRio", Serial = false, ProtocolId = 8460, Create = () => new PelriRio.Main() },
         };
     }
 }

@@ -228,8 +228,11 @@ namespace Galvevik.ViewModels
                 // The CAN drivers name their adapter types in capitals (IXXAT, VECTOR).
                 driver.ConnectCanDriver(LibType.ToUpperInvariant(), adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
             }
-            CONNECTION_TYPE = ConnectionMode = driver.Name();
-            Protocol = SelectedDriver;
+            // The CAN drivers take the connection mode and type whose branches set the CAN
+            // traffic filter (Window1, Window1.5); a serial connection is named by its protocol.
+            Protocol = ResourceLoader.LookupString(item.ProtocolId);
+            ConnectionMode = item.Serial ? Protocol : ResourceLoader.LookupString(14582);
+            CONNECTION_TYPE = item.Serial ? Protocol : ResourceLoader.LookupString(15277);
             STATUS_LEFT = driver.Status();
             if (driver.IsConnected())
             {
