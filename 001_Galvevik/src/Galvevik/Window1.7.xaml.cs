@@ -156,7 +156,9 @@ namespace Galvevik
 
             updateTimer.Tick += (s, e) => { deviceModel.STATUS_LEFT = logStatusText + (DateTime.Now - logStartTime).ToString(@"hh\:mm\:ss"); deviceModel.GUIColourScheme(); };
             logTimer.Tick += (s, e) => TakeLogSample();
-            _updateIO.Tick += (s, e) => { if (canDevice.IsConnected()) deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
+            // Reads only once ConnectToDevice has connected the driver (CONNECTION_TYPE is set then);
+            // the CAN drivers report IsConnected before they are.
+            _updateIO.Tick += (s, e) => { if (deviceModel.CONNECTION_TYPE != "") deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
             _chartTimer.Tick += (s, e) => dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 
@@ -403,11 +405,12 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Reads a data record as a number; log also writes it to the traffic list.
+        /// Reads a data record as a number; log also writes it to the traffic list. A record the
+        /// driver cannot give as a whole number reads as 0, as in ReadValue.
         /// </summary>
         private uint UdsReadDID(string id, bool log)
         {
-            uint value = UdsUtilities.ReadCommandInt(id, deviceModel.globalCanID);
+            uint.TryParse(UdsUtilities.ReadCommand(id, deviceModel.globalCanID), NumberStyles.Integer, CultureInfo.InvariantCulture, out uint value);
             if (log) deviceModel.WriteLog(id + " = " + value, false);
             return value;
         }

@@ -25,6 +25,12 @@ namespace Galvevik.ViewModels
         internal int ProtocolId { get; set; }
 
         /// <summary>
+        /// True where the driver's Mode switches it to its demo paths (PelriRio). CANopen's Mode
+        /// selects its Vci paths, and nothing reads the serial drivers' Mode.
+        /// </summary>
+        internal bool DemoMode { get; set; }
+
+        /// <summary>
         /// The four drivers the program brings.
         /// </summary>
         internal static readonly IList<DriverItem> Drivers = new List<DriverItem>
@@ -32,7 +38,7 @@ namespace Galvevik.ViewModels
             new DriverItem { Name = "ModBus", Serial = true, ProtocolId = 10225, Create = () => new Obtador.Drivers.ModBus.Main() },
             new DriverItem { Name = "Mantrabus", Serial = true, ProtocolId = 8572, Create = () => new Obtador.Drivers.Mantrabus.Main() },
             new DriverItem { Name = "CANopen", Serial = false, ProtocolId = 8458, Create = () => new CANOpenLibrary.Main() },
-            new DriverItem { Name = "PelriRio", Serial = false, ProtocolId = 8460, Create = () => new PelriRio.Main() },
+            new DriverItem { Name = "PelriRio", Serial = false, ProtocolId = 8460, DemoMode = true, Create = () => new PelriRio.Main() },
         };
     }
 }

@@ -317,6 +317,12 @@ namespace Galvevik.ViewModels
             // list at once.
             ADV_CAL_UNITS = new ObservableCollection<ComboBoxListItem>(ciad);
 
+            // The connection choices, the lists the CON_*_SELECTED defaults are taken from.
+            CON_SERIALPORT = Helpers.DataGridHelper.ConSerialPortNR;
+            CON_BAUDRATE = Helpers.DataGridHelper.ConBaudrateNR;
+            CON_CONTROLLER = Helpers.DataGridHelper.ConControllerNR;
+            CON_IDTYPE = Helpers.DataGridHelper.ConIDTypeNR;
+
             //set defaults
             MEAS_RATE_SELECTED = Rates[(int)RATE];
 

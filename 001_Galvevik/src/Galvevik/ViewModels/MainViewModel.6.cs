@@ -160,6 +160,9 @@ namespace Galvevik.ViewModels
         /// The object whose properties the validated text boxes edit.
         /// </summary>
         public object SelectedObject { get; set; }
+        /// <summary>
+        /// Empty until ConnectToDevice has connected the selected driver.
+        /// </summary>
         public string CONNECTION_TYPE { get; set; } = "";
         public string ConnectionMode { get; set; } = "";
         /// <summary>
@@ -168,8 +171,8 @@ namespace Galvevik.ViewModels
         public string LibType { get; set; } = "";
         public int SELECTED_COMPORT { get; set; } = 0;
         /// <summary>
-        /// The protocol of the connection (the selected driver) and the device's VERS value,
-        /// both taken when connecting.
+        /// The protocol of the connection, taken when connecting, and the device's VERS value,
+        /// which the parameter export writes.
         /// </summary>
         public string Protocol { get; set; } = "";
         public int VERS { get; set; }

@@ -186,12 +186,22 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// Creates the driver named by SelectedDriver with new, hands it to the window's driver
         /// fields and subscribes the window's handlers to its events. A name that is not in
-        /// DRIVERS selects the first driver.
+        /// DRIVERS selects the first driver. The driver replaced is disconnected, if it was
+        /// connected, and loses the window's handlers.
         /// </summary>
         private void SelectDriver()
         {
             DriverItem item = DRIVERS.FirstOrDefault(d => d.Name == SelectedDriver) ?? DRIVERS[0];
             SelectedDriver = item.Name;
+            IDriverInterface old = _mainWindow.canDevice;
+            if (old != null)
+            {
+                // The CAN drivers throw on a Disconnect before their first connect.
+                if (CONNECTION_TYPE != "") old.Disconnect();
+                old.OnTrafficReceived -= _mainWindow.OnTrafficReceivedRead;
+                old.OnMessageReceived -= _mainWindow.OnMessageReceived;
+                Protocol = ConnectionMode = CONNECTION_TYPE = "";
+            }
             IDriverInterface driver = item.Create();
             driver.OnTrafficReceived += _mainWindow.OnTrafficReceivedRead;
             driver.OnMessageReceived += _mainWindow.OnMessageReceived;
@@ -200,11 +210,10 @@ namespace Galvevik.ViewModels
         }
 
         /// <summary>
-        /// Selects the driver and stores it in the settings file as the one to start with.
+        /// Stores the selected driver in the settings file as the one to start with.
         /// </summary>
         private void SetDriverAsDefault()
         {
-            SelectDriver();
             MiscModule.CreateXMLFile(MiscModule.ScratchText4, "DefaultDriver", SelectedDriver, "Settings");
         }
 
@@ -214,8 +223,19 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void ConnectToDevice()
         {
+            ConnectToDevice(false);
+        }
+
+        /// <summary>
+        /// Connects for ConnectToDevice and ConnectToDemo; demo switches the demo paths on or off
+        /// where the driver's Mode means demo. The connection is named, and polling started, only
+        /// once the driver reports it connected.
+        /// </summary>
+        private void ConnectToDevice(bool demo)
+        {
             IDriverInterface driver = _mainWindow.canDevice;
             DriverItem item = DRIVERS.First(d => d.Name == SelectedDriver);
+            if (item.DemoMode) driver.Mode = demo;
             if (item.Serial)
             {
                 SELECTED_COMPORT = Convert.ToInt32(CON_SERIALPORT_SELECTED.Value);
@@ -228,16 +248,15 @@ namespace Galvevik.ViewModels
                 // The CAN drivers name their adapter types in capitals (IXXAT, VECTOR).
                 driver.ConnectCanDriver(LibType.ToUpperInvariant(), adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
             }
-            // The CAN drivers take the connection mode and type whose branches set the CAN
-            // traffic filter (Window1, Window1.5); a serial connection is named by its protocol.
-            Protocol = ResourceLoader.LookupString(item.ProtocolId);
-            ConnectionMode = item.Serial ? Protocol : ResourceLoader.LookupString(14582);
-            CONNECTION_TYPE = item.Serial ? Protocol : ResourceLoader.LookupString(15277);
             STATUS_LEFT = driver.Status();
             if (driver.IsConnected())
             {
+                // The CAN drivers take the connection mode and type whose branches set the CAN
+                // traffic filter (Window1, Window1.5); a serial connection is named by its protocol.
+                Protocol = ResourceLoader.LookupString(item.ProtocolId);
+                ConnectionMode = item.Serial ? Protocol : ResourceLoader.LookupString(14582);
+                CONNECTION_TYPE = item.Serial ? Protocol : ResourceLoader.LookupString(15277);
                 FIRMWARE_VERSION = driver.Version();
-                VERS = (int)ReadValue(ObjectDictionary.Vers, false);
                 _mainWindow.ResumePolling();
             }
         }
@@ -257,8 +276,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void ConnectToDemo()
         {
-            _mainWindow.canDevice.Mode = true;
-            ConnectToDevice();
+            ConnectToDevice(true);
         }
 
         private void Update_CMIN()
@@ -548,8 +566,8 @@ namespace Galvevik.ViewModels
         }
 
         /// <summary>
-        /// The restores run the CANopen driver's restore object (0x1011), the only one its object
-        /// dictionary has.
+        /// The restores run the CANopen driver's restore objects: all parameters (0x1011 sub 1)
+        /// for the first two, the communication parameters (0x1011 sub 2) for the last two.
         /// </summary>
         private void CanopenResetToDefault()
         {
@@ -563,12 +581,12 @@ namespace Galvevik.ViewModels
 
         private void CanopenRestoreCommsProfile()
         {
-            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("RestoreCommunicationParameters", globalCanID);
         }
 
         private void CanopenRestoreCanComms()
         {
-            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("RestoreCommunicationParameters", globalCanID);
         }
 
         private void ResetView()
