@@ -7,9 +7,11 @@ using System.Windows;
 namespace Compression
 {
 	/// <summary>
-	/// Reads and writes settings through the settings store (MiscModule.ReadXMLFile and
-	/// CreateXMLFile); the other members use the Win32 profile functions, on the same file format.
-	/// A null filePath uses the fixed default path.
+	/// Reads and writes settings through the Win32 profile functions. A null filePath uses the
+	/// fixed default path.
+	/// WriteValue alone writes through the settings store (MiscModule.CreateXMLFile), in the same
+	/// INI format, so the window layout Main_Window saves with it goes to the settings file the
+	/// rest of the program keeps through that store.
 	/// </summary>
 	internal static class IniFile
 	{
@@ -21,8 +23,11 @@ namespace Compression
 
 		internal static string ReadValue(string section, string key, string Default, string filePath = null)
 		{
-			// A missing key returns Default.
-			return Galvevik.Helpers.MiscModule.ReadXMLFile(filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini", key, Default, section);
+			// Values longer than 254 characters come back truncated. A missing key returns
+			// Default.
+			StringBuilder stringBuilder = new StringBuilder(255);
+			GetPrivateProfileString(section, key, Default, stringBuilder, 255, filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini");
+			return stringBuilder.ToString();
 		}
 
 		internal static void WriteValue(string section, string key, string value, string filePath = null)

@@ -518,7 +518,7 @@ namespace Galvevik
             loggingPanel.txtLogFile.IsReadOnly = false;
             mnuMain.EnableMenu(ResourceLoader.LookupString(14401), true);
             deviceModel.SetLoggingActive(false);
-            deviceModel.LOGGING_BUTTON_TEXT = "Start logging";
+            deviceModel.LOGGING_BUTTON_TEXT = ResourceLoader.LookupString(14500);
             deviceModel.STATUS_LEFT = string.Empty;
             deviceModel.GUIColourScheme();
         }
@@ -573,15 +573,11 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Counts a heartbeat from the device and shows its indicator.
+        /// Shows the heartbeat indicator on a message from the device.
         /// </summary>
         private void HardMessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            Dispatcher.BeginInvoke(new Action(() =>
-            {
-                deviceModel.HEARTBEAT++;
-                Heartbeat.Visibility = Visibility.Visible;
-            }));
+            Dispatcher.BeginInvoke(new Action(() => Heartbeat.Visibility = Visibility.Visible));
         }
 
         #endregion

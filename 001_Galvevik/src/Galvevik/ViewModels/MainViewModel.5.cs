@@ -127,7 +127,7 @@ namespace Galvevik.ViewModels
             Thread.Sleep(30);
             this.WriteValue(ResourceLoader.LookupString(10784), 0);
             Thread.Sleep(30);
-            this.blt();
+            this.ヾーヽ();
             this._mainWindow.ShowNotification(ResourceLoader.LookupString(10823), NotificationType.Success, 4);
             // This read-back happens before DisableTraffic, while write access is still open.
             // ConfirmReset reads after closing it.

@@ -180,6 +180,10 @@ namespace Galvevik.ViewModels
         public bool ChartColor { get; set; } = false;
         public Visibility IO_ACTIVITY { get; set; } = Visibility.Hidden;
         /// <summary>
+        /// The streaming type chosen from CAN_MSG_STREAMING; CanMessageStreamingType writes it.
+        /// </summary>
+        public ComboBoxListItem CAN_MSG_STREAMING_SELECTED { get; set; } = DataGridHelper.ConMessageStreamingNR[0];
+        /// <summary>
         /// The measurement rates the device offers, indexed by rate code; the same list as
         /// MEAS_RATE.
         /// </summary>

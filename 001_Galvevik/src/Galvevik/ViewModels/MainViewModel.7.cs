@@ -3,7 +3,6 @@ using Galvevik.Controls;
 using Galvevik.Helpers;
 using MahApps.Metro.Controls.Dialogs;
 using Notifications.Wpf;
-using Obtador.Helpers;
 using PluginInterface;
 using System;
 using System.Collections.ObjectModel;
@@ -175,6 +174,14 @@ namespace Galvevik.ViewModels
         /// Makes the device keep the values written to it.
         /// </summary>
         private void blt()
+        {
+            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Nosv, globalCanID);
+        }
+
+        /// <summary>
+        /// Makes the device keep the values ConfirmSwitch wrote.
+        /// </summary>
+        private void ヾーヽ()
         {
             _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Nosv, globalCanID);
         }
@@ -382,24 +389,29 @@ namespace Galvevik.ViewModels
             WriteValue(ObjectDictionary.Sys, Convert.ToInt32(SYS_UNITS, 16));
         }
 
+        /// <summary>
+        /// Asks first, then resets the user calibration (ConfirmReset).
+        /// </summary>
         private void ResetUserCalibration()
         {
             ConfirmReset();
         }
 
+        /// <summary>
+        /// Asks first, then resets the factory calibration: ConfirmSwitch, the longer of the two
+        /// reset sequences.
+        /// </summary>
         private void ResetFactoryCalibration()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Rst, globalCanID);
+            ConfirmSwitch();
         }
 
         /// <summary>
-        /// Asks for the new password and stores its hash in the settings file.
+        /// Nothing in the program keeps or checks a password, so the button only says so.
         /// </summary>
         private void PasswordChangeButton()
         {
-            string password = Microsoft.VisualBasic.Interaction.InputBox("Enter the new password:", ApplicationFamilyName);
-            if (!string.IsNullOrEmpty(password))
-                MiscModule.CreateXMLFile(MiscModule.ScratchText4, "Password", BrandingController.MD5Hash(password), "Settings");
+            _mainWindow.ShowNotification("This program keeps no password to change.", NotificationType.Information, 5);
         }
 
         /// <summary>
@@ -460,9 +472,12 @@ namespace Galvevik.ViewModels
             WriteValue(ObjectDictionary.Strmtype, packetUpdate ? 1 : 0);
         }
 
+        /// <summary>
+        /// Writes the streaming type chosen from CAN_MSG_STREAMING.
+        /// </summary>
         private void CanMessageStreamingType()
         {
-            WriteValue(ObjectDictionary.Strmtype, STAT);
+            WriteValue(ObjectDictionary.Strmtype, Convert.ToSingle(CAN_MSG_STREAMING_SELECTED.Value));
         }
 
         private void CanopenStartStreaming()
@@ -630,9 +645,13 @@ namespace Galvevik.ViewModels
             _mainWindow._canOpen.WriteCommand("ProducerHeartbeatTime", HEARTBEAT.ToString(CultureInfo.InvariantCulture), globalCanID);
         }
 
+        /// <summary>
+        /// Writes the unit chosen from the conversion units (CONV_UNITS_SELECTED) as the device's
+        /// system unit.
+        /// </summary>
         private void ConvertUnits()
         {
-            ConfirmSwitch();
+            WriteValue(ObjectDictionary.Sys, Convert.ToSingle(CONV_UNITS_SELECTED.Value));
         }
 
         /// <summary>
