@@ -26,7 +26,7 @@ namespace Notifications.Wpf
 
     public class NotificationManager
     {
-        public void Show(object content, string areaName = "", TimeSpan? expirationTime = null)
+        public void Show(object content, TimeSpan? expirationTime = null)
         {
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {

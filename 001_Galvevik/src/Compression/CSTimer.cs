@@ -404,6 +404,8 @@ namespace Compression
         /// Read only by Start. Changing it while the timer runs takes effect after the next Stop
         /// and Start.
         /// </summary>
+        // Declares Mode's default for the component designer; without it the build stops with
+        // WFO1000 (a component's public property with no serialization setting).
         [DefaultValue(0)]
         public int Mode { get; set; }
 

@@ -2,6 +2,10 @@ using Galvevik.Helpers;
 
 namespace Compression
 {
+  /// <summary>
+  /// The settings-file reader of Window1.4 (OpenXmlDoc, over the settings store) and a stand-in for
+  /// its hidden-string look-up GCN, whose table is not in the project.
+  /// </summary>
   internal static class XmlSettingsReader
   {
     /// <summary>

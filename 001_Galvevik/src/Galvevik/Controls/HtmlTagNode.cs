@@ -1,17 +1,16 @@
 namespace Galvevik.Controls
 {
 	/// <summary>
-	/// A node of the tag tree: the tag it holds and the node above it (null at the root).
+	/// A node of the tag tree and the tag it holds; the node above it (null at the root) is passed
+	/// in but not kept, as nothing reads it.
 	/// </summary>
 	public abstract class HtmlTagNode
 	{
-		protected HtmlTagNode parent;
 		protected HtmlTag tag;
 		protected bool isRoot;
 
 		protected HtmlTagNode(HtmlTagNode aParent, HtmlTag aTag)
 		{
-			parent = aParent;
 			tag = aTag;
 		}
 

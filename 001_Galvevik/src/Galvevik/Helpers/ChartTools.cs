@@ -1,11 +1,11 @@
 using Arction.Wpf.Charting.Axes;
 
-namespace Galvevik
+namespace Galvevik.Helpers.ChartModule
 {
     internal static class ChartTools
     {
         /// <summary>
-        /// Fits the vertical axis to the data that lies in the horizontal axis's visible range.
+        /// Fits the vertical axis to all the chart's points; the horizontal axis is not consulted.
         /// </summary>
         internal static void AutoScaleYAxisByVisibleXRange(AxisX horizontalAxis, AxisY verticalAxis)
         {
@@ -13,7 +13,7 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Fits the horizontal axis to the data that lies in the vertical axis's visible range.
+        /// Fits the horizontal axis to all the chart's points; the vertical axis is not consulted.
         /// </summary>
         internal static void AutoScaleXAxisByVisibleYRange(AxisY verticalAxis, AxisX horizontalAxis)
         {

@@ -2,6 +2,7 @@ using Arction.Wpf.Charting;
 using Arction.Wpf.Charting.Axes;
 using Arction.Wpf.Charting.Views.ViewXY;
 using Galvevik.Helpers;
+using Galvevik.Helpers.ChartModule;
 using static Galvevik.Helpers.MiscModule;
 using PluginInterface;
 using Galvevik.Views;

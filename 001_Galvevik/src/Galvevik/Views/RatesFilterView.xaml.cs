@@ -17,7 +17,7 @@ namespace Galvevik.Views
         public RatesFilterView()
         {
             InitializeComponent();
-            // Filter steps from 1 to 10 are accepted.
+            // At most 10 filter steps; a 0 typed after a digit is refused, so 0 to 9 can be typed.
             MaxSteps = 10;
         }
 
