@@ -2,6 +2,10 @@ using Galvevik.Helpers;
 
 namespace Compression
 {
+  /// <summary>
+  /// The settings-file reader of Window1.4 (OpenXmlDoc, over the settings store) and a stand-in for
+  /// its hidden-string look-up GCN, whose table is not in the project.
+  /// </summary>
   internal static class XmlSettingsReader
   {
     /// <summary>
@@ -15,7 +19,7 @@ namespace Compression
 
     /// <summary>
     /// Stand-in for the hidden-string look-up, whose table is not in the project: the placeholder
-    /// of the program's string table (ResourceLoader) naming the id asked for, e.g. "#8902".
+    /// of the program's string table (ResourceLoader) naming the id asked for, e.g. "_8902".
     /// </summary>
     internal static string GCN(int id)
     {

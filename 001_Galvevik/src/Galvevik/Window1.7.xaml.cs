@@ -95,7 +95,7 @@ namespace Galvevik
         /// True while the traffic panel is collapsed.
         /// </summary>
         internal bool IsCollapsed { get; set; }
-        private bool IsFactory => deviceModel.CurrentMenu == MenuNames.FactoryMenu;
+        private bool IsFactory => deviceModel.CurrentMenu == ResourceLoader.LookupString(14440);
         private bool SwitchingToHome;
         private bool AwaitingReconnecting;
         private bool GlobalIDFirst;
@@ -136,25 +136,29 @@ namespace Galvevik
             DataContext = deviceModel = new MainViewModel(this);
             Application.Current.MainWindow = this;
 
-            mnuMain.AddMenu(MenuNames.HomeMenu, string.Empty, MenuNames.MenuText19, MenuNames.MenuText20);
-            mnuMain.AddMenu(MenuNames.InfoMenu, string.Empty, MenuNames.MenuText10, MenuNames.MenuText09);
-            mnuMain.AddMenu(MenuNames.CalMenu, string.Empty, MenuNames.MenuText02, MenuNames.MenuText03);
-            mnuMain.AddMenu(MenuNames.AdvCalMenu, string.Empty, MenuNames.MenuText26, MenuNames.MenuText25);
-            mnuMain.AddMenu(MenuNames.FactoryMenu, string.Empty, MenuNames.MenuText08, MenuNames.MenuText07);
-            mnuMain.AddMenu(MenuNames.UserMenu, string.Empty, MenuNames.MenuText27, MenuNames.MenuText28);
-            mnuMain.AddMenu(MenuNames.FileMenu, string.Empty, MenuNames.MenuText18, MenuNames.MenuText17);
-            mnuMain.AddMenu(MenuNames.LoggingMenu, string.Empty, MenuNames.MenuText24, MenuNames.MenuText23);
-            mnuMain.AddMenu(MenuNames.DataRateFiltersMenu, string.Empty, MenuNames.MenuText04, MenuNames.MenuText05);
-            mnuMain.AddMenu(MenuNames.CanopenMenu, string.Empty, MenuNames.MenuText16, MenuNames.MenuText15);
-            mnuMain.AddMenu(MenuNames.MantracanMenu, string.Empty, MenuNames.MenuText21, MenuNames.MenuText22);
-            mnuMain.AddMenu(MenuNames.MantrabusMenu, string.Empty, MenuNames.MenuText14, MenuNames.MenuText13);
-            mnuMain.AddMenu(MenuNames.ModbusMenu, string.Empty, MenuNames.MenuText30, MenuNames.MenuText31);
-            mnuMain.AddMenu(MenuNames.AsciiMenu, string.Empty, MenuNames.MenuText32, MenuNames.MenuText33);
-            mnuMain.AddMenu(MenuNames.Ds485Menu, string.Empty, MenuNames.MenuText34, MenuNames.MenuText35);
+            // Each tile is named by the page key ChangeLanguagePage switches on, the page whose
+            // title and subtitle are the tile's texts; MaMenu hands the name on when it is clicked.
+            mnuMain.AddMenu(ResourceLoader.LookupString(14426), string.Empty, MenuNames.MenuText19, MenuNames.MenuText20);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14372), string.Empty, MenuNames.MenuText10, MenuNames.MenuText09);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14462), string.Empty, MenuNames.MenuText02, MenuNames.MenuText03);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15318), string.Empty, MenuNames.MenuText26, MenuNames.MenuText25);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14440), string.Empty, MenuNames.MenuText08, MenuNames.MenuText07);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15300), string.Empty, MenuNames.MenuText27, MenuNames.MenuText28);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14449), string.Empty, MenuNames.MenuText18, MenuNames.MenuText17);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14414), string.Empty, MenuNames.MenuText24, MenuNames.MenuText23);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14352), string.Empty, MenuNames.MenuText04, MenuNames.MenuText05);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14360), string.Empty, MenuNames.MenuText16, MenuNames.MenuText15);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14435), string.Empty, MenuNames.MenuText21, MenuNames.MenuText22);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14384), string.Empty, MenuNames.MenuText14, MenuNames.MenuText13);
+            mnuMain.AddMenu(ResourceLoader.LookupString(14341), string.Empty, MenuNames.MenuText30, MenuNames.MenuText31);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15328), string.Empty, MenuNames.MenuText32, MenuNames.MenuText33);
+            mnuMain.AddMenu(ResourceLoader.LookupString(15342), string.Empty, MenuNames.MenuText34, MenuNames.MenuText35);
 
             updateTimer.Tick += (s, e) => { deviceModel.STATUS_LEFT = logStatusText + (DateTime.Now - logStartTime).ToString(@"hh\:mm\:ss"); deviceModel.GUIColourScheme(); };
             logTimer.Tick += (s, e) => TakeLogSample();
-            _updateIO.Tick += (s, e) => { if (canDevice.IsConnected()) deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
+            // Reads only once ConnectToDevice has connected the driver (CONNECTION_TYPE is set then);
+            // the CAN drivers report IsConnected before they are.
+            _updateIO.Tick += (s, e) => { if (deviceModel.CONNECTION_TYPE != "") deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
             _chartTimer.Tick += (s, e) => dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 
@@ -401,11 +405,12 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Reads a data record as a number; log also writes it to the traffic list.
+        /// Reads a data record as a number; log also writes it to the traffic list. A record the
+        /// driver cannot give as a whole number reads as 0, as in ReadValue.
         /// </summary>
         private uint UdsReadDID(string id, bool log)
         {
-            uint value = UdsUtilities.ReadCommandInt(id, deviceModel.globalCanID);
+            uint.TryParse(UdsUtilities.ReadCommand(id, deviceModel.globalCanID), NumberStyles.Integer, CultureInfo.InvariantCulture, out uint value);
             if (log) deviceModel.WriteLog(id + " = " + value, false);
             return value;
         }
@@ -513,7 +518,7 @@ namespace Galvevik
             loggingPanel.txtLogFile.IsReadOnly = false;
             mnuMain.EnableMenu(ResourceLoader.LookupString(14401), true);
             deviceModel.SetLoggingActive(false);
-            deviceModel.LOGGING_BUTTON_TEXT = "Start logging";
+            deviceModel.LOGGING_BUTTON_TEXT = ResourceLoader.LookupString(14500);
             deviceModel.STATUS_LEFT = string.Empty;
             deviceModel.GUIColourScheme();
         }
@@ -568,15 +573,11 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Counts a heartbeat from the device and shows its indicator.
+        /// Shows the heartbeat indicator on a message from the device.
         /// </summary>
         private void HardMessageReceived(object sender, MessageReceivedEventArgs e)
         {
-            Dispatcher.BeginInvoke(new Action(() =>
-            {
-                deviceModel.HEARTBEAT++;
-                Heartbeat.Visibility = Visibility.Visible;
-            }));
+            Dispatcher.BeginInvoke(new Action(() => Heartbeat.Visibility = Visibility.Visible));
         }
 
         #endregion
