@@ -157,8 +157,15 @@ namespace Galvevik
             updateTimer.Tick += (s, e) => { deviceModel.STATUS_LEFT = logStatusText + (DateTime.Now - logStartTime).ToString(@"hh\:mm\:ss"); deviceModel.GUIColourScheme(); };
             logTimer.Tick += (s, e) => TakeLogSample();
             // Reads only once ConnectToDevice has connected the driver (CONNECTION_TYPE is set then);
-            // the CAN drivers report IsConnected before they are.
-            _updateIO.Tick += (s, e) => { if (deviceModel.CONNECTION_TYPE != "") deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
+            // the CAN drivers report IsConnected before they are. A driver that does not know the
+            // output (the CAN drivers name their own objects) stops the polling and says why in
+            // the traffic list.
+            _updateIO.Tick += (s, e) =>
+            {
+                if (deviceModel.CONNECTION_TYPE == "") return;
+                try { deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); }
+                catch (Exception ex) { SetPolling(false); deviceModel.WriteLog(ex.Message, true); }
+            };
             _chartTimer.Tick += (s, e) => dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 
@@ -460,7 +467,9 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// One log row: timestamp, seconds since the start, unit and the device's output value.
+        /// One log row: timestamp, seconds since the start, unit and the device's output value as
+        /// the polling last read it, so the log timer's thread never talks to the driver while the
+        /// polling does.
         /// </summary>
         private void TakeLogSample()
         {
@@ -470,7 +479,7 @@ namespace Galvevik
             string row = now.ToString(Strings.LogFileDateTimeFormat(), CultureInfo.InvariantCulture) + separator
                 + (now - logStartTime).TotalSeconds.ToString("0.000", CultureInfo.InvariantCulture) + separator
                 + deviceModel.UnitsText + separator
-                + deviceModel.ReadValue(ObjectDictionary.Sout, false).ToString(CultureInfo.InvariantCulture) + Environment.NewLine;
+                + deviceModel.MeasuredValue.ToString(CultureInfo.InvariantCulture) + Environment.NewLine;
             lock (logLock)
             {
                 logBuffer += row;
