@@ -157,15 +157,8 @@ namespace Galvevik
             updateTimer.Tick += (s, e) => { deviceModel.STATUS_LEFT = logStatusText + (DateTime.Now - logStartTime).ToString(@"hh\:mm\:ss"); deviceModel.GUIColourScheme(); };
             logTimer.Tick += (s, e) => TakeLogSample();
             // Reads only once ConnectToDevice has connected the driver (CONNECTION_TYPE is set then);
-            // the CAN drivers report IsConnected before they are. A driver that does not know the
-            // output (the CAN drivers name their own objects) stops the polling and says why in
-            // the traffic list.
-            _updateIO.Tick += (s, e) =>
-            {
-                if (deviceModel.CONNECTION_TYPE == "") return;
-                try { deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); }
-                catch (Exception ex) { SetPolling(false); deviceModel.WriteLog(ex.Message, true); }
-            };
+            // the CAN drivers report IsConnected before they are.
+            _updateIO.Tick += (s, e) => { if (deviceModel.CONNECTION_TYPE != "") deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
             _chartTimer.Tick += (s, e) => dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 
@@ -413,11 +406,14 @@ namespace Galvevik
 
         /// <summary>
         /// Reads a data record as a number; log also writes it to the traffic list. A record the
-        /// driver cannot give as a whole number reads as 0, as in ReadValue.
+        /// driver cannot give as a whole number, or does not know, reads as 0, as in ReadValue.
         /// </summary>
         private uint UdsReadDID(string id, bool log)
         {
-            uint.TryParse(UdsUtilities.ReadCommand(id, deviceModel.globalCanID), NumberStyles.Integer, CultureInfo.InvariantCulture, out uint value);
+            string text;
+            try { text = UdsUtilities.ReadCommand(id, deviceModel.globalCanID); }
+            catch (Exception ex) { text = string.Empty; if (log) deviceModel.WriteLog(id + ": " + ex.Message, true); }
+            uint.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out uint value);
             if (log) deviceModel.WriteLog(id + " = " + value, false);
             return value;
         }
@@ -527,6 +523,7 @@ namespace Galvevik
             loggingPanel.txtLogFile.IsReadOnly = false;
             mnuMain.EnableMenu(ResourceLoader.LookupString(14401), true);
             deviceModel.SetLoggingActive(false);
+            // No first-commit line names the stop text's id; 14500 is chosen here.
             deviceModel.LOGGING_BUTTON_TEXT = ResourceLoader.LookupString(14500);
             deviceModel.STATUS_LEFT = string.Empty;
             deviceModel.GUIColourScheme();

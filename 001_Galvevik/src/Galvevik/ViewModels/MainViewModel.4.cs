@@ -181,6 +181,7 @@ namespace Galvevik.ViewModels
                 new ComboBoxListItem(Value: 1, Text: ResourceLoader.LookupString(12861)),
                 new ComboBoxListItem(Value: 2, Text: "Off")
             };
+            CAN_MSG_STREAMING_SELECTED = CAN_MSG_STREAMING[0];
 
             CANOPEN_TRANSMISSION_TYPES = new ObservableCollection<ComboBoxListItem>
             {

@@ -171,8 +171,8 @@ namespace Galvevik.ViewModels
         public string LibType { get; set; } = "";
         public int SELECTED_COMPORT { get; set; } = 0;
         /// <summary>
-        /// The protocol of the connection, taken when connecting, and the device's VERS value,
-        /// which the parameter export writes.
+        /// The protocol of the connection, taken when connecting, and VERS, which nothing sets and
+        /// the parameter export writes.
         /// </summary>
         public string Protocol { get; set; } = "";
         public int VERS { get; set; }
@@ -180,9 +180,10 @@ namespace Galvevik.ViewModels
         public bool ChartColor { get; set; } = false;
         public Visibility IO_ACTIVITY { get; set; } = Visibility.Hidden;
         /// <summary>
-        /// The streaming type chosen from CAN_MSG_STREAMING; CanMessageStreamingType writes it.
+        /// The streaming type chosen from CAN_MSG_STREAMING (the constructor takes its first entry);
+        /// CanMessageStreamingType writes it.
         /// </summary>
-        public ComboBoxListItem CAN_MSG_STREAMING_SELECTED { get; set; } = DataGridHelper.ConMessageStreamingNR[0];
+        public ComboBoxListItem CAN_MSG_STREAMING_SELECTED { get; set; }
         /// <summary>
         /// The measurement rates the device offers, indexed by rate code; the same list as
         /// MEAS_RATE.
@@ -202,6 +203,10 @@ namespace Galvevik.ViewModels
         /// The main window; the constructor sets it last.
         /// </summary>
         private Window1 _mainWindow;
+        /// <summary>
+        /// The driver list entry of the driver SelectDriver created; ConnectToDevice connects by it.
+        /// </summary>
+        private DriverItem selectedDriverItem;
         /// <summary>
         /// The chart whose range changes OnChartRangeChanged follows.
         /// </summary>

@@ -22,11 +22,15 @@ namespace Galvevik.ViewModels
 
         /// <summary>
         /// Reads a device value through the selected driver; log also writes it to the traffic
-        /// list. A value the driver cannot give as a number reads as 0.
+        /// list. A value the driver cannot give as a number, or a name it does not know (the CAN
+        /// drivers throw), reads as 0; log then writes the driver's error.
         /// </summary>
         public float ReadValue(string name, bool log)
         {
-            float.TryParse(_mainWindow.canDevice.ReadCommand(name, globalCanID), NumberStyles.Float, CultureInfo.InvariantCulture, out float value);
+            string text;
+            try { text = _mainWindow.canDevice.ReadCommand(name, globalCanID); }
+            catch (Exception ex) { text = string.Empty; if (log) WriteLog(name + ": " + ex.Message, true); }
+            float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float value);
             if (log) WriteLog(name + " = " + value.ToString(CultureInfo.InvariantCulture), false);
             return value;
         }
@@ -191,15 +195,16 @@ namespace Galvevik.ViewModels
         #region command handlers
 
         /// <summary>
-        /// Creates the driver named by SelectedDriver with new, hands it to the window's driver
-        /// fields and subscribes the window's handlers to its events. A name that is not in
-        /// DRIVERS selects the first driver. The driver replaced is disconnected, if it was
+        /// Creates the driver named by SelectedDriver with new and hands it to the window's driver
+        /// fields; ConnectToDevice subscribes the window's handlers to its events. A name that is
+        /// not in DRIVERS selects the first driver. The driver replaced is disconnected, if it was
         /// connected, and loses the window's handlers.
         /// </summary>
         private void SelectDriver()
         {
             DriverItem item = DRIVERS.FirstOrDefault(d => d.Name == SelectedDriver) ?? DRIVERS[0];
             SelectedDriver = item.Name;
+            selectedDriverItem = item;
             IDriverInterface old = _mainWindow.canDevice;
             if (old != null)
             {
@@ -210,8 +215,6 @@ namespace Galvevik.ViewModels
                 Protocol = ConnectionMode = CONNECTION_TYPE = "";
             }
             IDriverInterface driver = item.Create();
-            driver.OnTrafficReceived += _mainWindow.OnTrafficReceivedRead;
-            driver.OnMessageReceived += _mainWindow.OnMessageReceived;
             _mainWindow.canDevice = _mainWindow._canOpen = _mainWindow.UdsUtilities = driver;
             STATUS_DLL = driver.Name() + " " + driver.Version();
         }
@@ -234,26 +237,42 @@ namespace Galvevik.ViewModels
         }
 
         /// <summary>
-        /// Connects for ConnectToDevice and ConnectToDemo; demo switches the demo paths on or off
-        /// where the driver's Mode means demo. The connection is named, and polling started, only
-        /// once the driver reports it connected.
+        /// Connects the driver SelectDriver created, for ConnectToDevice and ConnectToDemo; demo
+        /// switches the demo paths on or off where the driver's Mode means demo. A connection
+        /// still open is closed first. The window's handlers are subscribed here (the home page
+        /// takes them off again). The connection is named, and polling started, only once the
+        /// driver reports it connected; a connect the driver refuses is shown as an error.
         /// </summary>
         private void ConnectToDevice(bool demo)
         {
             IDriverInterface driver = _mainWindow.canDevice;
-            DriverItem item = DRIVERS.First(d => d.Name == SelectedDriver);
+            DriverItem item = selectedDriverItem;
+            if (CONNECTION_TYPE != "") driver.Disconnect();
+            Protocol = ConnectionMode = CONNECTION_TYPE = "";
+            driver.OnTrafficReceived -= _mainWindow.OnTrafficReceivedRead;
+            driver.OnMessageReceived -= _mainWindow.OnMessageReceived;
+            driver.OnTrafficReceived += _mainWindow.OnTrafficReceivedRead;
+            driver.OnMessageReceived += _mainWindow.OnMessageReceived;
             if (item.DemoMode) driver.Mode = demo;
-            if (item.Serial)
+            try
             {
-                SELECTED_COMPORT = Convert.ToInt32(CON_SERIALPORT_SELECTED.Value);
-                driver.ConnectSerialPort(SELECTED_COMPORT, Convert.ToInt32(CON_BAUDRATE_SELECTED.Value));
+                if (item.Serial)
+                {
+                    SELECTED_COMPORT = Convert.ToInt32(CON_SERIALPORT_SELECTED.Value);
+                    driver.ConnectSerialPort(SELECTED_COMPORT, Convert.ToInt32(CON_BAUDRATE_SELECTED.Value));
+                }
+                else
+                {
+                    string[] adapters = driver.GetCANDevices();
+                    LibType = CON_CONTROLLER_SELECTED.Text;
+                    // The CAN drivers name their adapter types in capitals (IXXAT, VECTOR).
+                    driver.ConnectCanDriver(LibType.ToUpperInvariant(), adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
+                }
             }
-            else
+            catch (Exception ex)
             {
-                string[] adapters = driver.GetCANDevices();
-                LibType = CON_CONTROLLER_SELECTED.Text;
-                // The CAN drivers name their adapter types in capitals (IXXAT, VECTOR).
-                driver.ConnectCanDriver(LibType.ToUpperInvariant(), adapters.FirstOrDefault(), BitRate(CAN_BITRATES_SELECTED), Convert.ToInt32(CON_IDTYPE_SELECTED.Value) == 1);
+                _mainWindow.ShowNotification(ex.Message, NotificationType.Error, 5);
+                return;
             }
             STATUS_LEFT = driver.Status();
             if (driver.IsConnected())
@@ -473,7 +492,8 @@ namespace Galvevik.ViewModels
         }
 
         /// <summary>
-        /// Writes the streaming type chosen from CAN_MSG_STREAMING.
+        /// Writes the streaming type chosen from CAN_MSG_STREAMING (its first entry until one is
+        /// chosen).
         /// </summary>
         private void CanMessageStreamingType()
         {
@@ -647,7 +667,7 @@ namespace Galvevik.ViewModels
 
         /// <summary>
         /// Writes the unit chosen from the conversion units (CONV_UNITS_SELECTED) as the device's
-        /// system unit.
+        /// system unit (SYS: the object is a guess, the code names none for the conversion).
         /// </summary>
         private void ConvertUnits()
         {
