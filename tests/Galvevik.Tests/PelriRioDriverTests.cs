@@ -30,16 +30,20 @@ namespace Galvevik.Tests
         [InlineData("VECTOR", "7")]
         public void WritesAndReadsAParameterOfTheNode(string deviceType, string value)
         {
-            IDriverInterface driver = Connect(deviceType);
-            try
+            // Twice, as a host reconnects: the first connection's receive thread must have ended.
+            for (int connection = 0; connection < 2; connection++)
             {
-                driver.WriteCommand("sys.uptime", value, CanID);
-                Assert.Equal(value, driver.ReadCommand("sys.uptime", CanID));
-                driver.ExecuteCommand("sys.uptime", CanID);
-            }
-            finally
-            {
-                driver.Disconnect();
+                IDriverInterface driver = Connect(deviceType);
+                try
+                {
+                    driver.WriteCommand("sys.uptime", value, CanID);
+                    Assert.Equal(value, driver.ReadCommand("sys.uptime", CanID));
+                    driver.ExecuteCommand("sys.uptime", CanID);
+                }
+                finally
+                {
+                    driver.Disconnect();
+                }
             }
         }
 

@@ -179,7 +179,8 @@ namespace PelriRio
                     カオク.XL_CanSetChannelBitrate(portHandle, accessMask, (uint)Bautrate);
                     カオク.XL_ActivateChannel(portHandle, accessMask, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN, XLDefine.XL_AC_Flags.XL_ACTIVATE_NONE);
                     カオク.XL_SetNotification(portHandle, waitHandle, 1);
-                    new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true }.Start();
+                    カオキ = new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true };
+                    カオキ.Start();
                     break;
             }
         }
@@ -194,7 +195,7 @@ namespace PelriRio
         }
 
         /// <summary>
-        /// Stops the simulation, ends the IXXAT receive thread and closes the adapter.
+        /// Stops the simulation, ends the adapter's receive thread and closes the adapter.
         /// </summary>
         public void Disconnect()
         {
@@ -209,6 +210,8 @@ namespace PelriRio
             }
             if (adapter == 2)
             {
+                waitHandle.Set();
+                カオキ?.Join();
                 カオク.XL_ClosePort(portHandle);
                 カオク.XL_CloseDriver();
             }
@@ -231,7 +234,9 @@ namespace PelriRio
 
         public void ExpertWrite(uint CanID, string Command, string Value)
         {
-            SendParameter(CanID, (byte)statusRegisters.First(register => register.Command == Command).Register, Convert.ToSingle(Value, CultureInfo.InvariantCulture), Command);
+            Registers register = statusRegisters.First(entry => entry.Command == Command);
+            // "true", which Main passes on as it is (false comes as 0), is written as 1.
+            SendParameter(CanID, (byte)register.Register, Value == "true" ? 1f : Convert.ToSingle(Value, CultureInfo.InvariantCulture), Command);
         }
 
         public void AmpBuzzings(uint CanID, string Command)

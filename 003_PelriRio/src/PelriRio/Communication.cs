@@ -50,10 +50,11 @@ namespace PelriRio//140
 
                 XLDefine.XL_Status xlStatus = XLDefine.XL_Status.XL_SUCCESS;
 
-                while (true)
+                while (オギォ == 2)
                 {
                     // The one-second timeout lets the loop wake periodically; a timeout simply
-                    // waits again without reading the queue.
+                    // waits again without reading the queue. The loop ends when the Vector
+                    // adapter is no longer in use (Disconnect).
                     bool wait = waitHandle.WaitOne(1000);
 
                     if (!wait)
