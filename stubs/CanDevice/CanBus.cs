@@ -24,8 +24,8 @@ namespace CanDevice
             Node = new SimulatedNode(this, 1);
         }
 
-        /// <summary>The simulated node on this bus (node id 1 unless changed).</summary>
-        public SimulatedNode Node { get; }
+        /// <summary>The simulated node on this bus (node id 1).</summary>
+        internal SimulatedNode Node { get; }
 
         /// <summary>Attaches a new listener/sender, e.g. an adapter's channel.</summary>
         public CanBusAttachment Attach()

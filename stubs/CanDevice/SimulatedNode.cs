@@ -52,15 +52,15 @@ namespace CanDevice
         partial void AddHandlers();
 
         /// <summary>The CANopen node id (1..127) the node answers SDO for.</summary>
-        public byte NodeId { get; set; }
+        private byte NodeId { get; }
 
         /// <summary>
         /// The object table: key index &lt;&lt; 8 | subindex (see Key), value the object's bytes,
-        /// least significant first. Lock it when touching it from outside.
+        /// least significant first.
         /// </summary>
-        public Dictionary<uint, byte[]> Objects { get; }
+        private Dictionary<uint, byte[]> Objects { get; }
 
-        public static uint Key(ushort index, byte subIndex)
+        private static uint Key(ushort index, byte subIndex)
         {
             return (uint)index << 8 | subIndex;
         }

@@ -30,14 +30,12 @@ namespace Ixxat.Vci4.Bal.Can
     {
         void InitLine(CanOperatingModes operatingMode, CanBitrate bitrate);
         void StartLine();
-        void StopLine();
     }
 
     public interface ICanControl2 : IBalResource
     {
         void InitLine(CanOperatingModes operatingMode, CanExtendedOperatingModes extendedOperatingMode, CanFilterModes stdFilterMode, uint stdFilterSize, CanFilterModes extFilterMode, uint extFilterSize, CanBitrate2 arbitrationBitrate, CanBitrate2 fastDataBitrate);
         void StartLine();
-        void StopLine();
     }
 
     public partial interface ICanMessageReader : IDisposable
@@ -143,10 +141,6 @@ namespace Ixxat.Vci4.Bal.Can
         }
 
         public void StartLine()
-        {
-        }
-
-        public void StopLine()
         {
         }
 

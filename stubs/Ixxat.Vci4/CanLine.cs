@@ -23,7 +23,7 @@ namespace Ixxat.Vci4.Bal.Can
         public byte ReceiveFifoLoad { get; internal set; }
 
         /// <summary>Transmit FIFO load in percent.</summary>
-        public byte TransmitFifoLoad { get; internal set; }
+        public byte TransmitFifoLoad { get; }
     }
 
     public struct CanLineStatus

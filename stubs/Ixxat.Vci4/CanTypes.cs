@@ -7,47 +7,32 @@ namespace Ixxat.Vci4.Bal.Can
     /// <summary>A bit rate of a classic CAN line (the simulated line runs at any rate).</summary>
     public struct CanBitrate
     {
-        private CanBitrate(int bitsPerSecond)
-        {
-            BitsPerSecond = bitsPerSecond;
-        }
-
-        public int BitsPerSecond { get; }
-
-        public static CanBitrate Cia20KBit => new CanBitrate(20000);
-        public static CanBitrate Cia50KBit => new CanBitrate(50000);
-        public static CanBitrate _100KBit => new CanBitrate(100000);
-        public static CanBitrate Cia125KBit => new CanBitrate(125000);
-        public static CanBitrate Cia250KBit => new CanBitrate(250000);
-        public static CanBitrate Cia500KBit => new CanBitrate(500000);
-        public static CanBitrate Cia800KBit => new CanBitrate(800000);
-        public static CanBitrate Cia1000KBit => new CanBitrate(1000000);
+        public static CanBitrate Cia20KBit => new CanBitrate();
+        public static CanBitrate Cia50KBit => new CanBitrate();
+        public static CanBitrate _100KBit => new CanBitrate();
+        public static CanBitrate Cia125KBit => new CanBitrate();
+        public static CanBitrate Cia250KBit => new CanBitrate();
+        public static CanBitrate Cia500KBit => new CanBitrate();
+        public static CanBitrate Cia800KBit => new CanBitrate();
+        public static CanBitrate Cia1000KBit => new CanBitrate();
     }
 
     /// <summary>A bit rate of a CAN line opened through ICanControl2.</summary>
     public struct CanBitrate2
     {
-        private CanBitrate2(int bitsPerSecond)
-        {
-            BitsPerSecond = bitsPerSecond;
-        }
-
-        public int BitsPerSecond { get; }
-
-        public static CanBitrate2 Cia20KBit => new CanBitrate2(20000);
-        public static CanBitrate2 Cia50KBit => new CanBitrate2(50000);
-        public static CanBitrate2 _100KBit => new CanBitrate2(100000);
-        public static CanBitrate2 Cia125KBit => new CanBitrate2(125000);
-        public static CanBitrate2 Cia250KBit => new CanBitrate2(250000);
-        public static CanBitrate2 Cia500KBit => new CanBitrate2(500000);
-        public static CanBitrate2 Cia800KBit => new CanBitrate2(800000);
-        public static CanBitrate2 Cia1000KBit => new CanBitrate2(1000000);
+        public static CanBitrate2 Cia20KBit => new CanBitrate2();
+        public static CanBitrate2 Cia50KBit => new CanBitrate2();
+        public static CanBitrate2 _100KBit => new CanBitrate2();
+        public static CanBitrate2 Cia125KBit => new CanBitrate2();
+        public static CanBitrate2 Cia250KBit => new CanBitrate2();
+        public static CanBitrate2 Cia500KBit => new CanBitrate2();
+        public static CanBitrate2 Cia800KBit => new CanBitrate2();
+        public static CanBitrate2 Cia1000KBit => new CanBitrate2();
     }
 
     [Flags]
     public enum CanOperatingModes : byte
     {
-        Undefined = 0x00,
         Standard = 0x01,
         Extended = 0x02,
         ErrFrame = 0x04,

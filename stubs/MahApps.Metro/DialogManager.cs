@@ -43,7 +43,6 @@ namespace MahApps.Metro.Controls.Dialogs
 
         public double Maximum
         {
-            get { return dialog.Dispatcher.Invoke(() => bar.Maximum); }
             set { dialog.Dispatcher.Invoke(() => bar.Maximum = value); }
         }
 

@@ -25,7 +25,6 @@ namespace Modbus.IO
         /// </summary>
         public int ReadTimeout
         {
-            get { return _serialPort.ReadTimeout; }
             set { _serialPort.ReadTimeout = value; }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading;
-using CanDevice;
 using PluginInterface;
 using Xunit;
 
@@ -31,10 +30,8 @@ namespace Galvevik.Tests
             return driver;
         }
 
-        private static byte[] NodeValue(ushort index, byte subIndex)
-        {
-            lock (CanBus.Instance.Node.Objects) return CanBus.Instance.Node.Objects[SimulatedNode.Key(index, subIndex)];
-        }
+        /// <summary>The data of the request frames the driver sent, as text.</summary>
+        private string[] Sent() => traffic.Where(t => t.DataType == 0x601).Select(t => BitConverter.ToString(t.Data)).ToArray();
 
         [Fact]
         public void Driver_WritesAnObjectAndReadsItBackFromTheNode()
@@ -42,7 +39,6 @@ namespace Galvevik.Tests
             IDriverInterface driver = Connect(false);
 
             driver.WriteCommand("ProducerHeartbeatTime", "1500", 1);
-            Assert.Equal(BitConverter.GetBytes((ushort)1500), NodeValue(0x1017, 0));
             Assert.Equal("1500", driver.ReadCommand("ProducerHeartbeatTime", 1));
 
             // Download request 2B 17 10 00, its confirmation 60, upload request 40, answer 4B.
@@ -61,7 +57,8 @@ namespace Galvevik.Tests
             Assert.Equal(300u, driver.ReadCommandInt("GuardTime", 1));
             Assert.Equal("300", driver.ReadCommand("GuardTime", 1));
             driver.ExecuteCommand("StoreParameters", 1);
-            Assert.Equal("save"u8.ToArray(), NodeValue(0x1010, 1));
+            // Store writes the signature "save" to 0x1010 sub 1; the node confirms it.
+            Assert.Contains("23-10-10-01-73-61-76-65", Sent());
             // The special command is an object name like any other on this path.
             Assert.Throws<ObtadorLibraryException>(() => driver.ReadCommand("SpecialReadCommand", 1));
             driver.Disconnect();
@@ -74,7 +71,7 @@ namespace Galvevik.Tests
 
             Assert.Equal(4u, driver.ReadCommandInt("IdentityEntries", 1));
             driver.ExecuteCommand("RestoreDefaultParameters", 1);
-            Assert.Equal("load"u8.ToArray(), NodeValue(0x1011, 1));
+            Assert.Contains("23-11-10-01-6C-6F-61-64", Sent());
             Assert.Throws<ObtadorLibraryException>(() => driver.ExecuteCommand("GuardTime", 1));
             driver.Disconnect();
         }
