@@ -221,11 +221,27 @@ namespace CANOpenLibrary
         }
 
         /// <summary>
-        /// Runs store (0x1010) or restore (0x1011) by writing its CiA 301 signature, "save" or
-        /// "load", and waits for the answer.
+        /// The CiA 301 network services the host runs by name: the NMT command specifiers, sent
+        /// on COB-ID 0 with the node id, and SYNC (-1), sent on 0x80 with no data.
+        /// </summary>
+        private static readonly Dictionary<string, int> services = new Dictionary<string, int>
+        {
+            ["NMT_START"] = 0x01, ["NMT_STOP"] = 0x02, ["NMT_PREOP"] = 0x80,
+            ["NMT_RESET_NODE"] = 0x81, ["NMT_RESET_COMMS"] = 0x82, ["SYNC"] = -1,
+        };
+
+        /// <summary>
+        /// Sends a network service (services), which no node answers; or runs store (0x1010) or
+        /// restore (0x1011) by writing its CiA 301 signature, "save" or "load", and waits for the
+        /// answer.
         /// </summary>
         public void Execute(uint CanID, string Command)
         {
+            if (services.TryGetValue(Command, out int specifier))
+            {
+                Send(specifier < 0 ? 0x80u : 0u, specifier < 0 ? new byte[0] : new[] { (byte)specifier, (byte)CanID });
+                return;
+            }
             SDODeviceObjects obj = Find(Command);
             uint signature = obj.dataset == 0x1010 ? 0x65766173u : obj.dataset == 0x1011 ? 0x64616F6Cu
                 : throw new ObtadorLibraryException(new ObtadorLibraryExceptionArgs(0x06010002, Command + " cannot be executed"));
@@ -304,10 +320,18 @@ namespace CANOpenLibrary
                 responseReceived.Reset();
             }
 
+            Send(0x600 + CanID, data);
+        }
+
+        /// <summary>
+        /// Sends one frame through the adapter and reports it through LoopTraffic.
+        /// </summary>
+        private void Send(uint id, byte[] data)
+        {
             ICanMessage message = (ICanMessage)VciServer.Instance().MsgFactory.CreateMsg(typeof(ICanMessage));
-            message.Identifier = 0x600 + CanID;
+            message.Identifier = id;
             message.FrameType = CanMsgFrameType.Data;
-            message.DataLength = 8;
+            message.DataLength = (byte)data.Length;
             for (int i = 0; i < data.Length; i++) message[i] = data[i];
             LoopTraffic?.Invoke((int)message.Identifier, "Tx " + message.Identifier.ToString("X3"), data, DateTime.Now, data.Length);
             writer.SendMessage(message);

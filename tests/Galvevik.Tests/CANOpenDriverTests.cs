@@ -77,6 +77,19 @@ namespace Galvevik.Tests
         }
 
         [Fact]
+        public void NetworkServices_GoOutUnansweredOnTheirOwnIds()
+        {
+            IDriverInterface driver = Connect(false);
+            var sent = new ConcurrentQueue<string>();
+            driver.OnTrafficReceived += (s, e) => { if (e.DataType < 0x100) sent.Enqueue(e.DataType.ToString("X") + ":" + BitConverter.ToString(e.Data)); };
+
+            driver.ExecuteCommand("NMT_START", 1);
+            driver.ExecuteCommand("SYNC", 1);
+            Assert.Equal(new[] { "0:01-01", "80:" }, sent);
+            driver.Disconnect();
+        }
+
+        [Fact]
         public void SpecialCommand_SendsDeviceTypeRequestAndReturnsNoValue()
         {
             IDriverInterface driver = Connect(false);

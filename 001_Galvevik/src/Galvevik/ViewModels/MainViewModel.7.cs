@@ -580,14 +580,17 @@ namespace Galvevik.ViewModels
             _mainWindow._canOpen.ExecuteCommand("NMT_RESET_COMMS", globalCanID);
         }
 
+        /// <summary>
+        /// A CANopen node reboots by NMT: its communication (reboot) or the whole node (full).
+        /// </summary>
         private void CanopenReboot()
         {
-            _mainWindow._canOpen.ExecuteCommand(ObjectDictionary.Reboot, globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_COMMS", globalCanID);
         }
 
         private void CanopenRebootFull()
         {
-            _mainWindow._canOpen.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_NODE", globalCanID);
         }
 
         private void ModbusRebootFull()
