@@ -137,17 +137,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void PopulateRates(bool selectCurrent)
         {
-            MEAS_RATE = new ObservableCollection<ComboBoxListItem>
-            {
-                new ComboBoxListItem(Value: 0, Text: "5.2Hz"),
-                new ComboBoxListItem(Value: 1, Text: "13.8Hz"),
-                new ComboBoxListItem(Value: 2, Text: "27.7Hz"),
-                new ComboBoxListItem(Value: 3, Text: "57.6Hz"),
-                new ComboBoxListItem(Value: 4, Text: "115Hz"),
-                new ComboBoxListItem(Value: 5, Text: "236Hz"),
-                new ComboBoxListItem(Value: 6, Text: "472Hz"),
-                new ComboBoxListItem(Value: 7, Text: "964Hz"),
-            };
+            MEAS_RATE = new ObservableCollection<ComboBoxListItem>(DataGridHelper.ComboMeasurementRateNR);
             if (selectCurrent) MEAS_RATE_SELECTED = Rates[RATE];
         }
 
