@@ -6,14 +6,13 @@ using CanDevice;
 
 namespace Ixxat.Vci4.Bal.Can
 {
-    public enum CanFilter : byte
+    public enum CanFilter
     {
-        Std = 1,
+        Std,
     }
 
     /// <summary>The controller status flags (none set: the line runs without errors).</summary>
-    [System.Flags]
-    public enum CanCtrlStatus : byte
+    public enum CanCtrlStatus
     {
     }
 

@@ -30,27 +30,27 @@ namespace Ixxat.Vci4.Bal.Can
         public static CanBitrate2 Cia1000KBit => new CanBitrate2();
     }
 
+    /// <summary>The drivers combine these modes, so each has a bit of its own.</summary>
     [Flags]
-    public enum CanOperatingModes : byte
+    public enum CanOperatingModes
     {
-        Standard = 0x01,
-        Extended = 0x02,
-        ErrFrame = 0x04,
+        Standard = 1,
+        Extended = 2,
+        ErrFrame = 4,
     }
 
-    [Flags]
-    public enum CanExtendedOperatingModes : byte
+    /// <summary>The drivers pass only the default.</summary>
+    public enum CanExtendedOperatingModes
     {
-        Undefined = 0x00,
     }
 
-    public enum CanFilterModes : byte
+    public enum CanFilterModes
     {
-        Pass = 2,
+        Pass,
     }
 
-    public enum CanMsgFrameType : byte
+    public enum CanMsgFrameType
     {
-        Data = 0,
+        Data,
     }
 }

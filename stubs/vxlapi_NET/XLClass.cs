@@ -13,11 +13,6 @@ namespace vxlapi_NET
         public class xl_channel_config
         {
             public string name;
-            public XLDefine.XL_HardwareType hwType;
-            public byte hwIndex;
-            public byte hwChannel;
-            public byte channelIndex;
-            public ulong channelMask;
             public XLDefine.XL_BusCapabilities channelBusCapabilities;
         }
 
@@ -42,9 +37,6 @@ namespace vxlapi_NET
         public class xl_event
         {
             public XLDefine.XL_EventTags tag;
-            public byte chanIndex;
-            /// <summary>Nanoseconds since the bus started.</summary>
-            public ulong timeStamp;
             public xl_tag_data tagData = new xl_tag_data();
         }
 

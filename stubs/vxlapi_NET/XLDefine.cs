@@ -1,48 +1,47 @@
 // Stands in for the Vector XL Driver Library .NET wrapper (vxlapi_NET): the XL constants the
-// PelriRio driver uses, with the values of the real library.
+// PelriRio driver uses.
 namespace vxlapi_NET
 {
     public class XLDefine
     {
-        public enum XL_Status : short
+        public enum XL_Status
         {
-            XL_SUCCESS = 0,
-            XL_ERR_QUEUE_IS_EMPTY = 10,
-            XL_ERR_WRONG_PARAMETER = 101,
-            XL_ERR_INVALID_ACCESS = 112,
-            XL_ERROR = 255,
+            XL_SUCCESS,
+            XL_ERR_QUEUE_IS_EMPTY,
+            XL_ERROR,
         }
 
-        public enum XL_BusTypes : uint
+        public enum XL_BusTypes
         {
-            XL_BUS_TYPE_CAN = 0x00000001,
+            XL_BUS_TYPE_CAN,
         }
 
-        public enum XL_BusCapabilities : uint
+        /// <summary>The driver tests a channel's capabilities bit by bit.</summary>
+        public enum XL_BusCapabilities
         {
-            XL_BUS_ACTIVE_CAP_CAN = 0x00010000,
+            XL_BUS_ACTIVE_CAP_CAN = 1,
         }
 
-        public enum XL_HardwareType : int
+        public enum XL_HardwareType
         {
-            XL_HWTYPE_NONE = 0,
-            XL_HWTYPE_VN1630 = 57,
+            XL_HWTYPE_NONE,
+            XL_HWTYPE_SIMULATED,
         }
 
-        public enum XL_EventTags : byte
+        public enum XL_EventTags
         {
-            XL_RECEIVE_MSG = 1,
-            XL_TRANSMIT_MSG = 10,
+            XL_RECEIVE_MSG,
+            XL_TRANSMIT_MSG,
         }
 
-        public enum XL_InterfaceVersion : uint
+        public enum XL_InterfaceVersion
         {
-            XL_INTERFACE_VERSION = 3,
+            XL_INTERFACE_VERSION,
         }
 
-        public enum XL_AC_Flags : uint
+        public enum XL_AC_Flags
         {
-            XL_ACTIVATE_NONE = 0,
+            XL_ACTIVATE_NONE,
         }
     }
 }

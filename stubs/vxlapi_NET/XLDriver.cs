@@ -1,9 +1,8 @@
 // Stands in for the Vector XL Driver Library .NET wrapper (vxlapi_NET): the XL driver calls the
-// PelriRio driver makes. The simulated hardware is one VN1630 with one CAN channel; every
-// application channel is assigned to it. An activated port attaches to the simulated CAN bus
+// PelriRio driver makes. The simulated hardware has one CAN channel (index 0, mask 1); application
+// channel 0 is assigned to it. An activated port attaches to the simulated CAN bus
 // (stubs/CanDevice): transmitted frames go on the bus, every frame the others send is queued for
-// XL_Receive. One difference from the real library: XL_SetNotification takes the caller's wait
-// handle to signal, as a managed wait handle cannot be made from a native event number here.
+// XL_Receive.
 using System.Collections.Generic;
 using System.Threading;
 using CanDevice;
@@ -14,14 +13,11 @@ namespace vxlapi_NET
     {
         private const uint ExtendedId = 0x80000000;
 
+        private const ulong ChannelMask = 1;
+
         private static readonly XLClass.xl_channel_config simulatedChannel = new XLClass.xl_channel_config
         {
-            name = "VN1630A Channel 1 (simulated)",
-            hwType = XLDefine.XL_HardwareType.XL_HWTYPE_VN1630,
-            hwIndex = 0,
-            hwChannel = 0,
-            channelIndex = 0,
-            channelMask = 1,
+            name = "CAN Channel 1 (simulated)",
             channelBusCapabilities = XLDefine.XL_BusCapabilities.XL_BUS_ACTIVE_CAP_CAN,
         };
 
@@ -57,52 +53,52 @@ namespace vxlapi_NET
         {
             if (appChannel != 0 || busType != XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN)
                 return XLDefine.XL_Status.XL_ERROR;
-            hwType = simulatedChannel.hwType;
-            hwIndex = simulatedChannel.hwIndex;
-            hwChannel = simulatedChannel.hwChannel;
+            hwType = XLDefine.XL_HardwareType.XL_HWTYPE_SIMULATED;
+            hwIndex = 0;
+            hwChannel = 0;
             return XLDefine.XL_Status.XL_SUCCESS;
         }
 
         public ulong XL_GetChannelMask(XLDefine.XL_HardwareType hwType, int hwIndex, int hwChannel)
         {
-            return IsSimulatedChannel(hwType, hwIndex, hwChannel) ? simulatedChannel.channelMask : 0;
+            return IsSimulatedChannel(hwType, hwIndex, hwChannel) ? ChannelMask : 0;
         }
 
         public int XL_GetChannelIndex(XLDefine.XL_HardwareType hwType, int hwIndex, int hwChannel)
         {
-            return IsSimulatedChannel(hwType, hwIndex, hwChannel) ? simulatedChannel.channelIndex : -1;
+            return IsSimulatedChannel(hwType, hwIndex, hwChannel) ? 0 : -1;
         }
 
         private static bool IsSimulatedChannel(XLDefine.XL_HardwareType hwType, int hwIndex, int hwChannel)
         {
-            return hwType == simulatedChannel.hwType && hwIndex == simulatedChannel.hwIndex && hwChannel == simulatedChannel.hwChannel;
+            return hwType == XLDefine.XL_HardwareType.XL_HWTYPE_SIMULATED && hwIndex == 0 && hwChannel == 0;
         }
 
         /// <summary>Grants the port every channel asked for that exists.</summary>
         public XLDefine.XL_Status XL_OpenPort(ref int portHandle, string userName, ulong accessMask, ref ulong permissionMask, uint rxQueueSize, XLDefine.XL_InterfaceVersion xlInterfaceVersion, XLDefine.XL_BusTypes busType)
         {
-            if ((accessMask & simulatedChannel.channelMask) == 0)
-                return XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+            if ((accessMask & ChannelMask) == 0)
+                return XLDefine.XL_Status.XL_ERROR;
             lock (ports)
             {
                 portHandle = nextPortHandle++;
-                ports[portHandle] = new Port { AccessMask = accessMask & simulatedChannel.channelMask };
+                ports[portHandle] = new Port { AccessMask = accessMask & ChannelMask };
             }
-            permissionMask = accessMask & simulatedChannel.channelMask;
+            permissionMask = accessMask & ChannelMask;
             return XLDefine.XL_Status.XL_SUCCESS;
         }
 
         /// <summary>The simulated bus runs at any bit rate.</summary>
         public XLDefine.XL_Status XL_CanSetChannelBitrate(int portHandle, ulong accessMask, uint bitrate)
         {
-            return GetPort(portHandle) != null ? XLDefine.XL_Status.XL_SUCCESS : XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+            return GetPort(portHandle) != null ? XLDefine.XL_Status.XL_SUCCESS : XLDefine.XL_Status.XL_ERROR;
         }
 
         public XLDefine.XL_Status XL_ActivateChannel(int portHandle, ulong accessMask, XLDefine.XL_BusTypes busType, XLDefine.XL_AC_Flags flags)
         {
             Port port = GetPort(portHandle);
             if (port == null)
-                return XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+                return XLDefine.XL_Status.XL_ERROR;
             if (port.Bus == null)
             {
                 port.Bus = CanBus.Instance.Attach();
@@ -119,7 +115,7 @@ namespace vxlapi_NET
         {
             Port port = GetPort(portHandle);
             if (port == null)
-                return XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+                return XLDefine.XL_Status.XL_ERROR;
             port.Notification = eventHandle;
             port.QueueLevel = queueLevel;
             return XLDefine.XL_Status.XL_SUCCESS;
@@ -132,8 +128,6 @@ namespace vxlapi_NET
             if (port?.Bus == null || !port.Bus.TryReceive(out CanFrame frame))
                 return XLDefine.XL_Status.XL_ERR_QUEUE_IS_EMPTY;
             xlEvent.tag = XLDefine.XL_EventTags.XL_RECEIVE_MSG;
-            xlEvent.chanIndex = simulatedChannel.channelIndex;
-            xlEvent.timeStamp = frame.TimeStamp * 1000;
             XLClass.xl_can_msg message = new XLClass.xl_can_msg();
             message.id = frame.Extended ? frame.Id | ExtendedId : frame.Id;
             message.dlc = (ushort)frame.Data.Length;
@@ -144,22 +138,22 @@ namespace vxlapi_NET
 
         public string XL_GetEventString(XLClass.xl_event xlEvent)
         {
-            return xlEvent.tag + " c=" + xlEvent.chanIndex + " t=" + xlEvent.timeStamp + " " + xlEvent.tagData.can_Msg;
+            return xlEvent.tag + " " + xlEvent.tagData.can_Msg;
         }
 
         /// <summary>Frames go on the bus when transmitted, so the transmit queue is always empty.</summary>
         public XLDefine.XL_Status XL_CanFlushTransmitQueue(int portHandle, ulong accessMask)
         {
-            return GetPort(portHandle) != null ? XLDefine.XL_Status.XL_SUCCESS : XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+            return GetPort(portHandle) != null ? XLDefine.XL_Status.XL_SUCCESS : XLDefine.XL_Status.XL_ERROR;
         }
 
         public XLDefine.XL_Status XL_CanTransmit(int portHandle, ulong accessMask, XLClass.xl_event_collection xlEventCollection)
         {
             Port port = GetPort(portHandle);
             if (port == null)
-                return XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+                return XLDefine.XL_Status.XL_ERROR;
             if (port.Bus == null || (accessMask & port.AccessMask) == 0)
-                return XLDefine.XL_Status.XL_ERR_INVALID_ACCESS;
+                return XLDefine.XL_Status.XL_ERROR;
             for (int i = 0; i < xlEventCollection.messageCount; i++)
             {
                 XLClass.xl_can_msg message = xlEventCollection.xlEvent[i].tagData.can_Msg;
@@ -176,7 +170,7 @@ namespace vxlapi_NET
             lock (ports)
             {
                 if (!ports.Remove(portHandle, out port))
-                    return XLDefine.XL_Status.XL_ERR_WRONG_PARAMETER;
+                    return XLDefine.XL_Status.XL_ERROR;
             }
             port.Bus?.Dispose();
             port.Bus = null;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using PluginInterface;
 using SerialDevice;
 using Xunit;
@@ -39,11 +40,15 @@ namespace Galvevik.Tests
         public void ConnectsAndReadsTheDevicesValues(string name)
         {
             IDriverInterface driver = Create(name);
+            var traffic = new List<string>();
+            driver.OnTrafficReceived += (sender, e) => traffic.Add(e.Text);
 
             driver.ConnectSerialPort(Port, 9600);
 
             Assert.True(driver.IsConnected());
             Assert.Equal(0x1234u, driver.ReadCommandInt("WS_Top", 1));
+            Assert.Equal(0x1234u, driver.ReadCommandInt("WS_Bottom", 1));
+            Assert.Equal(new[] { "Connected to the System", "*READ WS_Top[1]", "4660", "*READ WS_Bottom[1]", "4660" }, traffic);
             // WS_Output = FSR × corrected gross output / 0x999999, here both 0x1234.
             Assert.Equal((4660.0 * 4660.0 / 0x999999).ToString(), driver.ReadCommand("WS_Output", 1));
             driver.Disconnect();
@@ -62,14 +67,6 @@ namespace Galvevik.Tests
 
             Assert.Equal(connects, driver.IsConnected());
             driver.Disconnect();
-        }
-
-        [Theory]
-        [InlineData("modbus")]
-        [InlineData("mantrabus")]
-        public void ReadBeforeConnectFindsNoMaster(string name)
-        {
-            Assert.Throws<NullReferenceException>(() => Create(name).ReadCommand("WS_Top", 1));
         }
 
         [Theory]

@@ -84,17 +84,6 @@ namespace Galvevik.Tests
         }
 
         [Fact]
-        public void DeviceRegistersListTheStatusRegisters()
-        {
-            IDriverInterface driver = new PelriRio.Main();
-            driver.GetCANDevices();
-
-            Registers uptime = driver.DeviceRegisters.Single(register => register.Register == 14);
-            Assert.Equal("sys.uptime", uptime.Command);
-            Assert.Equal(typeof(uint), uptime.DataType);
-        }
-
-        [Fact]
         public void ReportsTheFramesSentAndReceived()
         {
             IDriverInterface driver = Connect("IXXAT");

@@ -404,8 +404,7 @@ namespace Compression
         /// Read only by Start. Changing it while the timer runs takes effect after the next Stop
         /// and Start.
         /// </summary>
-        // Declares Mode's default for the component designer; without it the build stops with
-        // WFO1000 (a component's public property with no serialization setting).
+        // Mode's default, for the component designer's serialization.
         [DefaultValue(0)]
         public int Mode { get; set; }
 

@@ -262,7 +262,7 @@ namespace Galvevik
             var currentMenu = mnuMain.CurrentMenu;
             var isAvailable = false;
 
-            // An exception from Connected is treated as the menu being unavailable.
+            // An exception from ChangeLanguagePage is treated as the menu being unavailable.
             try
             {
                 isAvailable = await ChangeLanguagePage(e.name);

@@ -523,7 +523,6 @@ namespace Galvevik
             loggingPanel.txtLogFile.IsReadOnly = false;
             mnuMain.EnableMenu(ResourceLoader.LookupString(14401), true);
             deviceModel.SetLoggingActive(false);
-            // No first-commit line names the stop text's id; 14500 is chosen here.
             deviceModel.LOGGING_BUTTON_TEXT = ResourceLoader.LookupString(14500);
             deviceModel.STATUS_LEFT = string.Empty;
             deviceModel.GUIColourScheme();

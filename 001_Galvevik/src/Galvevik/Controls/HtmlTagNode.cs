@@ -1,8 +1,8 @@
 namespace Galvevik.Controls
 {
 	/// <summary>
-	/// A node of the tag tree and the tag it holds; the node above it (null at the root) is passed
-	/// in but not kept, as nothing reads it.
+	/// A node of the tag tree and the tag it holds; aParent is the node above it (null at the
+	/// root).
 	/// </summary>
 	public abstract class HtmlTagNode
 	{

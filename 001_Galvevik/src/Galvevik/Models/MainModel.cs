@@ -1,7 +1,7 @@
 namespace Galvevik.Models
 {
     /// <summary>
-    /// The main model the view model holds in viewMainModel; nothing reads from it yet.
+    /// The main model the view model holds in viewMainModel.
     /// </summary>
     public class MainModel
     {

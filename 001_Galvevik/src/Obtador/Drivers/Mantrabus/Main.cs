@@ -162,6 +162,14 @@ namespace Obtador.Drivers.Mantrabus
             // Mode is taken from application settings once, at construction. After that only the
             // auto-property setter changes it.
             Mode = Properties.Settings.Default.ModeSwitch;
+            // Communication's status and data lines reach the host as traffic.
+            MyCommunication.OnSerialPortStatusChanged += RaiseTraffic;
+            MyCommunication.OnSerialPortDataReceived += RaiseTraffic;
+        }
+
+        private void RaiseTraffic(string Text)
+        {
+            _TrafficReceived?.Invoke(this, new TrafficEventArgs(0, Text, new byte[0], DateTime.UtcNow, 0));
         }
 
         /// <summary>

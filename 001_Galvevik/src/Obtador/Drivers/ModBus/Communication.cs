@@ -224,10 +224,9 @@ namespace Obtador.Drivers.ModBus
             switch (Command)
             {
                 case "WS_Bottom":
-                    byte[] Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x01 });
-                    // The first two returned registers are combined little-endian, Buf[0] low and
-                    // Buf[1] high. Example: {0x34, 0x12} gives 0x1234 = 4660. At least two
-                    // elements must come back.
+                    byte[] Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x02 });
+                    // The two registers asked for are combined little-endian, Buf[0] low and
+                    // Buf[1] high. Example: {0x34, 0x12} gives 0x1234 = 4660.
                     int Bottom = (int)(Buf[0] + (Buf[1] << 8));
                     Result = Bottom.ToString();
                     break;

@@ -21,6 +21,14 @@ namespace Obtador.Drivers.ModBus
         {
             // Mode is taken from application settings once, at construction.
             Mode = Properties.Settings.Default.ModeSwitch;
+            // Communication's status and data lines reach the host as traffic.
+            MyCommunication.OnSerialPortStatusChanged += RaiseTraffic;
+            MyCommunication.OnSerialPortDataReceived += RaiseTraffic;
+        }
+
+        private void RaiseTraffic(string Text)
+        {
+            _TrafficReceived?.Invoke(this, new TrafficEventArgs(0, Text, new byte[0], DateTime.UtcNow, 0));
         }
 
         event EventHandler<MessageReceivedEventArgs> IDriverInterface.OnMessageReceived
