@@ -60,6 +60,7 @@ namespace Galvevik
             mainStatusBar.LOAD_LOG_BUTTON = Strings.LoadAnotherBtnLabel();
             mainStatusBar.LOAD_ANOTHER_VISIBLE = Visibility.Visible;
             mainStatusBar.CLEAR_CHART_VISIBLE = Visibility.Hidden;
+            mainStatusBar.GUIColourScheme();
 
             // Live polling and chart timers are stopped so they add nothing to the chart while a
             // log is shown.
@@ -88,12 +89,7 @@ namespace Galvevik
                     // header; column 0 is the timestamp and column 3 the measurement.
                     foreach (var row in allLines.Skip(1).ToList())
                     {
-                        var columns = row.Split(new char[] { Constants.LogSeparator });
-                        var tempStamp = DateTime.ParseExact(columns[0], Strings.LogFileDateTimeFormat(), CultureInfo.InvariantCulture);
-                        var tempMeasure = Convert.ToDouble(columns[3], CultureInfo.InvariantCulture);
-
-                        logData[0].X = dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(tempStamp);
-                        logData[0].Y = tempMeasure;
+                        logData[0] = LogPoint(row, dataChart.capDataViewer.ViewXY.XAxes[0]);
                     }
 
                     // Every chart change up to EndUpdate is batched into one redraw, so keep all
@@ -110,12 +106,7 @@ namespace Galvevik
 
                     foreach (var row in allLines.Skip(1).ToList())
                     {
-                        var columns = row.Split(new char[] { Constants.LogSeparator });
-                        var tempStamp = DateTime.ParseExact(columns[0], Strings.LogFileDateTimeFormat(), CultureInfo.InvariantCulture);
-                        var tempMeasure = Convert.ToDouble(columns[3], CultureInfo.InvariantCulture);
-
-                        logData[0].X = dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(tempStamp);
-                        logData[0].Y = tempMeasure;
+                        logData[0] = LogPoint(row, dataChart.capDataViewer.ViewXY.XAxes[0]);
 
                         dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(logData, false);
                     }
@@ -158,6 +149,18 @@ namespace Galvevik
 
                     UpdateText();
                 }
+        }
+
+        /// <summary>
+        /// One log file row as a point on the given time axis: column 0 is the timestamp and column
+        /// 3 the measurement; a bad timestamp or measurement throws.
+        /// </summary>
+        internal static SeriesPoint LogPoint(string row, Arction.Wpf.Charting.Axes.AxisX axis)
+        {
+            var columns = row.Split(new char[] { Constants.LogSeparator });
+            var tempStamp = DateTime.ParseExact(columns[0], Strings.LogFileDateTimeFormat(), CultureInfo.InvariantCulture);
+            var tempMeasure = Convert.ToDouble(columns[3], CultureInfo.InvariantCulture);
+            return new SeriesPoint(axis.DateTimeToAxisValue(tempStamp), tempMeasure);
         }
 
         /// <summary>
@@ -291,9 +294,10 @@ namespace Galvevik
         /// </summary>
         private async void AppSettingsChanged(object sender, RoutedEventArgs e)
         {
-            // A restart happens only when the data rate changed. The flag is cleared at the end,
-            // so the next settings event does not restart again.
-            if (mainStatusBar.RateChanged)
+            // A restart happens only when the data rate changed and a driver is connected (one
+            // that is not never comes back). The flag is cleared at the end, so the next settings
+            // event does not restart again.
+            if (mainStatusBar.RateChanged && mainStatusBar.CONNECTION_TYPE != "")
             {
                 // Restart flags are raised before the restart thread starts and are cleared only
                 // after the device answers again.

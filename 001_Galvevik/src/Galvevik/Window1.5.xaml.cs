@@ -80,11 +80,15 @@ public partial class Window1 : MetroWindow
                 _workerLearnHardware.Stop();
                 _workerLearnSoftware.Stop();
                 GetColectorDataTimerUpdate.Stop();
-                // Disconnects first and then detaches every traffic and message handler, so a
+                // Disconnects a connected driver first (the CAN drivers throw on a Disconnect before
+                // their first connect) and clears the connection as SelectDriver does, so the
+                // polling stops reading; then detaches every traffic and message handler, so a
                 // later connection does not call these handlers twice.
                 if (_canOpen != null)
                 {
-                    _canOpen.Disconnect();
+                    if (SettingViewModel.CONNECTION_TYPE != "")
+                        _canOpen.Disconnect();
+                    SettingViewModel.Protocol = SettingViewModel.ConnectionMode = SettingViewModel.CONNECTION_TYPE = "";
                     for (var i = 0; i < EmbeddedTables.GetInt(128); i++)
                     {
                         // Each -= removes only one subscription of that handler, so repeating it
@@ -293,7 +297,6 @@ public partial class Window1 : MetroWindow
                 {
                     // ALLOW TO LOAD LOG FILE
                     EntryGraphScreen.ToggleTimeAxis(true);
-                    _tempTotalLogging = string.Empty;
                     // Changes up to EndUpdate are applied as one redraw, so any new chart setting
                     // belongs between the two calls.
                     EntryGraphScreen.ChartScreen.BeginUpdate();
@@ -313,6 +316,18 @@ public partial class Window1 : MetroWindow
                     EntryGraphScreen.ChartScreen.ViewXY.XAxes[0].ScrollMode = XAxisScrollMode.None;
                     EntryGraphScreen.ChartScreen.Title.Text = string.Empty;
                     EntryGraphScreen.ChartScreen.EndUpdate();
+                    // The file the load thread read replaces the placeholder point.
+                    thread.Join();
+                    try
+                    {
+                        EntryGraphScreen.ShowLog(_tempTotalLogging);
+                    }
+                    catch (Exception ex)
+                    {
+                        BlinkingStandby(ex.Message);
+                    }
+
+                    _tempTotalLogging = string.Empty;
                     EntryGraphScreen.SetMeasuringUnit();
                     EntryGraphScreen.btnBackToLive.Visibility = Visibility.Collapsed;
                     SettingViewModel.LOAD_ANOTHER_VISIBLE = Visibility.Visible;
@@ -331,12 +346,14 @@ public partial class Window1 : MetroWindow
                     {
                         uint globalId = (SettingViewModel.globalCanID + (uint)EmbeddedTables.GetInt(206)) << 1;
                         SettingViewModel.SetCanTraf(globalId, true);
-                        // Sent after the traffic filter is set for this device's ID.
-                        _canOpen.WriteCommand(ResourceLoader.LookupString(15285), ResourceLoader.LookupString(15289), SettingViewModel.globalCanID);
+                        // Sent after the traffic filter is set for this device's ID; a refusal is
+                        // shown and the page goes on.
+                        UpdateSetting(ResourceLoader.LookupString(15285), ResourceLoader.LookupString(15289));
                         MiscModule.SetMode(EmbeddedTables.GetInt(45), true);
                     }
-                    // The chart update timer runs only in live mode. It is stopped above whenever
-                    // the page is newly shown.
+                    // The chart update timer runs only in live mode, at the measurement rate. It is
+                    // stopped above whenever the page is newly shown.
+                    ChartSettings();
                     UpdateChartLogGraph.Start();
                     SettingViewModel.LOAD_LOG_BUTTON = ResourceLoader.LookupString(15293);
                     SettingViewModel.LOAD_ANOTHER_VISIBLE = Visibility.Hidden;

@@ -120,7 +120,7 @@ namespace Galvevik
 
         /// <summary>
         /// Loads the window, makes it the application's main window with a new view model, fills
-        /// the menu and creates the driver stored as the default.
+        /// the menu, creates the driver stored as the default and applies the layout closing saved.
         /// </summary>
         public Window1()
         {
@@ -160,11 +160,24 @@ namespace Galvevik
             // the CAN drivers report IsConnected before they are.
             _updateIO.Tick += (s, e) => { if (deviceModel.CONNECTION_TYPE != "") deviceModel.MeasuredValue = deviceModel.ReadValue(ObjectDictionary.Sout, false); };
             _chartTimer.Tick += (s, e) => dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(dataChart.capDataViewer.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
+            UpdateChartLogGraph.Tick += (s, e) => EntryGraphScreen.ChartScreen.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(EntryGraphScreen.ChartScreen.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 
             deviceModel.SelectedDriver = MiscModule.ReadXMLFile(MiscModule.ScratchText4, "DefaultDriver", deviceModel.SelectedDriver, "Settings");
             deviceModel.SelectDriverAction.Execute(null);
             SetDateTimeUpdate(true);
+
+            // The layout OnClosing saved, read back in the culture it was written in.
+            double Layout(string key, double value) => double.Parse(IniFile.ReadValue(Constants.TrafficSection, key, value.ToString(), MiscModule.ScratchText4));
+            Height = Layout(Constants.WindowHeightKey, Height);
+            Width = Layout(Constants.WindowWidthKey, Width);
+            Left = Layout(Constants.TrafficLeftKey, Left);
+            Top = Layout(Constants.TrafficTopKey, Top);
+            deviceModel.TrafficHeight = Layout(Constants.TrafficHeightKey, deviceModel.TrafficHeight);
+            deviceModel.TrafficPositionX = Layout(Constants.TrafficPositionXKey, deviceModel.TrafficPositionX);
+            deviceModel.TrafficPositionY = Layout(Constants.TrafficPositionYKey, deviceModel.TrafficPositionY);
+            deviceModel.TrafficWidth = Layout(Constants.TrafficWidthKey, deviceModel.TrafficWidth);
+            ToggleWindowState(IniFile.ReadValue(Constants.TrafficSection, Constants.TrafficExpandKey, Constants.IS_NO, MiscModule.ScratchText4) != Constants.IS_YES);
         }
 
         #region notifications and overlays
@@ -269,6 +282,15 @@ namespace Galvevik
             MainViewGrid.ColumnDefinitions[1].Width = new GridLength(collapse ? 0 : deviceModel.TrafficWidth);
         }
 
+        /// <summary>
+        /// Keeps the width the user dragged the traffic panel to; dragged shut, it is collapsed.
+        /// </summary>
+        private void OnTrafficSized(object sender, System.Windows.Controls.Primitives.DragCompletedEventArgs e)
+        {
+            deviceModel.TrafficWidth = MainViewGrid.ColumnDefinitions[1].Width.Value;
+            IsCollapsed = deviceModel.TrafficWidth == 0;
+        }
+
         private void ShowWelcomeScreen()
         {
             _ = ChangeLanguagePage(ResourceLoader.LookupString(14426));
@@ -358,20 +380,22 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Sets the chart update to the selected measurement rate, e.g. 5.2Hz gives about 192 ms.
+        /// Sets the chart updates, the main chart's and the log chart's, to the selected measurement
+        /// rate, e.g. 5.2Hz gives about 192 ms.
         /// </summary>
         private void ChartSettings()
         {
             double rate = double.Parse(deviceModel.MEAS_RATE_SELECTED.Text.Replace("Hz", string.Empty), CultureInfo.InvariantCulture);
-            _chartTimer.Interval = TimeSpan.FromMilliseconds(1000 / rate);
+            _chartTimer.Interval = UpdateChartLogGraph.Interval = TimeSpan.FromMilliseconds(1000 / rate);
         }
 
         /// <summary>
-        /// Runs on its own thread: sends the selected rate to the device and reconnects.
+        /// Runs on its own thread: sends the selected rate to the device and reconnects; a rate the
+        /// driver refuses is shown as an error (WriteValue).
         /// </summary>
         private void RestartCommunication()
         {
-            canDevice.WriteCommand(ObjectDictionary.Rate, Convert.ToString(deviceModel.MEAS_RATE_SELECTED.Value, CultureInfo.InvariantCulture), deviceModel.globalCanID);
+            deviceModel.WriteValue(ObjectDictionary.Rate, Convert.ToSingle(deviceModel.MEAS_RATE_SELECTED.Value));
             canDevice.Reconnect();
         }
 
@@ -386,9 +410,13 @@ namespace Galvevik
             }
         }
 
+        /// <summary>
+        /// Runs a command through the driver; a command the driver refuses is shown as an error.
+        /// </summary>
         internal void SendRawCommand(string command)
         {
-            canDevice.ExecuteCommand(command, deviceModel.globalCanID);
+            try { canDevice.ExecuteCommand(command, deviceModel.globalCanID); }
+            catch (Exception ex) { ShowNotification(ex.Message, NotificationType.Error, 5); }
         }
 
         internal void SendBasicCommand()
@@ -397,11 +425,13 @@ namespace Galvevik
         }
 
         /// <summary>
-        /// Writes an imported setting to the device.
+        /// Writes an imported setting, or the log chart's, to the device; a write the driver refuses
+        /// is shown as an error.
         /// </summary>
         private void UpdateSetting(string name, string value)
         {
-            canDevice.WriteCommand(name, value, deviceModel.globalCanID);
+            try { canDevice.WriteCommand(name, value, deviceModel.globalCanID); }
+            catch (Exception ex) { ShowNotification(ex.Message, NotificationType.Error, 5); }
         }
 
         /// <summary>
@@ -581,7 +611,7 @@ namespace Galvevik
         /// <summary>
         /// Shows the heartbeat indicator on a message from the device.
         /// </summary>
-        private void HardMessageReceived(object sender, MessageReceivedEventArgs e)
+        internal void HardMessageReceived(object sender, MessageReceivedEventArgs e)
         {
             Dispatcher.BeginInvoke(new Action(() => Heartbeat.Visibility = Visibility.Visible));
         }

@@ -297,9 +297,9 @@ public int VER { get { return vER; } set { vER = value; } }
         int sTN = 0;
         public int STN { get { return sTN; } set { sTN = value; } }
         /// <summary>
-        /// This starts on the same item object as CAN_BITRATES_SELECTED, both taken from
-        /// ComboCANBitratesNR[3]. Each property can later be pointed at a different item without
-        /// affecting the other.
+        /// This starts on ComboCANBitratesNR[3], as CAN_BITRATES_SELECTED does until the
+        /// constructor selects the same rate from CAN_BITRATES, the list its combo shows. Each
+        /// property can later be pointed at a different item without affecting the other.
         /// </summary>
         ComboBoxListItem mANTRABUS_BITRATES_SELECTED = DataGridHelper.ComboCANBitratesNR[3];
         public ComboBoxListItem MANTRABUS_BITRATES_SELECTED { get { return mANTRABUS_BITRATES_SELECTED; } set { mANTRABUS_BITRATES_SELECTED = value; } }

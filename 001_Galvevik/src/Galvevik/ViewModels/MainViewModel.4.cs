@@ -326,6 +326,7 @@ namespace Galvevik.ViewModels
 
             //set defaults
             MEAS_RATE_SELECTED = Rates[(int)RATE];
+            CAN_BITRATES_SELECTED = CAN_BITRATES[3];
 
             #region Commands
 

@@ -36,11 +36,13 @@ namespace Galvevik.ViewModels
         }
 
         /// <summary>
-        /// Writes a device value through the selected driver.
+        /// Writes a device value through the selected driver; a write the driver refuses (the CAN
+        /// drivers throw on a name they do not know) is shown as an error, as a refused connect is.
         /// </summary>
         public void WriteValue(string name, float value)
         {
-            _mainWindow.canDevice.WriteCommand(name, value.ToString(CultureInfo.InvariantCulture), globalCanID);
+            try { _mainWindow.canDevice.WriteCommand(name, value.ToString(CultureInfo.InvariantCulture), globalCanID); }
+            catch (Exception ex) { _mainWindow.ShowNotification(ex.Message, NotificationType.Error, 5); }
         }
 
         /// <summary>
@@ -169,7 +171,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void blt()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Nosv, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Nosv);
         }
 
         /// <summary>
@@ -177,7 +179,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void ヾーヽ()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Nosv, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Nosv);
         }
 
         #endregion
@@ -202,6 +204,7 @@ namespace Galvevik.ViewModels
                 if (CONNECTION_TYPE != "") old.Disconnect();
                 old.OnTrafficReceived -= _mainWindow.OnTrafficReceivedRead;
                 old.OnMessageReceived -= _mainWindow.OnMessageReceived;
+                old.OnMessageReceived -= _mainWindow.HardMessageReceived;
                 Protocol = ConnectionMode = CONNECTION_TYPE = "";
             }
             IDriverInterface driver = item.Create();
@@ -241,8 +244,10 @@ namespace Galvevik.ViewModels
             Protocol = ConnectionMode = CONNECTION_TYPE = "";
             driver.OnTrafficReceived -= _mainWindow.OnTrafficReceivedRead;
             driver.OnMessageReceived -= _mainWindow.OnMessageReceived;
+            driver.OnMessageReceived -= _mainWindow.HardMessageReceived;
             driver.OnTrafficReceived += _mainWindow.OnTrafficReceivedRead;
             driver.OnMessageReceived += _mainWindow.OnMessageReceived;
+            driver.OnMessageReceived += _mainWindow.HardMessageReceived;
             if (item.DemoMode) driver.Mode = demo;
             try
             {
@@ -265,6 +270,7 @@ namespace Galvevik.ViewModels
                 return;
             }
             STATUS_LEFT = driver.Status();
+            GUIColourScheme();
             if (driver.IsConnected())
             {
                 // The CAN drivers take the connection mode and type whose branches set the CAN
@@ -343,12 +349,12 @@ namespace Galvevik.ViewModels
 
         private void CalZeroNow()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Dozr, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Dozr);
         }
 
         private void CalRemove()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Remz, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Remz);
             GlobalTareValue = 0;
         }
 
@@ -385,7 +391,7 @@ namespace Galvevik.ViewModels
         private void ShuntCalButton()
         {
             bool enable = ShuntCalButtonAction_Text == "Enable";
-            _mainWindow.canDevice.ExecuteCommand(enable ? ObjectDictionary.Scon : ObjectDictionary.Scof, globalCanID);
+            _mainWindow.SendRawCommand(enable ? ObjectDictionary.Scon : ObjectDictionary.Scof);
             ShuntCalButtonAction_Text = enable ? "Disable" : "Enable";
         }
 
@@ -464,12 +470,12 @@ namespace Galvevik.ViewModels
 
         private void MantraCanReboot()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Reboot, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Reboot);
         }
 
         private void MantraCanFullReboot()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Wdrst);
         }
 
         /// <summary>
@@ -537,37 +543,37 @@ namespace Galvevik.ViewModels
 
         private void CanopenPDOSave()
         {
-            _mainWindow._canOpen.ExecuteCommand("StoreParameters", globalCanID);
+            _mainWindow.SendRawCommand("StoreParameters");
         }
 
         private void CanopenNMTStart()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_START", globalCanID);
+            _mainWindow.SendRawCommand("NMT_START");
         }
 
         private void CanopenNMTStop()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_STOP", globalCanID);
+            _mainWindow.SendRawCommand("NMT_STOP");
         }
 
         private void CanopenNMTPreop()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_PREOP", globalCanID);
+            _mainWindow.SendRawCommand("NMT_PREOP");
         }
 
         private void CanopenNMTSync()
         {
-            _mainWindow._canOpen.ExecuteCommand("SYNC", globalCanID);
+            _mainWindow.SendRawCommand("SYNC");
         }
 
         private void CanopenNMTResetNode()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_NODE", globalCanID);
+            _mainWindow.SendRawCommand("NMT_RESET_NODE");
         }
 
         private void CanopenNMTResetComms()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_COMMS", globalCanID);
+            _mainWindow.SendRawCommand("NMT_RESET_COMMS");
         }
 
         /// <summary>
@@ -575,22 +581,22 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void CanopenReboot()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_COMMS", globalCanID);
+            _mainWindow.SendRawCommand("NMT_RESET_COMMS");
         }
 
         private void CanopenRebootFull()
         {
-            _mainWindow._canOpen.ExecuteCommand("NMT_RESET_NODE", globalCanID);
+            _mainWindow.SendRawCommand("NMT_RESET_NODE");
         }
 
         private void ModbusRebootFull()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Wdrst);
         }
 
         private void AsciiRebootFull()
         {
-            _mainWindow.canDevice.ExecuteCommand(ObjectDictionary.Wdrst, globalCanID);
+            _mainWindow.SendRawCommand(ObjectDictionary.Wdrst);
         }
 
         /// <summary>
@@ -599,22 +605,22 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void CanopenResetToDefault()
         {
-            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
+            _mainWindow.SendRawCommand("RestoreDefaultParameters");
         }
 
         private void CanopenRestoreAllParams()
         {
-            _mainWindow._canOpen.ExecuteCommand("RestoreDefaultParameters", globalCanID);
+            _mainWindow.SendRawCommand("RestoreDefaultParameters");
         }
 
         private void CanopenRestoreCommsProfile()
         {
-            _mainWindow._canOpen.ExecuteCommand("RestoreCommunicationParameters", globalCanID);
+            _mainWindow.SendRawCommand("RestoreCommunicationParameters");
         }
 
         private void CanopenRestoreCanComms()
         {
-            _mainWindow._canOpen.ExecuteCommand("RestoreCommunicationParameters", globalCanID);
+            _mainWindow.SendRawCommand("RestoreCommunicationParameters");
         }
 
         private void ResetView()
@@ -655,7 +661,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void SetCanHeartbeat()
         {
-            _mainWindow._canOpen.WriteCommand("ProducerHeartbeatTime", HEARTBEAT.ToString(CultureInfo.InvariantCulture), globalCanID);
+            WriteValue("ProducerHeartbeatTime", HEARTBEAT);
         }
 
         /// <summary>

@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using System.Windows.Controls;
+using Arction.Wpf.Charting;
 using Galvevik.ViewModels;
 
 namespace Galvevik.Views
@@ -37,6 +40,20 @@ namespace Galvevik.Views
         {
             ChartScreen.ViewXY.DropOldSeriesData = true;
             SetMeasuringUnit();
+        }
+
+        /// <summary>
+        /// Draws the rows of a log file's text, parsed as OnLoadLog parses them, in place of the
+        /// chart's points and fits the axes to them; text without rows leaves the chart as it is.
+        /// </summary>
+        internal void ShowLog(string text)
+        {
+            SeriesPoint[] points = text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(row => Window1.LogPoint(row, ChartScreen.ViewXY.XAxes[0])).ToArray();
+            if (points.Length == 0) return;
+            ChartScreen.ViewXY.PointLineSeries[0].Clear();
+            ChartScreen.ViewXY.PointLineSeries[0].AddPoints(points, false);
+            ChartScreen.ViewXY.XAxes[0].SetRange(points.Min(p => p.X), points.Max(p => p.X));
+            ChartScreen.ViewXY.YAxes[0].Fit(0, out bool _, true, false);
         }
     }
 }
