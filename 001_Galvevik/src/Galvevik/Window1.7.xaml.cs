@@ -168,7 +168,7 @@ namespace Galvevik
             SetDateTimeUpdate(true);
 
             // The layout OnClosing saved, read back in the culture it was written in.
-            double Layout(string key, double value) => double.Parse(IniFile.ReadValue(Constants.TrafficSection, key, value.ToString(), MiscModule.ScratchText4));
+            double Layout(string key, double value) => double.Parse(MiscModule.ReadXMLFile(MiscModule.ScratchText4, key, value.ToString(), Constants.TrafficSection));
             Height = Layout(Constants.WindowHeightKey, Height);
             Width = Layout(Constants.WindowWidthKey, Width);
             Left = Layout(Constants.TrafficLeftKey, Left);
@@ -177,7 +177,7 @@ namespace Galvevik
             deviceModel.TrafficPositionX = Layout(Constants.TrafficPositionXKey, deviceModel.TrafficPositionX);
             deviceModel.TrafficPositionY = Layout(Constants.TrafficPositionYKey, deviceModel.TrafficPositionY);
             deviceModel.TrafficWidth = Layout(Constants.TrafficWidthKey, deviceModel.TrafficWidth);
-            ToggleWindowState(IniFile.ReadValue(Constants.TrafficSection, Constants.TrafficExpandKey, Constants.IS_NO, MiscModule.ScratchText4) != Constants.IS_YES);
+            ToggleWindowState(MiscModule.ReadXMLFile(MiscModule.ScratchText4, Constants.TrafficExpandKey, Constants.IS_NO, Constants.TrafficSection) != Constants.IS_YES);
         }
 
         #region notifications and overlays
