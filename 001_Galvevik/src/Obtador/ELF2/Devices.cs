@@ -23,15 +23,24 @@ namespace Obtador.ELF2_Driver
     {
         /// <summary>
         /// Writes value to the command named by item and/or reads it back, as direction says.
-        /// Returns the value read, or null when only written.
+        /// Returns the value read, or null when only written or when the driver refuses, which is
+        /// shown as an error.
         /// </summary>
         internal string Request(eELF2RW direction, T item, string value)
         {
             var window = (Window1)Application.Current.MainWindow;
             uint canId = window.deviceModel.globalCanID;
-            if (direction != eELF2RW.Read)
-                window.canDevice.WriteCommand(item.ToString(), value, canId);
-            return direction != eELF2RW.Write ? window.canDevice.ReadCommand(item.ToString(), canId) : null;
+            try
+            {
+                if (direction != eELF2RW.Read)
+                    window.canDevice.WriteCommand(item.ToString(), value, canId);
+                return direction != eELF2RW.Write ? window.canDevice.ReadCommand(item.ToString(), canId) : null;
+            }
+            catch (Exception ex)
+            {
+                window.ShowNotification(ex.Message, Notifications.Wpf.NotificationType.Error, 5);
+                return null;
+            }
         }
     }
 }
