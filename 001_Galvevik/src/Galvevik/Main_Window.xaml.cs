@@ -294,9 +294,9 @@ namespace Galvevik
         /// </summary>
         private async void AppSettingsChanged(object sender, RoutedEventArgs e)
         {
-            // A restart happens only when the data rate changed and a driver is connected (one
-            // that is not never comes back). The flag is cleared at the end, so the next settings
-            // event does not restart again.
+            // A restart happens only when the data rate changed and a driver is connected, as the
+            // wait below ends only when the driver reports connected. The flag is cleared at the
+            // end, so the next settings event does not restart again.
             if (mainStatusBar.RateChanged && mainStatusBar.CONNECTION_TYPE != "")
             {
                 // Restart flags are raised before the restart thread starts and are cleared only
