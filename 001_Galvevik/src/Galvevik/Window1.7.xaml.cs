@@ -575,6 +575,7 @@ namespace Galvevik
         internal void OnMessageReceived(object sender, MessageReceivedEventArgs e)
         {
             var message = new CanOpenMessage { Timestamp = e.Timestamp, ID = e.ID.ToString("X4"), HexSource = MiscModule.EncodeBytes(e.Data), Type = "RX" };
+            message.Content = message.Timestamp.ToString("HH:mm:ss.fff") + " | ID:" + message.ID + " | DATA: " + message.HexSource + " | " + message.Type;
             Dispatcher.BeginInvoke(new Action(() => deviceModel.CANOPEN_MESSAGES.Add(message)));
         }
 

@@ -55,8 +55,8 @@ namespace Galvevik.Views
         /// <summary>
         /// Takes the view model and the number of points of a cycle (the selected temperature
         /// points) when the view is shown, and enables the first point's button when there are any.
-        /// No view binds TEMP_POINTS_SELECTED, so the count is its default, the 5 of
-        /// DataGridHelper.ComboSetTempPointsNR, read once on Loaded.
+        /// The count is TEMP_POINTS_SELECTED (the 5 of DataGridHelper.ComboSetTempPointsNR until
+        /// one is chosen), read on Loaded, so a new choice counts from the next time it is shown.
         /// </summary>
         private void NameAdvCalViewLoadedEvent(object sender, RoutedEventArgs e)
         {
