@@ -109,6 +109,36 @@ namespace Galvevik.Tests
         }
 
         [Fact]
+        public void ConnectingAgainDeliversEachFrameOnce()
+        {
+            IDriverInterface driver = Connect("IXXAT");
+            var messages = new List<MessageReceivedEventArgs>();
+            driver.OnMessageReceived += (sender, e) => messages.Add(e);
+            // Again without GetCANDevices, so on the same connection.
+            driver.Disconnect();
+            driver.ConnectCanDriver("IXXAT", "USB-to-CAN (simulated)", 500000, false);
+            try
+            {
+                driver.WriteCommand("sys.uptime", "1", CanID);
+            }
+            finally
+            {
+                driver.Disconnect();
+            }
+
+            Assert.Single(messages, message => message.ID == CanID + 1);
+        }
+
+        [Fact]
+        public void ConnectingToAnAdapterNotThereThrows()
+        {
+            IDriverInterface driver = new PelriRio.Main();
+            driver.GetCANDevices();
+            Assert.ThrowsAny<Exception>(() => driver.ConnectCanDriver("IXXAT", "No such adapter", 500000, false));
+            driver.Disconnect();
+        }
+
+        [Fact]
         public void NodeRejectsAParameterItDoesNotHave()
         {
             IDriverInterface driver = Connect("IXXAT");

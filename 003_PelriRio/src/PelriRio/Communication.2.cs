@@ -118,9 +118,9 @@ namespace PelriRio
           byteArray2 = BitConverter.GetBytes((short) System.Convert.ToByte(value));
           break;
         case 2:
-          // This adds 128 to the byte as an int, so GetBytes returns 4 bytes, not 2. For example,
-          // a value of 10 gives 138 in the low byte.
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToByte(value) + 128);
+          // This adds 128 to the byte and keeps the 2 bytes of a short. For example, a value of 10
+          // gives 138 in the low byte.
+          byteArray2 = BitConverter.GetBytes((short) (System.Convert.ToByte(value) + 128));
           break;
         case 3:
           byteArray2 = BitConverter.GetBytes((short) System.Convert.ToSByte(value));
@@ -311,9 +311,10 @@ namespace PelriRio
       }
       catch (Exception ex)
       {
-        // Errors are only written to the console. Parts opened before the failure stay assigned,
-        // and the caller is not told.
+        // Errors are written to the console and passed on to the caller. Parts opened before the
+        // failure stay assigned.
         System.Console.WriteLine(ex.Message);
+        throw;
       }
     }
 

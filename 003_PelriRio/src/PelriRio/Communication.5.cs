@@ -340,9 +340,9 @@ namespace PelriRio
             }
         }
         /// <summary>
-        /// When blocking is true, the calling thread sleeps for the full time before returning.
-        /// When it is false, the method returns at once and the task completes on a timer thread
-        /// after the interval.
+        /// When blocking is true, the calling thread sleeps for the full time and returns the task
+        /// completed. When it is false, the method returns at once and the task completes on a
+        /// timer thread after the interval.
         /// </summary>
         internal Task Delay(int milliseconds, bool blocking = true)
         {
@@ -350,6 +350,7 @@ namespace PelriRio
             if (blocking)
             {
                 Thread.Sleep(milliseconds);
+                completion.SetResult(true);
             }
             else
             {

@@ -142,11 +142,12 @@ namespace PelriRio
         #endregion
         #region PluginInterface
         /// <summary>
-        /// Must run before any other member that uses hw; it creates a fresh Communication each
-        /// call and hooks traffic forwarding on it.
+        /// Must run before any other member that uses hw; it disconnects the previous
+        /// Communication, creates a fresh one each call and hooks traffic forwarding on it.
         /// </summary>
         public string[] GetCANDevices()
         {
+            hw?.Disconnect();
             hw = new Communication(false);
             hw.OnTraffic += Hw_OnTraffic;
             return hw.GetCanDevices();
@@ -263,8 +264,8 @@ namespace PelriRio
             // handler is attached.
             this.hw.ConnectToInterface(DeviceType, DeviceName, Bautrate, Extended, Mask);
             this.hw.DemoModeSetup(this.Mode);
-            // Each call adds one more handler, so connecting twice on the same hw delivers every
-            // message twice.
+            // The handler is taken off first, so connecting again on the same hw keeps one.
+            this.hw.MessageReceived -= new Communication.MessageEventHandler(this.hw_OnReceived);
             this.hw.MessageReceived += new Communication.MessageEventHandler(this.hw_OnReceived);
         }
 
