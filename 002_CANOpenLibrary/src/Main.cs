@@ -87,8 +87,10 @@ namespace CANOpenLibrary
         {
             clo.SetMode(Mode);
             clo.Setup(DeviceType, DeviceName, Bautrate, Extended, Mask);
-            // Each call adds another handler pair, so connecting twice without a new CANOpen
-            // delivers every message twice.
+            // The handler pair is taken off first, so connecting again without a new CANOpen keeps
+            // one pair.
+            clo.NotifyMessageReceived -= new CANOpen.dlgNotifyMessageReceived(NotifyMessageReceived);
+            clo.LoopTraffic -= new CANOpen.dlgLoopTraffic(LoopTraffic);
             clo.NotifyMessageReceived += new CANOpen.dlgNotifyMessageReceived(NotifyMessageReceived);
             clo.LoopTraffic += new CANOpen.dlgLoopTraffic(LoopTraffic);
         }
@@ -111,8 +113,9 @@ namespace CANOpenLibrary
 
         public String[] GetCANDevices()
         {
-            // Every call replaces the CANOpen instance, dropping any previous connection's
-            // handlers and filters with it.
+            // Every call disconnects and replaces the CANOpen instance, dropping any previous
+            // connection's handlers and filters with it.
+            clo?.Disconnect();
             clo = new CANOpen(false);
             return clo.GetDevices();
         }

@@ -60,8 +60,9 @@ namespace PelriRio//140
                     if (!wait)
                         continue;
 
-                    // After a signal the queue is drained until the driver reports it empty, so
-                    // frames that arrived together are all processed before waiting again.
+                    // After a signal the queue is drained until the driver reports it empty (or
+                    // an error), so frames that arrived together are all processed before waiting
+                    // again.
                     do
                     {
 
@@ -115,7 +116,7 @@ namespace PelriRio//140
                             }
                         }
 
-                    } while (xlStatus != XLDefine.XL_Status.XL_ERR_QUEUE_IS_EMPTY);
+                    } while (xlStatus == XLDefine.XL_Status.XL_SUCCESS);
 
                 }
 
