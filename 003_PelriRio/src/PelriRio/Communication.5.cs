@@ -70,20 +70,18 @@ namespace PelriRio
             {
                 case "CALL_P": callPeriod = Convert.ToInt32(value); break;
                 case "TIMER_P": timerPeriod = Convert.ToInt32(value); break;
-                // Without a culture argument, Convert.ToSingle uses the current culture. "1.5"
-                // parses differently on a machine that uses a comma decimal separator, unlike the
-                // InvariantCulture cases below.
-                case "V_DIV": voltsPerDivision = Convert.ToSingle(value); break;
-                case "HZDIV": hertzPerDivision = Convert.ToSingle(value); break;
+                // Decimal values are read with the invariant culture, as in the cases below.
+                case "V_DIV": voltsPerDivision = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
+                case "HZDIV": hertzPerDivision = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
                 case "PTTRG": pointTrigger = Convert.ToInt32(value); break;
-                case "P_DIV": pressurePerDivision = Convert.ToSingle(value); break;
+                case "P_DIV": pressurePerDivision = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
                 case "PTTST": pointTest = Convert.ToInt32(value); break;
                 case "PT_HI": pointHigh = Convert.ToInt32(value); break;
                 case "PT_LOW": pointLow = Convert.ToInt32(value); break;
-                case "TRGLV": triggerLevel = Convert.ToSingle(value); break;
-                case "T_DIV": timePerDivision = Convert.ToSingle(value); break;
-                case "TMRST": timerReset = Convert.ToSingle(value); break;
-                case "TPSET": timePointSet = Convert.ToSingle(value); break;
+                case "TRGLV": triggerLevel = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
+                case "T_DIV": timePerDivision = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
+                case "TMRST": timerReset = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
+                case "TPSET": timePointSet = Convert.ToSingle(value, CultureInfo.InvariantCulture); break;
                 // The raw text is kept even when it maps to no interval. Only 0 to 8 change the
                 // sample timer, so for example "3" gives 100 ms, while "9" or "-1" leave the
                 // previous interval in place.
