@@ -159,7 +159,7 @@ public partial class Window1 : MetroWindow
                 if (MainSection.Children.Contains(EntryExpertScreen))
                     break;
                 MainSection.Children.Clear();
-                EntryTerminalScreen.DataContext = SettingViewModel;
+                EntryExpertScreen.DataContext = SettingViewModel;
                 MainSection.Children.Add(EntryExpertScreen);
                 LanguageUIChange(EntryExpertScreen.Name);
                 PageTitle = MenuNames.MenuText08;

@@ -17,8 +17,8 @@ namespace Galvevik.Controls
     {
         private bool flipFlop;
         /// <summary>
-        /// Holds the Foreground saved by the latest ShowError(true); ShowError(false) restores
-        /// exactly this brush.
+        /// Holds the Foreground saved by the first ShowError(true) since the last ShowError(false),
+        /// which restores exactly this brush.
         /// </summary>
         private Brush savedState;
 
@@ -92,7 +92,7 @@ namespace Galvevik.Controls
             {
                 //Remove Text Error
                 e.Handled = false;
-                RaiseErrorEvent(false, string.Empty);
+                RaiseErrorEvent(true, string.Empty);
                 return;
             }
 
@@ -244,7 +244,7 @@ namespace Galvevik.Controls
             {
                 //Validation    
                 if (Text.Length < MinValue || Text.Length > MaxValue)
-                    RaiseErrorEvent(!(String.CompareOrdinal(Text, AllowedCharacters) >= 0),
+                    RaiseErrorEvent(false,
                         "Value outside range(" + MinValue + "...." + MaxValue + ")");
                 else
                     RaiseErrorEvent(true, string.Empty);
@@ -260,7 +260,9 @@ namespace Galvevik.Controls
             if (state)
             {
                 //Error should be shown
-                savedState = Foreground;
+                if (flipFlop)
+                    savedState = Foreground;
+                flipFlop = false;
                 // The Foreground is saved even when UseErrorColor is off; it is only recoloured to
                 // white when UseErrorColor is on.
                 if (((MaTextBox)this).UseErrorColor)
@@ -272,6 +274,7 @@ namespace Galvevik.Controls
             {
                 //Restore state
                 Foreground = savedState;
+                flipFlop = true;
             }
         }
 
@@ -295,7 +298,7 @@ namespace Galvevik.Controls
                 if ((((InputValueType == InputDataTypes.Float ||
                     InputValueType == InputDataTypes.Integer ||
                     InputValueType == InputDataTypes.Hex ||
-                    InputValueType == InputDataTypes.UInt32) && Convert.ToSingle(Text) >= MinValue && Convert.ToSingle(Text) <= MaxValue) ||
+                    InputValueType == InputDataTypes.UInt32) && float.TryParse(Text, out float value) && value >= MinValue && value <= MaxValue) ||
                      (InputValueType == InputDataTypes.String && Text.Length >= MinValue && Text.Length <= MaxValue)) &&
                     ((MainViewModel)Application.Current.MainWindow.DataContext).SelectedObject != null)
                 {
@@ -321,8 +324,8 @@ namespace Galvevik.Controls
 
                     return;
                 }
-                // Out-of-range input also consumes Enter and leaves the text in place for
-                // correction.
+                // Out-of-range or unreadable input also consumes Enter and leaves the text in place
+                // for correction.
                 e.Handled = true;
             }
         }

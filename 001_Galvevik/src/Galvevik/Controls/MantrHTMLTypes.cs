@@ -197,7 +197,7 @@ namespace Galvevik.Controls
                 new SymbolInfo("LangRight <",9002,symbolType.sFORMATTED),
                 new SymbolInfo("TM",8482,symbolType.sFORMATTED),
                 new SymbolInfo("Reg (R)",174,symbolType.sFORMATTED),
-                new SymbolInfo("Degree",186,symbolType.sFORMATTED),
+                new SymbolInfo("Degree",176,symbolType.sFORMATTED),
                 new SymbolInfo("SqRt",8730,symbolType.sFORMATTED),
                 new SymbolInfo("Euro",8364,symbolType.sFORMATTED)
             };

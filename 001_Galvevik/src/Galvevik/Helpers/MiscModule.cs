@@ -106,7 +106,7 @@ namespace Galvevik.Helpers
                                     }),
                                     ID = packet.ID.ToString("X4"),
                                     HexSource = MiscModule.EncodeBytes(packet.Data, ""),
-                                    HexSourceFormatted = MiscModule.EncodeBytes(packet.Data, "{0:X2} "),
+                                    HexSourceFormatted = MiscModule.EncodeBytes(packet.Data, " "),
                                     Type = "TIMEOUT"
                                 };
                                 // Rows of MANTRACAN_MESSAGES are added on the UI thread. Invoke blocks
@@ -396,7 +396,7 @@ namespace Galvevik.Helpers
             if (text.Length >= 2)
             {
                 int num = 0;
-                for (int i = 0; i < text.Length; i += 2)
+                for (int i = 0; i < text.Length; i += 2 + separator.Length)
                 {
                     // Pairs "20" and "2A" count here. The next branch lets any pair starting with
                     // '0' through uncounted. The branches after it count every other hex pair,
