@@ -17,7 +17,8 @@ namespace Galvevik.Views
         public RatesFilterView()
         {
             InitializeComponent();
-            // At most 10 filter steps; a 0 typed after a digit is refused, so 0 to 9 can be typed.
+            // At most 10 filter steps; a typed 0 that would leave a leading zero is refused, so 0 to
+            // 10 can be typed.
             MaxSteps = 10;
         }
 
@@ -51,14 +52,16 @@ namespace Galvevik.Views
         private void txFilterSteps_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
             TextBox tb = sender as TextBox;
-            if (tb.Text.Length >= 1 && e.Text == "0")
+            // The text as it would read with the typed character in place of the selection, e.g.
+            // "1" then "2" gives 12, and "7" typed over the selected "5" gives 7.
+            string text = tb.Text.Remove(tb.SelectionStart, tb.SelectionLength).Insert(tb.SelectionStart, e.Text);
+            if (text.Length > 1 && e.Text == "0" && text.StartsWith("0"))
             {
                 e.Handled = true;
             }
             int steps;
-            // Checks the text as it would read with the typed character appended, e.g. "1" then
-            // "2" gives 12, which is rejected when MaxSteps is below 12.
-            if (!int.TryParse(tb.Text + e.Text, out steps) || steps > MaxSteps)
+            // 12 is rejected when MaxSteps is below 12.
+            if (!int.TryParse(text, out steps) || steps > MaxSteps)
             {
                 e.Handled = true;
             }
