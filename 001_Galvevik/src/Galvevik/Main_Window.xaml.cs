@@ -79,11 +79,12 @@ namespace Galvevik
                 mainStatusBar.IO_ACTIVITY_VISIBLE((uint)Visibility.Visible, true);
             }           
             
-            var allLines = System.IO.File.ReadAllLines(path).ToList();
             var logData = new SeriesPoint[1];
 
                 try
                 {
+                    // A locked or unreadable file throws here, before the chart is touched.
+                    var allLines = System.IO.File.ReadAllLines(path).ToList();
                     // This first pass only parses: a bad timestamp or measurement throws before
                     // the chart is cleared, so the chart being shown is left untouched. Row 0 is a
                     // header; column 0 is the timestamp and column 3 the measurement.
@@ -145,7 +146,7 @@ namespace Galvevik
 
                     ClearText();
 
-                    var getLoadTask = await DialogManager.ShowMessageAsync(this, "LOADED", $"DSC Toolkit has loaded a log data file. '{Path.GetFileName(path)}' ", MessageDialogStyle.Affirmative, logMetroSettings);
+                    var getLoadTask = await DialogManager.ShowMessageAsync(this, "NOT LOADED", $"DSC Toolkit could not load the log data file. '{Path.GetFileName(path)}' ", MessageDialogStyle.Affirmative, logMetroSettings);
 
                     UpdateText();
                 }

@@ -23,7 +23,7 @@ namespace Galvevik
         private async void Export_to_datalab_Click(object sender, EventArgs e)
         {
             // Polling stays off for the whole export and is resumed once at the end of this
-            // method, whether the user saves or cancels.
+            // method, whether the user saves or cancels or the export fails.
             SetPolling(false);
 
             string Name = MiscModule.ScratchText4;
@@ -66,12 +66,16 @@ namespace Galvevik
                         // The folder must be stored before Name is replaced by the chosen path,
                         // because this store uses the original settings name.
                         MiscModule.CreateXMLFile(Name, @"LastFilePath", Path.GetDirectoryName(saveDialog.FileName), ResourceLoader.LookupString(9330));
-                        Name = saveDialog.FileName;
                     }
                     catch (Exception)
                     { }
+                    Name = saveDialog.FileName;
                 }
 
+                // A failed step closes the overlay and the progress dialog and is shown to the
+                // user.
+                try
+                {
                 string dateFormat = ResourceLoader.LookupString(10215);
                 Version version = Assembly.GetExecutingAssembly().GetName().Version;
 
@@ -134,6 +138,13 @@ namespace Galvevik
                 await progressDialog.CloseAsync();
 
                 ShowNotification(Strings.DataHasBeenExporterdTo + Path.GetFileName(Name) + Strings.fileWasSuccessfullyCreated, NotificationType.Success, 5);
+                }
+                catch (Exception ex)
+                {
+                    HideOverlay();
+                    await progressDialog.CloseAsync();
+                    ShowNotification(ex.Message, NotificationType.Error, 5);
+                }
             }
 
             ResumePolling();
