@@ -80,18 +80,22 @@ namespace Galvevik
                     try
                     {
                         MiscModule.CreateXMLFile(filePath, "LastSaveDirectory", Path.GetDirectoryName(dlgSave.FileName), "Settings");
-                        // This assignment comes after the settings write because that write still
-                        // needs filePath to name the settings file. Only from here on does
-                        // filePath name the chosen export file, and every write below goes to
-                        // whatever it holds at that point.
-                        filePath = dlgSave.FileName;
                     }
                     catch (Exception)
                     {
                         // Ignored. Not a critical issue
                     }
+                    // This assignment comes after the settings write because that write still
+                    // needs filePath to name the settings file. Only from here on does
+                    // filePath name the chosen export file, and every write below goes to
+                    // whatever it holds at that point.
+                    filePath = dlgSave.FileName;
                 }
 
+                // A failed read or write below closes the panel and the dialog and is shown to
+                // the user.
+                try
+                {
                 // X8 gives eight upper-case hex digits with leading zeros, e.g. 4660 becomes
                 // 00001234. It only accepts integer types, so every value formatted with it is
                 // integral.
@@ -532,10 +536,16 @@ namespace Galvevik
                     $"Fuel Gauge configuration successfully saved to {Path.GetFileName(filePath)}.",
                     NotificationType.Success,
                     5);
+                }
+                catch (Exception ex)
+                {
+                    this.HideOverlay();
+                    await progressController.CloseAsync();
+                    this.ShowNotification(ex.Message, NotificationType.Error, 5);
+                }
             }
 
-            // Reached both after a save and after a cancelled dialog, but not when a step above
-            // throws.
+            // Reached after a save, after a failed step and after a cancelled dialog.
             this.ShowWelcomeScreen();
         }
     }
