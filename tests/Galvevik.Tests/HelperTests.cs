@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Compression;
+using Galvevik.Controls;
 using Galvevik.Helpers;
 using Xunit;
 
@@ -68,5 +69,24 @@ namespace Galvevik.Tests
             }
             Assert.Empty(RecordLoader.ReadUnitsFile());
         }
+
+        [Fact]
+        public void HtmlTag_KeepsItsNameAndTheAttributesOfItsParameterString()
+        {
+            var tag = new HtmlTag("FONT", "color=red;size=3;");
+
+            Assert.Equal("FONT", tag.Name);
+            Assert.Equal("red", tag["color"]);
+            Assert.Equal("3", tag["size"]);
+            Assert.False(tag.Contains("face"));
+            Assert.Equal("text", new HtmlTag("plain words").Name);
+            Assert.Equal("plain words", new HtmlTag("plain words")["text"]);
+        }
     }
+}
+
+namespace Galvevik.Controls
+{
+    // Stands in for the tag table of the WPF file MantrHTMLTypes.cs, which HtmlTag only names.
+    internal class HTMLTagInfo { }
 }

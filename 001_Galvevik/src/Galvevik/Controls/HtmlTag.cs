@@ -36,6 +36,8 @@ namespace Galvevik.Controls
 
         protected void init(string aName, Dictionary<string, string> aVariables)
         {
+            tagName = aName;
+            attribs = aVariables;
         }
 
         private Dictionary<string, string> attribs = new Dictionary<string, string>();
@@ -58,6 +60,7 @@ namespace Galvevik.Controls
 
         static HtmlTag()
         {
+            parser = new ParamParser(new HtmlAttributeStringSerializer());
         }
 
         private bool isTag(HTMLTagInfo nameChk)
