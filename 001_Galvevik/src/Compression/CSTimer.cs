@@ -232,6 +232,7 @@ namespace Compression
                 {
                     Timer_Event(0, 0, 0, 0, 0);
                 }
+                OnStopped(EventArgs.Empty);
             }
         }
 

@@ -131,7 +131,7 @@ namespace Compression
 		public static void ShowTemporarily(this UIElement element, double opacity, TimeSpan fadeTime, TimeSpan displayTime)
 		{
 			element.Visibility = Visibility.Visible;
-			DoubleAnimation animation = new DoubleAnimation(1.0, TimeSpan.FromMilliseconds(500.0));
+			DoubleAnimation animation = new DoubleAnimation(opacity, fadeTime);
 			element.BeginAnimation(UIElement.OpacityProperty, animation);
 			Task.Factory.StartNew(delegate
 			{
@@ -141,7 +141,7 @@ namespace Compression
 				// reaches 0.
 				element.Dispatcher.Invoke(delegate
 				{
-					DoubleAnimation animation2 = new DoubleAnimation(0.0, TimeSpan.FromMilliseconds(500.0));
+					DoubleAnimation animation2 = new DoubleAnimation(0.0, fadeTime);
 					element.BeginAnimation(UIElement.OpacityProperty, animation2);
 				});
 			});
@@ -150,7 +150,7 @@ namespace Compression
 		public static void AnimateVisibility(this UIElement element, TimeSpan duration, TimeSpan delay)
 		{
 			element.Visibility = Visibility.Visible;
-			// Opacity drops to 0 at once, then fades in over 500 ms after the delay.
+			// Opacity drops to 0 at once, then fades in over duration after the delay.
 			DoubleAnimation animation = new DoubleAnimation(0.0, TimeSpan.FromMilliseconds(0.0));
 			element.BeginAnimation(UIElement.OpacityProperty, animation);
 			Task.Factory.StartNew(delegate
@@ -158,7 +158,7 @@ namespace Compression
 				Thread.Sleep(delay);
 				element.Dispatcher.Invoke(delegate
 				{
-					DoubleAnimation animation2 = new DoubleAnimation(1.0, TimeSpan.FromMilliseconds(500.0));
+					DoubleAnimation animation2 = new DoubleAnimation(1.0, duration);
 					element.BeginAnimation(UIElement.OpacityProperty, animation2);
 				});
 			});

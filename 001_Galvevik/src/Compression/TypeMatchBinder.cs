@@ -33,7 +33,7 @@ namespace Compression
             for (int i = 0; i < match.Length; i++)
             {
                 FieldInfo field = match[i];
-                if (field.GetType().Equals(value.GetType()))
+                if (value == null ? !field.FieldType.IsValueType || Nullable.GetUnderlyingType(field.FieldType) != null : field.FieldType.Equals(value.GetType()))
                 {
                     return field;
                 }
@@ -50,6 +50,17 @@ namespace Compression
                 if (this.hasTypeArguments != method.IsGenericMethodDefinition)
                 {
                     continue;
+                }
+                if (this.hasTypeArguments)
+                {
+                    try
+                    {
+                        method = ((MethodInfo)method).MakeGenericMethod(this.typeArguments);
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
                 }
                 ParameterInfo[] parameters = method.GetParameters();
                 if (this.ParametersMatchArguments(parameters, args))
@@ -131,7 +142,7 @@ namespace Compression
             for (int i = 0; i < match.Length; i++)
             {
                 PropertyInfo property = match[i];
-                if (property.GetType().Equals(returnType) && ParametersMatchTypes(property.GetIndexParameters(), indexes))
+                if (property.PropertyType.Equals(returnType) && ParametersMatchTypes(property.GetIndexParameters(), indexes))
                 {
                     return property;
                 }
@@ -147,7 +158,8 @@ namespace Compression
             }
             for (int i = 0; i < parameters.Length; i++)
             {
-                if (!parameters[i].ParameterType.Equals(args[i].GetType()))
+                Type parameterType = parameters[i].ParameterType;
+                if (args[i] == null ? parameterType.IsValueType && Nullable.GetUnderlyingType(parameterType) == null : !parameterType.Equals(args[i].GetType()))
                 {
                     return false;
                 }

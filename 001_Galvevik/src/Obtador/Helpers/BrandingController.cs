@@ -288,10 +288,10 @@ namespace Obtador.Helpers
                 // Paths are relative to the process working directory, not the executable folder.
                 // By this point every brand property is already assigned, so a missing file only
                 // changes the returned value. A Bitmap built from a path keeps that file open
-                // while the Bitmap lives.
-                Image brandFixedImage1 = new Bitmap(@"Obtador_Helpers/Obtador_logo.png");       //logo
-                Image brandFixedImage2 = new Bitmap(@"Obtador_Helpers/Obtador_logo_small.png"); //small logo
-                Image brandFixedImage3 = new Bitmap(@"Obtador_Helpers/Obtador.png");           //custom logo
+                // until it is disposed as the load ends.
+                using Image brandFixedImage1 = new Bitmap(@"Obtador_Helpers/Obtador_logo.png");       //logo
+                using Image brandFixedImage2 = new Bitmap(@"Obtador_Helpers/Obtador_logo_small.png"); //small logo
+                using Image brandFixedImage3 = new Bitmap(@"Obtador_Helpers/Obtador.png");           //custom logo
 
                 if (validate == true)
                 {
@@ -636,10 +636,9 @@ namespace Obtador.Helpers
             {
                 var image = Convert.FromBase64String(encodedImage);
 
-                using (var ms = new MemoryStream(image))
-                {
-                    return Image.FromStream(ms);
-                }
+                // The stream is left open: the image reads from it for as long as it lives.
+                var ms = new MemoryStream(image);
+                return Image.FromStream(ms);
             }
             catch { }
             return null;

@@ -17,9 +17,9 @@ namespace Obtador.Helpers
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // The value must be a SolidColorBrush. For any other brush, or null, the as-cast gives
-            // null and reading Color throws.
-            return (value as SolidColorBrush).Color;
+            // Only a SolidColorBrush has one colour. For any other brush, or null, the binding gets
+            // UnsetValue and the target keeps its default.
+            return value is SolidColorBrush brush ? brush.Color : System.Windows.DependencyProperty.UnsetValue;
         }
 
 
