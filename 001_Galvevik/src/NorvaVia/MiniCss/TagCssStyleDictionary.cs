@@ -23,9 +23,10 @@ namespace NorvaVia.MiniCss
 			string returnType = "";
 			CssStyleGroupType appendStyle = new CssStyleGroupType();
 			appendStyle.styleTagName = this.styleTagName;
-			// This shares the list rather than copying it, so the removals and appends below
-			// rearrange this style's own parentTagName and the nested lists inside it.
+			// Works on a copy of the list and of the nested lists inside it, so the removals and
+			// appends below leave this style's own parentTagName as it was.
 			appendStyle.parentTagName = this.parentTagName;
+			appendStyle = appendStyle.Copy();
 
 			string tempStyleTagName;
 
@@ -85,6 +86,7 @@ namespace NorvaVia.MiniCss
 
 					// Puts the group taken from the front back at the end, so each pass of the
 					// outer loop starts from the next parent.
+					appendStyle.parentTagName.Remove(getStyle);
 					appendStyle.parentTagName.Add(getStyle);
 				}
 			}
@@ -108,6 +110,15 @@ namespace NorvaVia.MiniCss
 
 		public CssStyleGroupType(){
 			parentTagName  = new System.Collections.ArrayList();
+		}
+
+		public CssStyleGroupType Copy(){
+			CssStyleGroupType copy = new CssStyleGroupType();
+			copy.styleTagName = styleTagName;
+			foreach (CssStyleGroupType parent in parentTagName){
+				copy.parentTagName.Add(parent.Copy());
+			}
+			return copy;
 		}
 	}
 
@@ -172,21 +183,21 @@ namespace NorvaVia.MiniCss
 
 		public void AddCssStyle(string input){
 			string localInput = input;
-			CssStyleType cssStyle = new CssStyleType();
+			CssStyleType cssStyle = this.AddStyle(input.Substring(input.LastIndexOf(NorvaVia.MiniCss.Tags.StyleGroupClosingTag) + 1));
 			int index = localInput.IndexOf(NorvaVia.MiniCss.Tags.StyleGroupClosingTag);
 			string preString = "";
 			string[] styleArray;
 			if (index >=0){
 				ArrayList extraStyles = new ArrayList();
 				do{
-					preString = input.Substring(0,index -1);
-					localInput = input.Substring(index);
+					preString = localInput.Substring(0,index);
+					localInput = localInput.Substring(index + 1);
 					int matchCount;
-					Match allPreTag = Regex.Match(preString, @"[A-Z0-9]+", RegexOptions.IgnoreCase);
-					matchCount = allPreTag.Groups.Count - 1;
+					MatchCollection allPreTag = Regex.Matches(preString, @"[A-Z0-9]+", RegexOptions.IgnoreCase);
+					matchCount = allPreTag.Count;
 					for (int i=0; i < matchCount; i++){
 						CssStyleGroupType preStyle = new CssStyleGroupType();
-						preStyle.styleTagName = allPreTag.Groups[i+1].Value;
+						preStyle.styleTagName = allPreTag[i].Value;
 						cssStyle.parentTagName.Add(preStyle);
 					}
 					extraStyles.Add(this.AddStyle(localInput));
@@ -196,7 +207,7 @@ namespace NorvaVia.MiniCss
 				for(int j = 0; j< extraStyles.Count; j++){
 					CssStyleType aCssStyle = new CssStyleType();
 					aCssStyle = (CssStyleType) extraStyles[j];
-					CssStyleList styleList = this[cssStyle.tagName].cssStyles;
+					CssStyleList styleList = Contains(cssStyle.tagName) ? this[cssStyle.tagName].cssStyles : new CssStyleList();
 					for (int i = 0; i < styleList.Count; i++){
 						CssStyleType writeableCssStyle = (CssStyleType) styleList[i];
 						if (writeableCssStyle.tagName == cssStyle.tagName){
