@@ -230,11 +230,11 @@ namespace NorvaVia.MiniCss
 					// Starts at 1, so the text before the first separator is skipped.
 					for (int j=1; j< styleArray.Length; j++){
 						int matchCount;
-						Match allPreTag = Regex.Match(styleArray[j], @"[A-Z0-9]+", RegexOptions.IgnoreCase);
-						matchCount = allPreTag.Groups.Count - 1;
+						MatchCollection allPreTag = Regex.Matches(styleArray[j], @"[A-Z0-9]+", RegexOptions.IgnoreCase);
+						matchCount = allPreTag.Count;
 						for (int i=0; i < matchCount; i++){
 							CssStyleGroupType preStyle = new CssStyleGroupType();
-							preStyle.styleTagName = allPreTag.Groups[i+1].Value;
+							preStyle.styleTagName = allPreTag[i].Value;
 							cssStyle.parentTagName.Add(preStyle);
 						}
 						cssStyle.styleTagName = styleArray[j];
@@ -247,8 +247,9 @@ namespace NorvaVia.MiniCss
 				this.Add(cssStyle.tagName, new TagCssStyleType(cssStyle.tagName));
 			}
 
-			// Only the plain path adds the new style to its tag. The nested path instead adds
-			// parent groups to existing entries with the same tag, class, id and style name.
+			// The nested loop ends with index below 0, so both paths add the new style to its tag;
+			// the nested path has first added the extra styles' parent groups to existing entries
+			// with the same tag, class, id and style name.
 			if (index <0){
 				this[cssStyle.tagName].AddCssStyle(cssStyle);
 			}
