@@ -18,5 +18,10 @@ namespace Modbus.Device
         /// Reads contiguous holding registers (function 03).
         /// </summary>
         ushort[] ReadHoldingRegisters(byte slaveAddress, ushort startAddress, ushort numberOfPoints);
+
+        /// <summary>
+        /// Writes one holding register (function 06).
+        /// </summary>
+        void WriteSingleRegister(byte slaveAddress, ushort registerAddress, ushort value);
     }
 }

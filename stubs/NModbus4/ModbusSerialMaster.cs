@@ -1,4 +1,4 @@
-// Stands in for NModbus4's Modbus.Device.ModbusSerialMaster: a Modbus ASCII master, function 03 only.
+// Stands in for NModbus4's Modbus.Device.ModbusSerialMaster: a Modbus ASCII master, functions 03 and 06.
 using System;
 using System.IO;
 using System.IO.Ports;
@@ -45,6 +45,20 @@ namespace Modbus.Device
             for (int i = 0; i < numberOfPoints; i++)
                 registers[i] = (ushort)((response[3 + 2 * i] << 8) | response[4 + 2 * i]);
             return registers;
+        }
+
+        public void WriteSingleRegister(byte slaveAddress, ushort registerAddress, ushort value)
+        {
+            byte[] request = { slaveAddress, 0x06, (byte)(registerAddress >> 8), (byte)registerAddress, (byte)(value >> 8), (byte)value };
+            byte[] response = Transport.UnicastMessage(request);
+
+            if (response[0] != slaveAddress)
+                throw new IOException("Response from slave " + response[0] + ", expected " + slaveAddress);
+            if (response[1] == 0x86)
+                throw new IOException("Slave " + slaveAddress + " answered with Modbus exception code " + response[2]);
+            // The slave answers a done write with the request itself.
+            if (!response.AsSpan().SequenceEqual(request))
+                throw new IOException("Unexpected response to function 06: " + BitConverter.ToString(response));
         }
 
         public void Dispose()

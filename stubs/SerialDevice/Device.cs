@@ -1,7 +1,8 @@
 // Stands in for the serial device that the ModBus and Mantrabus drivers (001_Galvevik) talk to:
 // a pseudo-terminal linked as COM<n> in the working folder, so that .NET's SerialPort("COM<n>")
 // on Linux opens it. It swallows ":2007", answers the version request ":0007" with
-// ">{Version}-" and answers Modbus ASCII function 03 from the register table it holds.
+// ">{Version}-" and answers Modbus ASCII functions 03 (read) and 06 (write) on the register
+// table it holds.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,7 +25,8 @@ namespace SerialDevice
         public bool Mute;
 
         /// <summary>
-        /// The holding registers, by address. Reads of an address not held get exception code 02.
+        /// The holding registers, by address. Reads and writes of an address not held get
+        /// exception code 02.
         /// </summary>
         public readonly Dictionary<ushort, ushort> Registers = new Dictionary<ushort, ushort>();
 
@@ -50,9 +52,11 @@ namespace SerialDevice
 
         public Device(int comPort)
         {
-            // Registers 0x030A..0x0313: the ten the WS_* reads of the drivers ask for.
+            // Registers 0x030A..0x0313: the ten the WS_* reads of the drivers ask for; 0x00AA: the
+            // one the ModBus driver's write sets.
             for (ushort address = 0x030A; address <= 0x0313; address++)
                 Registers[address] = 0;
+            Registers[0x00AA] = 0;
 
             _master = posix_openpt(O_RDWR | O_NOCTTY);
             if (_master < 0 || grantpt(_master) != 0 || unlockpt(_master) != 0)
@@ -131,6 +135,19 @@ namespace SerialDevice
                 return;
 
             byte slave = frame[0];
+            // Function 06 writes a held register and answers with the request itself.
+            if (frame[1] == 0x06 && frame.Length == 7)
+            {
+                ushort address = (ushort)((frame[2] << 8) | frame[3]);
+                if (!Registers.ContainsKey(address))
+                {
+                    SendFrame(new byte[] { slave, 0x86, 0x02 });
+                    return;
+                }
+                Registers[address] = (ushort)((frame[4] << 8) | frame[5]);
+                SendFrame(frame[..6]);
+                return;
+            }
             if (frame[1] != 0x03 || frame.Length != 7)
             {
                 SendFrame(new byte[] { slave, (byte)(frame[1] | 0x80), 0x01 });

@@ -2,6 +2,7 @@ using Obtador.Drivers.ModBus;
 using PluginInterface;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Obtador.Drivers.Mantrabus
 {
@@ -138,9 +139,9 @@ namespace Obtador.Drivers.Mantrabus
         {
             string Result = ReadCommand(Command, CanID);
 
-            // uint.Parse throws FormatException on non-numeric or empty text, and
-            // OverflowException on negative values or values above 4294967295.
-            return uint.Parse(Result);
+            // "" from an unsupported command reads as 0, and fractional text such as WS_Output's
+            // "4.967" as its whole part, 4.
+            return double.TryParse(Result, NumberStyles.Float, CultureInfo.InvariantCulture, out double Value) ? (uint)Value : 0;
         }
 
         /// <summary>
@@ -193,7 +194,13 @@ namespace Obtador.Drivers.Mantrabus
         /// </summary>
         public void WriteCommand(string Command, string Value, uint CanID)
         {
-            MyCommunication.WriteCommandString((int)CanID, Command, Value);
+            // A number (as the host writes it, '.' for decimals) goes to the float overload, which
+            // writes it; other text to the string overload, which reports the command as not
+            // supported.
+            if (float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out float Number))
+                MyCommunication.WriteCommand((int)CanID, Command, Number);
+            else
+                MyCommunication.WriteCommandString((int)CanID, Command, Value);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using Modbus.Device;
@@ -144,8 +145,8 @@ namespace Obtador.Drivers.ModBus
         }
 
         /// <summary>
-        /// Both timeout fields take the value and the call always returns 0. The Modbus transport
-        /// keeps its own 50 ms ReadTimeout set in OpenPort.
+        /// Both timeout fields take the value and the call always returns 0. OpenPort gives it to
+        /// the Modbus transport as its ReadTimeout, and waits it for the version reply.
         /// </summary>
         public int SetTimeout(int Timeout)
         {
@@ -184,13 +185,11 @@ namespace Obtador.Drivers.ModBus
         public int WriteCommand(int Station, string Command, float Value)
         {
             RaiseStatus("*WRITE " + Command + " Float: " + Value.ToString());
-            // MyReader runs 33 register reads and console dumps on the port before the write, so
-            // each write costs those round trips.
-            MyReader();
-            // (int)Value truncates toward zero, then the result is split low byte first. Example:
-            // 300.7 becomes 300 = 0x12C, sent as 0x2C, 0x01.
-            byte[] Buf = TransmitByte(new byte[] { 0x0A, 0x11, 0x00, 0xAA, (byte)((int)Value % 256), (byte)(((int)Value >> 8) % 256) });
-            RaiseData(String.Join(" ", Buf));
+            // (int)Value truncates toward zero and its low 16 bits are written to holding register
+            // 0x00AA of slave 0x0A (function 06). Example: 300.7 writes 300 = 0x12C.
+            ushort Register = (ushort)(int)Value;
+            master.WriteSingleRegister(0x0A, 0x00AA, Register);
+            RaiseData(Register.ToString());
             return 0;
         }
 
@@ -225,8 +224,8 @@ namespace Obtador.Drivers.ModBus
             {
                 case "WS_Bottom":
                     byte[] Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x02 });
-                    // The two registers asked for are combined little-endian, Buf[0] low and
-                    // Buf[1] high. Example: {0x34, 0x12} gives 0x1234 = 4660.
+                    // Buf[0] and Buf[1] are the low and high byte of the first register asked for,
+                    // 0x030A. Example: {0x34, 0x12} gives 0x1234 = 4660.
                     int Bottom = (int)(Buf[0] + (Buf[1] << 8));
                     Result = Bottom.ToString();
                     break;
@@ -281,9 +280,9 @@ namespace Obtador.Drivers.ModBus
                     int FSRtheoretical = (int)(Buf[0] + (Buf[1] << 8));
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x09 });
                     int CorrectedGrossOutput = (int)(Buf[0] + (Buf[1] << 8));
-                    // Example: 1000 × 50000 / 0x999999 (10066329) ≈ 4.967. It is formatted with
-                    // the current culture, so the decimal separator can vary.
-                    Result = ((double)FSRtheoretical * (double)CorrectedGrossOutput / (double)0x999999).ToString();
+                    // Example: 1000 × 50000 / 0x999999 (10066329) ≈ 4.967, with '.' whatever the
+                    // culture, as the host reads it.
+                    Result = ((double)FSRtheoretical * (double)CorrectedGrossOutput / (double)0x999999).ToString(CultureInfo.InvariantCulture);
                     break;
             }
 
@@ -335,8 +334,9 @@ namespace Obtador.Drivers.ModBus
 
             ushort[] Read = master.ReadHoldingRegisters(Input[0], (ushort)((NewInput[2] << 8) | NewInput[3]), (ushort)((NewInput[4] << 8) | NewInput[5]));
 
-            // Convert.ToByte throws OverflowException for any register value above 255.
-            return Array.ConvertAll(Read, z => Convert.ToByte(z));
+            // Each 16-bit register gives two bytes, low byte first. Example: {0x1234} gives {0x34,
+            // 0x12}.
+            return Read.SelectMany(z => new[] { (byte)z, (byte)(z >> 8) }).ToArray();
         }
 
         public int OpenPort(int ComPort, int BaudRate)
@@ -360,7 +360,7 @@ namespace Obtador.Drivers.ModBus
 
             master = ModbusSerialMaster.CreateAscii(__MyComPort);
 
-            master.Transport.ReadTimeout = 50;
+            master.Transport.ReadTimeout = (int)MyTimeout;
 
             __MyComPort.WriteLine(":2007\r\n");
 
@@ -371,9 +371,9 @@ namespace Obtador.Drivers.ModBus
             string Output = __MyComPort.ReadExisting();
             string Input = TransmitASCII(":0007", ref Output);
 
-            // Versions 1 and 2 (0.01 and 0.02) are accepted. Int16.Parse throws FormatException on
-            // non-numeric text and OverflowException outside −32768..32767.
-            if (Int16.Parse(Input) / 100.0f == 0.01f || Int16.Parse(Input) / 100.0f == 0.02f)
+            // Versions 1 and 2 (0.01 and 0.02) are accepted; a reply that is no number in
+            // −32768..32767 is refused as another version is.
+            if (Int16.TryParse(Input, out short Reply) && (Reply / 100.0f == 0.01f || Reply / 100.0f == 0.02f))
             {
                 _Connected = true;
 
@@ -383,6 +383,9 @@ namespace Obtador.Drivers.ModBus
             }
             else
             {
+                // The port is released, so that a later OpenPort can open it again.
+                ClosePort();
+
                 RaiseStatus("Communication System Error");
 
                 return -1;
@@ -479,12 +482,15 @@ namespace Obtador.Drivers.ModBus
         {
             _MyPort.Write(Command + "\r");
 
-            // ReadExisting returns only what arrived during the 50 ms pause (the Modbus read
-            // timeout), time for the request and the short reply at 9600 baud and up; a slower or
-            // partial reply is parsed as it stands.
-            System.Threading.Thread.Sleep(50);
-
-            Output = _MyPort.ReadExisting();
+            // The reply is read until its end marker '-' has come, for at most MyTimeout (300 ms
+            // unless SetTimeout changed it); a reply still partial then is parsed as it stands.
+            Output = "";
+            DateTime Until = DateTime.UtcNow.AddMilliseconds(MyTimeout);
+            while (!Output.Contains('-') && DateTime.UtcNow < Until)
+            {
+                System.Threading.Thread.Sleep(1);
+                Output += _MyPort.ReadExisting();
+            }
 
             return ReadInput(ref Output);
         }
@@ -496,8 +502,8 @@ namespace Obtador.Drivers.ModBus
 
         private int Character2Index(int Stop)
         {
-            // -1 means no '-' was found. The result is used as a Substring length, so int.MaxValue
-            // makes Substring throw ArgumentOutOfRangeException.
+            // The result is the index just before Stop: the last character of ReadInput's text.
+            // ReadInput passes the text's length when no '-' follows '>', so never -1.
             if (Stop == -1 || Stop == int.MaxValue)
                 return int.MaxValue;
 
@@ -507,12 +513,11 @@ namespace Obtador.Drivers.ModBus
         private string ReadInput(ref string Output)
         {
             int Start = Output.IndexOf('>');
-            int Stop = Output.IndexOf('-');
+            int Stop = Output.IndexOf('-', Start + 1);
 
-            // The length counts from the string start, so it spans just the text between the
-            // markers only when '>' is at index 0. Example: ">12-" gives "12". Without '>', Start
-            // is -1 and the text starts at index 0.
-            string Type = Output.Substring(Start+1, Character2Index(Stop));
+            // The text between '>' and the first '-' after it, or to the end without such a '-'.
+            // Example: "x>12-" gives "12". Without '>', Start is -1 and the text starts at index 0.
+            string Type = Output.Substring(Start+1, Character2Index(Stop == -1 ? Output.Length : Stop) - Start);
 
             return Type;
         }

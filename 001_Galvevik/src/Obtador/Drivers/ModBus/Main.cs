@@ -1,6 +1,7 @@
 using PluginInterface;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Management;
 
@@ -145,9 +146,9 @@ namespace Obtador.Drivers.ModBus
         {
             string Result = ReadCommand(Command, CanID);
 
-            // UInt32.Parse throws FormatException on "" from an unsupported command and on
-            // fractional text such as WS_Output's "4.967".
-            return UInt32.Parse(Result);
+            // "" from an unsupported command reads as 0, and fractional text such as WS_Output's
+            // "4.967" as its whole part, 4.
+            return double.TryParse(Result, NumberStyles.Float, CultureInfo.InvariantCulture, out double Value) ? (uint)Value : 0;
         }
 
         /// <summary>
@@ -185,9 +186,13 @@ namespace Obtador.Drivers.ModBus
         /// </summary>
         public void WriteCommand(string Command, string Value, uint CanID)
         {
-            // This routes to the string overload, which reports every command as not supported.
-            // The float WriteCommand is never reached from here.
-            MyCommunication.WriteCommandString((int)CanID, Command, Value);
+            // A number (as the host writes it, '.' for decimals) goes to the float overload, which
+            // writes it; other text to the string overload, which reports the command as not
+            // supported.
+            if (float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out float Number))
+                MyCommunication.WriteCommand((int)CanID, Command, Number);
+            else
+                MyCommunication.WriteCommandString((int)CanID, Command, Value);
         }
     }
 }
