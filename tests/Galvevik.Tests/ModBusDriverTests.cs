@@ -165,8 +165,10 @@ namespace Galvevik.Tests
         {
             _device.Version = version;
             IDriverInterface driver = Create("modbus");
-            // The device keeps the line open itself; the driver's port adds one more.
-            Func<int> openOnTheLine = () => Directory.GetFiles("/proc/self/fd").Count(fd => new FileInfo(fd).LinkTarget == _device.PtyPath);
+            // The device keeps the line open itself; the driver's port adds one more. An fd that
+            // other tests close meanwhile is skipped.
+            Func<string, bool> onTheLine = fd => { try { return new FileInfo(fd).LinkTarget == _device.PtyPath; } catch (IOException) { return false; } };
+            Func<int> openOnTheLine = () => Directory.GetFiles("/proc/self/fd").Count(onTheLine);
             int open = openOnTheLine();
 
             driver.ConnectSerialPort(Port, 9600);
