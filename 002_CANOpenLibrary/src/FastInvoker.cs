@@ -10,12 +10,11 @@ namespace CANOpenLibrary
     {
         DynamicMethod _method;
         Type type;
-        public Delegate GetFastInvoker(object method)
+        public Delegate GetFastInvoker(object target)
         {
             // Binds the dynamic method to the given target object, producing a delegate of the
             // stored type. Throws if _method or type has not been set.
-            var fastInvokeHandlerDelegate = _method.CreateDelegate(type, method);
-            return fastInvokeHandlerDelegate;
+            return _method.CreateDelegate(type, target);
         }
         
         
