@@ -12,8 +12,7 @@ namespace ObtadorLibrary
         {
             // Binds target as the first argument of the dynamic method; pass null for a method
             // needing no bound instance.
-            Delegate result = _dynamicMethod.CreateDelegate(_delegateType, target);
-            return result;
+            return _dynamicMethod.CreateDelegate(_delegateType, target);
         }
     }
 }
