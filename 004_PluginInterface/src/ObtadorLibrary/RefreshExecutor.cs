@@ -135,15 +135,15 @@ namespace ObtadorLibrary
 
             // Watches about 20% of the entries, capped at 1000. For example, 300 entries gives 60
             // and 7000 gives 1000. With fewer than 3 entries it rounds to 0, so none are watched.
-            int listCalcpacity = Convert.ToInt32((cachePeekSize * 20d) / 100d);
-            if (listCalcpacity > 1000) // do not store more than 1000
-                listCalcpacity = 1000;
-            _headCache = new List<Bucket>(listCalcpacity);
+            int listCapacity = Convert.ToInt32((cachePeekSize * 20d) / 100d);
+            if (listCapacity > 1000) // do not store more than 1000
+                listCapacity = 1000;
+            _headCache = new List<Bucket>(listCapacity);
 
             // make list of the invokers to check at the next refresh
             foreach (var item in _invokerCache.Values)
             {
-                if (_headCache.Count >= listCalcpacity)
+                if (_headCache.Count >= listCapacity)
                     break;
                 // Buckets that have survived more than three checks are no longer picked, so
                 // long-lived entries stop being candidates for removal.
