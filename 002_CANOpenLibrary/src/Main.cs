@@ -12,7 +12,7 @@ namespace CANOpenLibrary
     [Export(typeof(IDriverInterface))]
     public class Main : IDriverInterface
     {
-        private CANOpen clo;
+        private CANOpen canOpen;
 
         public Main()
         {
@@ -79,27 +79,27 @@ namespace CANOpenLibrary
         }
 
         /// <summary>
-        /// clo is only created by GetCANDevices, so that must run first or this throws
+        /// canOpen is only created by GetCANDevices, so that must run first or this throws
         /// NullReferenceException. SetMode goes before Setup so the connection is built for the
         /// chosen mode.
         /// </summary>
         public void ConnectCanDriver(string DeviceType, string DeviceName, int Bautrate, bool Extended, uint Mask = 0)
         {
-            clo.SetMode(Mode);
-            clo.Setup(DeviceType, DeviceName, Bautrate, Extended, Mask);
+            canOpen.SetMode(Mode);
+            canOpen.Setup(DeviceType, DeviceName, Bautrate, Extended, Mask);
             // The handler pair is taken off first, so connecting again without a new CANOpen keeps
             // one pair.
-            clo.NotifyMessageReceived -= new CANOpen.dlgNotifyMessageReceived(NotifyMessageReceived);
-            clo.LoopTraffic -= new CANOpen.dlgLoopTraffic(LoopTraffic);
-            clo.NotifyMessageReceived += new CANOpen.dlgNotifyMessageReceived(NotifyMessageReceived);
-            clo.LoopTraffic += new CANOpen.dlgLoopTraffic(LoopTraffic);
+            canOpen.NotifyMessageReceived -= new CANOpen.dlgNotifyMessageReceived(NotifyMessageReceived);
+            canOpen.LoopTraffic -= new CANOpen.dlgLoopTraffic(LoopTraffic);
+            canOpen.NotifyMessageReceived += new CANOpen.dlgNotifyMessageReceived(NotifyMessageReceived);
+            canOpen.LoopTraffic += new CANOpen.dlgLoopTraffic(LoopTraffic);
         }
 
         public void ConnectSerialPort(int port, int baudrate) { } //no need
 
         public void Disconnect()
         {
-            clo.Disconnect();
+            canOpen.Disconnect();
             // Only the message subscribers are dropped; traffic subscribers stay attached.
             OnMessageReceivedAction = null;
         }
@@ -108,16 +108,16 @@ namespace CANOpenLibrary
         {
 
             // Mode picks the command path: false uses the plain CANOpen calls, true the Vci ones.
-            if (!Mode) clo.Execute(CanID, Command); else clo.VciExecute(CanID, Command);
+            if (!Mode) canOpen.Execute(CanID, Command); else canOpen.VciExecute(CanID, Command);
         }
 
         public String[] GetCANDevices()
         {
             // Every call disconnects and replaces the CANOpen instance, dropping any previous
             // connection's handlers and filters with it.
-            clo?.Disconnect();
-            clo = new CANOpen(false);
-            return clo.GetDevices();
+            canOpen?.Disconnect();
+            canOpen = new CANOpen(false);
+            return canOpen.GetDevices();
         }
 
         public String GetSettings()
@@ -166,14 +166,14 @@ namespace CANOpenLibrary
                 // text rather than a read value.
                 if (Command.Equals(LocalizedString.SpecialReadCommand))
                 {
-                    clo.SendSpecialCommand(CanID);
+                    canOpen.SendSpecialCommand(CanID);
                     return string.Empty;
                 }
-                return clo.Read(CanID, Command);
+                return canOpen.Read(CanID, Command);
             }
             else
             {
-                return (string)clo.VciRead(Command, CanID, false);
+                return (string)canOpen.VciRead(Command, CanID, false);
             }
         }
 
@@ -185,16 +185,16 @@ namespace CANOpenLibrary
                 // a value.
                 if (Command.Equals(LocalizedString.SpecialReadIntCommand))
                 {
-                    clo.SendSpecialCommand(CanID);
+                    canOpen.SendSpecialCommand(CanID);
                     return 0;
                 }
-                return clo.ReadInt(CanID, Command);
+                return canOpen.ReadInt(CanID, Command);
             }
             else
             {
                 // The cast throws InvalidCastException if VciRead returns anything other than a
                 // boxed uint.
-                return (uint)clo.VciRead(Command, CanID, true);
+                return (uint)canOpen.VciRead(Command, CanID, true);
             }
         }
         public void Reconnect()
@@ -203,7 +203,7 @@ namespace CANOpenLibrary
 
         public void SetFilter(uint id, bool active)
         {
-            clo.SetFilter(id, active);
+            canOpen.SetFilter(id, active);
         }
 
         public String Status() { return string.Empty; }
@@ -223,12 +223,12 @@ namespace CANOpenLibrary
                 {
                     Value = Value.Replace(LocalizedString.ValueSearchText, LocalizedString.ValueReplaceText);
                 }
-                clo.Write(CanID, Command, Value);
+                canOpen.Write(CanID, Command, Value);
                 Console.WriteLine(LocalizedString.WriteLogPrefix + Command + LocalizedString.WriteLogSeparator + Value);
                 // Blocks after the write until a response arrives or the wait of 5 ends.
-                clo.WaitForResponse(5, true);
+                canOpen.WaitForResponse(5, true);
             }
-            else clo.VciWrite(Command, Value, CanID);
+            else canOpen.VciWrite(Command, Value, CanID);
         }
 
         public List<Registers> DeviceRegisters
@@ -238,7 +238,7 @@ namespace CANOpenLibrary
                 Registers myLocalRegister;
                 List<Registers> myRegs = new List<Registers>();
 
-                foreach (CANOpen.SDODeviceObjects obj in clo.DeviceRegisters.Where(_ => _.readable == true))
+                foreach (CANOpen.SDODeviceObjects obj in canOpen.DeviceRegisters.Where(_ => _.readable == true))
                 {
                     myLocalRegister = new Registers();
                     myLocalRegister.SubIndex = obj.subindex;
