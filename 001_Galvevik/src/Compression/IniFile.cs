@@ -10,7 +10,7 @@ namespace Compression
 	/// Reads and writes settings through the Win32 profile functions. A null filePath uses the
 	/// fixed default path.
 	/// WriteValue alone writes through the settings store (MiscModule.CreateXMLFile), in the same
-	/// INI format, so the window layout Main_Window saves with it goes to the settings file the
+	/// INI format, so the window layout Window1.Handlers saves with it goes to the settings file the
 	/// rest of the program keeps through that store.
 	/// </summary>
 	internal static class IniFile

@@ -6,7 +6,7 @@ namespace Compression
 	/// the same text. The placeholder is a valid identifier because the program uses these texts
 	/// as element names too (the menu tiles are named by the page keys ChangeLanguagePage
 	/// switches on, and MaTile registers "flash" + name). It starts with "_" rather than a letter
-	/// because one text is also used as a number format (Window1.2's StoreParameters), where a
+	/// because one text is also used as a number format (Window1.ParameterExport's StoreParameters), where a
 	/// letter followed by digits is taken as a standard format and throws.
 	/// </summary>
 	internal static class ResourceLoader

@@ -3,7 +3,7 @@ using Galvevik.Helpers;
 namespace Compression
 {
   /// <summary>
-  /// The settings-file reader of Window1.4 (OpenXmlDoc, over the settings store) and a stand-in for
+  /// The settings-file reader of Window1.Import (OpenXmlDoc, over the settings store) and a stand-in for
   /// its hidden-string look-up GCN, whose table is not in the project.
   /// </summary>
   internal static class XmlSettingsReader

@@ -20,7 +20,7 @@ namespace Galvevik.ViewModels
 
         /// <summary>
         /// Look-up id (ResourceLoader) of the protocol the driver stands for, as the parameter
-        /// export (Window1.2) compares it.
+        /// export (Window1.ParameterExport) compares it.
         /// </summary>
         internal int ProtocolId { get; set; }
 

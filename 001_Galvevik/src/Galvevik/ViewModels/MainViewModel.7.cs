@@ -274,7 +274,7 @@ namespace Galvevik.ViewModels
             if (driver.IsConnected())
             {
                 // The CAN drivers take the connection mode and type whose branches set the CAN
-                // traffic filter (Window1, Window1.5); a serial connection is named by its protocol.
+                // traffic filter (Window1.StartLogging, Window1.Pages); a serial connection is named by its protocol.
                 Protocol = ResourceLoader.LookupString(item.ProtocolId);
                 ConnectionMode = item.Serial ? Protocol : ResourceLoader.LookupString(14582);
                 CONNECTION_TYPE = item.Serial ? Protocol : ResourceLoader.LookupString(15277);
