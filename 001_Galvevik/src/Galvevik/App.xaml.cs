@@ -30,8 +30,7 @@ namespace Galvevik
 
     private static void OnException(object sender, UnhandledExceptionEventArgs e)
     {
-      var exception = (Exception)e.ExceptionObject;
-      CrashReporter.ReportCrash(exception);
+      CrashReporter.ReportCrash((Exception)e.ExceptionObject);
     }
   }
 }

@@ -99,11 +99,11 @@ namespace Galvevik
                     // Keep every loaded point rather than trimming old data as live scrolling
                     // does.
                     dataChart.capDataViewer.ViewXY.DropOldSeriesData = false;
-                    (dataChart.capDataViewer.ViewXY.XAxes[0] as Arction.Wpf.Charting.Axes.AxisXYBase).ZoomingEnabled = true;
-                    (dataChart.capDataViewer.ViewXY.PointLineSeries[0] as Arction.Wpf.Charting.SeriesXY.SeriesBaseXY).Clear();
-                    (dataChart.capDataViewer.ViewXY.PointLineSeries[0] as Arction.Wpf.Charting.SeriesXY.PointLineSeriesBase).LineStyle.Width = 1.5f;
-                    (dataChart.capDataViewer.ViewXY.PointLineSeries[0] as Arction.Wpf.Charting.SeriesXY.PointLineSeriesBase).LineStyle.AntiAliasing = LineAntialias.None;
-                    (dataChart.capDataViewer.ViewXY.XAxes[0] as Arction.Wpf.Charting.Axes.AxisXYBase).ValueType = AxisValueType.DateTimeUnspecified;
+                    dataChart.capDataViewer.ViewXY.XAxes[0].ZoomingEnabled = true;
+                    dataChart.capDataViewer.ViewXY.PointLineSeries[0].Clear();
+                    dataChart.capDataViewer.ViewXY.PointLineSeries[0].LineStyle.Width = 1.5f;
+                    dataChart.capDataViewer.ViewXY.PointLineSeries[0].LineStyle.AntiAliasing = LineAntialias.None;
+                    dataChart.capDataViewer.ViewXY.XAxes[0].ValueType = AxisValueType.DateTimeUnspecified;
 
                     foreach (var row in allLines.Skip(1).ToList())
                     {
@@ -112,10 +112,10 @@ namespace Galvevik
                         dataChart.capDataViewer.ViewXY.PointLineSeries[0].AddPoints(logData, false);
                     }
 
-                    (dataChart.capDataViewer.ViewXY.PointLineSeries[0] as Arction.Wpf.Charting.SeriesXY.PointLineSeriesBase).GetXMinMax(out XAxisMin, out XAxisMax);
-                    (dataChart.capDataViewer.ViewXY.XAxes[0] as Arction.Wpf.Charting.Axes.AxisXYBase).Minimum = XAxisMin;
-                    (dataChart.capDataViewer.ViewXY.XAxes[0] as Arction.Wpf.Charting.Axes.AxisXYBase).Maximum = XAxisMax;
-                    (dataChart.capDataViewer.ViewXY.XAxes[0] as Arction.Wpf.Charting.Axes.AxisXYBase).SetRange(XAxisMin, XAxisMax);
+                    dataChart.capDataViewer.ViewXY.PointLineSeries[0].GetXMinMax(out XAxisMin, out XAxisMax);
+                    dataChart.capDataViewer.ViewXY.XAxes[0].Minimum = XAxisMin;
+                    dataChart.capDataViewer.ViewXY.XAxes[0].Maximum = XAxisMax;
+                    dataChart.capDataViewer.ViewXY.XAxes[0].SetRange(XAxisMin, XAxisMax);
                     // The span of the loaded log. For example, axis values 100 and 160 give a
                     // viewRange of 60.
                     viewRange = XAxisMax - XAxisMin;
@@ -134,7 +134,7 @@ namespace Galvevik
 
                     dataChart.VisualizeData(true);
 
-                    ((Arction.Wpf.Charting.Titles.TitleBase)dataChart.capDataViewer.Title).Text = $"{Strings.DataLogHeaderTitle()}{path}";
+                    dataChart.capDataViewer.Title.Text = $"{Strings.DataLogHeaderTitle()}{path}";
                     dataChart.btnPauseChart.Visibility = Visibility.Hidden;                    
                 }
                 catch (Exception)
@@ -146,7 +146,7 @@ namespace Galvevik
 
                     ClearText();
 
-                    var getLoadTask = await DialogManager.ShowMessageAsync(this, "NOT LOADED", $"DSC Toolkit could not load the log data file. '{Path.GetFileName(path)}' ", MessageDialogStyle.Affirmative, logMetroSettings);
+                    await DialogManager.ShowMessageAsync(this, "NOT LOADED", $"DSC Toolkit could not load the log data file. '{Path.GetFileName(path)}' ", MessageDialogStyle.Affirmative, logMetroSettings);
 
                     UpdateText();
                 }

@@ -143,7 +143,7 @@ public partial class Window1 : MetroWindow
                 LanguageUIChange(EntryTerminalScreen.Name);
                 PageTitle = MenuNames.MenuText21;
                 PageSubtitle = MenuNames.MenuText22;
-                if ((int)SettingViewModel.SELECTED_COMPORT == 3)
+                if (SettingViewModel.SELECTED_COMPORT == 3)
                 {
                     // The sum is shifted left one bit as uint. For example, a sum of 0x12 gives
                     // 0x24, and a set top bit is dropped.
@@ -171,12 +171,11 @@ public partial class Window1 : MetroWindow
                     // Math.Round uses banker's rounding, so 2.5 gives 2 and 3.5 gives 4. Only an
                     // address above zero asks for confirmation; zero or negative goes straight to
                     // the page.
-                    var address = Convert.ToInt32(Math.Round((double)SettingViewModel.USR9));
+                    var address = Convert.ToInt32(Math.Round(SettingViewModel.USR9));
                     if (address > 0)
                     {
                         BlinkingStandby(string.Format(ResourceLoader.LookupString(15260), address));
-                        var inputSaveToAddress = string.Empty;
-                        inputSaveToAddress = await BlinkingSave();
+                        var inputSaveToAddress = await BlinkingSave();
                         // Cancelling or entering only blanks leaves the current page as it is. The
                         // true result marks a switch that did not happen, and every path that
                         // reaches the end returns false.
@@ -453,7 +452,7 @@ public partial class Window1 : MetroWindow
                     EntryDs485Screen.DataContext = SettingViewModel;
                     MainSection.Children.Add(EntryDs485Screen);
                     LanguageUIChange(EntryDs485Screen.Name);
-                    ((Selector)EntryDs485Screen.Ds485Tab).SelectedIndex = 0;
+                    EntryDs485Screen.Ds485Tab.SelectedIndex = 0;
                     PageTitle = MenuNames.MenuText34;
                     PageSubtitle = MenuNames.MenuText35;
                 }

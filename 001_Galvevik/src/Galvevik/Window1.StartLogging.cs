@@ -36,9 +36,8 @@ namespace Galvevik
                     return;
                 }
                 MetroDialogSettings dialogSettings=new MetroDialogSettings {AffirmativeButtonText= ResourceLoader.LookupString ( 14631 ) , NegativeButtonText= ResourceLoader.LookupString ( 14635 )};
-                Window1 dialogOwner = this ;
                  ShowOverlay ( ) ;
-                MessageDialogResult result= await dialogOwner. ShowMessageAsync (ResourceLoader.LookupString ( 14638 ), ResourceLoader.LookupString ( 14654 ) + deviceModel.LOGFILENAME + ResourceLoader.LookupString ( 14532 ), MessageDialogStyle.AffirmativeAndNegative, dialogSettings) ;
+                MessageDialogResult result= await this. ShowMessageAsync (ResourceLoader.LookupString ( 14638 ), ResourceLoader.LookupString ( 14654 ) + deviceModel.LOGFILENAME + ResourceLoader.LookupString ( 14532 ), MessageDialogStyle.AffirmativeAndNegative, dialogSettings) ;
                  HideOverlay () ;
                 if (result== MessageDialogResult. Negative)
                 {

@@ -523,7 +523,7 @@ namespace Galvevik
 
                 // Sets the bar to its Maximum of 167 for every adapter type, including the one
                 // whose earlier steps were divided by 3.
-                progressController.SetProgress(Convert.ToDouble("167"));
+                progressController.SetProgress(167d);
                 await Task.Delay(125);
 
                 // The panel is hidden before the dialog closes, and the notification shows only

@@ -265,7 +265,7 @@ namespace Galvevik.Controls
                 flipFlop = false;
                 // The Foreground is saved even when UseErrorColor is off; it is only recoloured to
                 // white when UseErrorColor is on.
-                if (((MaTextBox)this).UseErrorColor)
+                if (UseErrorColor)
                 {
                     Foreground = new SolidColorBrush(Colors.White);
                 }

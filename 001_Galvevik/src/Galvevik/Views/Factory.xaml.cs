@@ -102,8 +102,8 @@ namespace Galvevik.Views
         /// </summary>
         private void ScaleTextBlock(int value1, float value2)
         {
-            this.TempoX = (double)this.gridLeftLCD.ActualWidth / 0.371;
-            this.TempoY = (double)this.gridRightLCD.ActualWidth / 0.363;
+            this.TempoX = this.gridLeftLCD.ActualWidth / 0.371;
+            this.TempoY = this.gridRightLCD.ActualWidth / 0.363;
             // Floors keep segments visible on narrow grids: a left grid under about 11.5 or a
             // right one under about 10.5 stays at gap 1.9375 or 1.8125.
             if (this.TempoX < 31.0)

@@ -42,10 +42,10 @@ namespace Galvevik.Views
             {
                 // Only each char's low byte reaches the register; higher bits shift out, so chars
                 // that share a low byte give the same CRC.
-                uInt32 = uInt32 ^ ((uint)(message[i].ToString())[0] << 24);
+                uInt32 = uInt32 ^ ((uint)message[i] << 24);
                 for (int j = 0; j < 8; j++)
                 {
-                    if (((uint)(uInt32 & 2147483648) >> 31) != 1)
+                    if (((uInt32 & 2147483648) >> 31) != 1)
                     {
                         uInt32 = uInt32 << 1;
                         continue;
