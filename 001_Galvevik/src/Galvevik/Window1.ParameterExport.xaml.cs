@@ -26,14 +26,14 @@ namespace Galvevik
             // method, whether the user saves or cancels or the export fails.
             SetPolling(false);
 
-            string Name = MiscModule.ScratchText4;
+            string filePath = MiscModule.ScratchText4;
             string defaultFile = MiscDefines.DebugFile;
 
             System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
 
             // Reads the folder saved by the previous export under the same name, key and section
             // used by the store after the dialog closes.
-            saveDialog.InitialDirectory = MiscModule.ReadXMLFile(Name, @"LastFilePath", MiscModule.ScratchText5 + defaultFile, ResourceLoader.LookupString(9330));
+            saveDialog.InitialDirectory = MiscModule.ReadXMLFile(filePath, @"LastFilePath", MiscModule.ScratchText5 + defaultFile, ResourceLoader.LookupString(9330));
             saveDialog.FileName = defaultFile;
             saveDialog.Filter = Strings.Window1CSVFiles;
             saveDialog.FilterIndex = 1;
@@ -63,20 +63,20 @@ namespace Galvevik
                 {
                     try
                     {
-                        // The folder must be stored before Name is replaced by the chosen path,
+                        // The folder must be stored before filePath is replaced by the chosen path,
                         // because this store uses the original settings name.
-                        MiscModule.CreateXMLFile(Name, @"LastFilePath", Path.GetDirectoryName(saveDialog.FileName), ResourceLoader.LookupString(9330));
+                        MiscModule.CreateXMLFile(filePath, @"LastFilePath", Path.GetDirectoryName(saveDialog.FileName), ResourceLoader.LookupString(9330));
                     }
                     catch (Exception)
                     { }
-                    Name = saveDialog.FileName;
+                    filePath = saveDialog.FileName;
                 }
 
                 // A failed step closes the overlay and the progress dialog and is shown to the
                 // user.
                 try
                 {
-                string dateFormat = ResourceLoader.LookupString(10215);
+                string valueFormat = ResourceLoader.LookupString(10215);
                 Version version = Assembly.GetExecutingAssembly().GetName().Version;
 
                 // Split out base characteristics
@@ -102,31 +102,31 @@ namespace Galvevik
                 }
 
                 string infoSection = ResourceLoader.LookupString(8446);
-                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8406), port, infoSection);
-                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8328), string.Format(ResourceLoader.LookupString(8355), version.Major, version.Minor), infoSection);
+                MiscModule.CreateXMLFile(filePath, ResourceLoader.LookupString(8406), port, infoSection);
+                MiscModule.CreateXMLFile(filePath, ResourceLoader.LookupString(8328), string.Format(ResourceLoader.LookupString(8355), version.Major, version.Minor), infoSection);
                 // A fixed pattern with invariant culture puts the day first with dashes, whatever
                 // the machine's regional settings.
-                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8367), DateTime.Now.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture), infoSection);
+                MiscModule.CreateXMLFile(filePath, ResourceLoader.LookupString(8367), DateTime.Now.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture), infoSection);
 
                 await StepProgress(progressDialog, EmbeddedTables.GetDouble(14));
 
                 int progressDivisor = 1;
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(126) / progressDivisor);
 
-                MiscModule.CreateXMLFile(Name, ResourceLoader.LookupString(8268), appProt.VERS.ToString(""), ResourceLoader.LookupString(8280));
+                MiscModule.CreateXMLFile(filePath, ResourceLoader.LookupString(8268), appProt.VERS.ToString(""), ResourceLoader.LookupString(8280));
                 // In each call the first id is the section and the rest are keys; sections 8280
                 // and 8253 are each filled across two calls.
-                StoreParameters(Name, dateFormat, 8280, 8297);
+                StoreParameters(filePath, valueFormat, 8280, 8297);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(39) / progressDivisor);
 
-                StoreParameters(Name, dateFormat, 8280, 8304, 8194, 8197, 8226, 8229);
+                StoreParameters(filePath, valueFormat, 8280, 8304, 8194, 8197, 8226, 8229);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(147) / progressDivisor);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(151) / progressDivisor);
 
-                StoreParameters(Name, dateFormat, 8253, 8250, 8965, 8972, 9002, 9008, 9013, 9021, 8926, 8931, 8932, 8941, 8955, 8833, 8849, 8863, 8879);
+                StoreParameters(filePath, valueFormat, 8253, 8250, 8965, 8972, 9002, 9008, 9013, 9021, 8926, 8931, 8932, 8941, 8955, 8833, 8849, 8863, 8879);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(44) / progressDivisor);
 
-                StoreParameters(Name, dateFormat, 8253, 8885, 8771, 8777, 8792, 8806, 8812, 8826, 8704);
+                StoreParameters(filePath, valueFormat, 8253, 8885, 8771, 8777, 8792, 8806, 8812, 8826, 8704);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(189) / progressDivisor);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(162) / progressDivisor);
                 await StepProgress(progressDialog, EmbeddedTables.GetInt(230) / progressDivisor);
@@ -137,7 +137,7 @@ namespace Galvevik
                 HideOverlay();
                 await progressDialog.CloseAsync();
 
-                ShowNotification(Strings.DataHasBeenExporterdTo + Path.GetFileName(Name) + Strings.fileWasSuccessfullyCreated, NotificationType.Success, 5);
+                ShowNotification(Strings.DataHasBeenExporterdTo + Path.GetFileName(filePath) + Strings.fileWasSuccessfullyCreated, NotificationType.Success, 5);
                 }
                 catch (Exception ex)
                 {

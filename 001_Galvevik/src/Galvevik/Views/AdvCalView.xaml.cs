@@ -22,13 +22,13 @@ namespace Galvevik.Views
         /// ADC and conversion readings per point, indexed by point number minus one; replaced when
         /// point 1 is taken.
         /// </summary>
-        private float[] lefty = new float[EmbeddedTables.GetInt(42)];
-        private float[] righty = new float[EmbeddedTables.GetInt(42)];
+        private float[] adcReadings = new float[EmbeddedTables.GetInt(42)];
+        private float[] conversionReadings = new float[EmbeddedTables.GetInt(42)];
         private int LinearPoint1;
         private int LinearPoint2;
         private int LinearPoint3;
         private int LinearPoint4;
-        private int destination;
+        private int pointNumber;
         private Nullable<float> previousLinPoint;
         /// <summary>
         /// Null means no earlier point in the current cycle, so the rising check is skipped.
@@ -39,7 +39,7 @@ namespace Galvevik.Views
         private bool isLoaded = false;
 
         int numberPoints;
-        private MainViewModel sectionalDifferences;
+        private MainViewModel viewModel;
         #endregion
 
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
@@ -60,8 +60,8 @@ namespace Galvevik.Views
         /// </summary>
         private void NameAdvCalViewLoadedEvent(object sender, RoutedEventArgs e)
         {
-            sectionalDifferences = (MainViewModel)DataContext;
-            numberPoints = Convert.ToInt32(sectionalDifferences.TEMP_POINTS_SELECTED.Value);
+            viewModel = (MainViewModel)DataContext;
+            numberPoints = Convert.ToInt32(viewModel.TEMP_POINTS_SELECTED.Value);
             btnTempCal1.IsEnabled = numberPoints > 0;
             isLoaded = true;
         }
@@ -81,33 +81,33 @@ namespace Galvevik.Views
             var caller = (MaButton)sender;
             // Tag holds the 1-based point number; zero or a value beyond the array length makes
             // the index below throw.
-            destination = Convert.ToInt32(caller.Tag);
-            sectionalDifferences.WriteLog(string.Format(ResourceLoader.LookupString(9813), caller.Tag), false);
+            pointNumber = Convert.ToInt32(caller.Tag);
+            viewModel.WriteLog(string.Format(ResourceLoader.LookupString(9813), caller.Tag), false);
 
             // Point 1 starts a new cycle, so readings from an earlier cycle are never compared or
             // reused.
-            if (destination == 1)
+            if (pointNumber == 1)
             {
-                righty = new float[EmbeddedTables.GetInt(42)];
-                lefty = new float[EmbeddedTables.GetInt(42)];
+                conversionReadings = new float[EmbeddedTables.GetInt(42)];
+                adcReadings = new float[EmbeddedTables.GetInt(42)];
                 previousADC = null;
             }
 
             // set index for target
-            var index = destination - 1;
+            var index = pointNumber - 1;
 
             // test input
-            lefty[index] = ((MainViewModel)DataContext).ReadValue(ResourceLoader.LookupString(9836), true);
+            adcReadings[index] = ((MainViewModel)DataContext).ReadValue(ResourceLoader.LookupString(9836), true);
 
             // test conversion
-            righty[index] = ((MainViewModel)DataContext).ReadValue(ResourceLoader.LookupString(9849), true);
+            conversionReadings[index] = ((MainViewModel)DataContext).ReadValue(ResourceLoader.LookupString(9849), true);
 
             if (previousADC.HasValue)
             {
                 // An equal reading fails too; the ADC must strictly rise.
-                if (lefty[index] <= previousADC)  // the next ADC point must be higher than the previous one
+                if (adcReadings[index] <= previousADC)  // the next ADC point must be higher than the previous one
                 {
-                    var text = string.Format("ADC must work {0} is less/equal to {1}", lefty[index], previousADC);
+                    var text = string.Format("ADC must work {0} is less/equal to {1}", adcReadings[index], previousADC);
                     // The main grid is blurred and disabled while the dialog is open, then
                     // restored after it closes.
                     metroWindow = Application.Current.MainWindow as MetroWindow;
@@ -125,15 +125,15 @@ namespace Galvevik.Views
 
             // Offset of this point's conversion reading from point 1's, scaled by a table factor;
             // point 1 always gives zero. E.g. readings 100 and 130 give 30 times the factor.
-            var strval = (righty[index] - righty[0]) * EmbeddedTables.GetFloat(19);
+            var offset = (conversionReadings[index] - conversionReadings[0]) * EmbeddedTables.GetFloat(19);
             // Each case writes this point's ADC, its offset and a zero, then copies the read-back
             // values into the next point's slots. Later slots hold the latest values until their
             // own point is taken. Point 5 has no next slot.
             switch (index)
             {
                 case 0:
-                    ((MainViewModel)DataContext).WriteValue("r20", lefty[0]);
-                    ((MainViewModel)DataContext).WriteValue("r21", strval);
+                    ((MainViewModel)DataContext).WriteValue("r20", adcReadings[0]);
+                    ((MainViewModel)DataContext).WriteValue("r21", offset);
                     ((MainViewModel)DataContext).WriteValue("s0", 0);
 
                     ((MainViewModel)DataContext).WriteValue("text1", ((MainViewModel)DataContext).ReadValue("r21", true));
@@ -141,8 +141,8 @@ namespace Galvevik.Views
                     break;
 
                 case 1:
-                    ((MainViewModel)DataContext).WriteValue("r18", lefty[1]);
-                    ((MainViewModel)DataContext).WriteValue("text1", strval);
+                    ((MainViewModel)DataContext).WriteValue("r18", adcReadings[1]);
+                    ((MainViewModel)DataContext).WriteValue("text1", offset);
                     ((MainViewModel)DataContext).WriteValue("text11", 0);
 
                     ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11729), ((MainViewModel)DataContext).ReadValue("text1", true));
@@ -150,8 +150,8 @@ namespace Galvevik.Views
                     break;
 
                 case 2:
-                    ((MainViewModel)DataContext).WriteValue("r16", lefty[2]);
-                    ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11729), strval);
+                    ((MainViewModel)DataContext).WriteValue("r16", adcReadings[2]);
+                    ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11729), offset);
                     ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11742), 0);
 
                     ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11758), ((MainViewModel)DataContext).ReadValue(ResourceLoader.LookupString(11729), true));
@@ -159,8 +159,8 @@ namespace Galvevik.Views
                     break;
 
                 case 3:
-                    ((MainViewModel)DataContext).WriteValue("r14", lefty[3]);
-                    ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11758), strval);
+                    ((MainViewModel)DataContext).WriteValue("r14", adcReadings[3]);
+                    ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11758), offset);
                     ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11763), 0);
 
                     ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11768), ((MainViewModel)DataContext).ReadValue(ResourceLoader.LookupString(11758), true));
@@ -168,8 +168,8 @@ namespace Galvevik.Views
                     break;
 
                 case 4:
-                    ((MainViewModel)DataContext).WriteValue("r12", lefty[4]);
-                    ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11768), strval);
+                    ((MainViewModel)DataContext).WriteValue("r12", adcReadings[4]);
+                    ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11768), offset);
                     ((MainViewModel)DataContext).WriteValue(ResourceLoader.LookupString(11652), 0);
                     break;
 
@@ -178,7 +178,7 @@ namespace Galvevik.Views
             }
 
             // disable the pressed button and enable the next one, until the last point is taken
-            if (destination != numberPoints)
+            if (pointNumber != numberPoints)
             {
                 // Only the next button is enabled, so points are taken in order, which the
                 // rising-ADC check relies on.
@@ -207,7 +207,7 @@ namespace Galvevik.Views
                 }
 
                 // stored to be used above to validate next ADC point is higher
-                previousADC = new Nullable<float>(lefty[index]);
+                previousADC = new Nullable<float>(adcReadings[index]);
 
                 // disabling traffic for LCD/speed tracing etc
                 ((MainViewModel)DataContext).DisableTraffic();

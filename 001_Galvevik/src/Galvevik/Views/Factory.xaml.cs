@@ -22,8 +22,8 @@ namespace Galvevik.Views
         /// <summary>
         /// Last computed display widths; both are zero until the first resize.
         /// </summary>
-        private double TempoX;
-        private double TempoY;
+        private double LeftDisplayWidth;
+        private double RightDisplayWidth;
         public FactoryView()
         {
             InitializeComponent();
@@ -94,32 +94,32 @@ namespace Galvevik.Views
         }
         private void usercontrol_onresize(object sender, SizeChangedEventArgs e)
         {
-            this.ScaleTextBlock((int)this.TempoX, (float)this.TempoY);
+            this.ScaleTextBlock((int)this.LeftDisplayWidth, (float)this.RightDisplayWidth);
         }
         /// <summary>
         /// Sizes each display's segments from its grid width, e.g. a left grid 37.1 wide gives
-        /// TempoX 100, gap 6.25, dot gap 7.5 and interstitial width 12.5.
+        /// LeftDisplayWidth 100, gap 6.25, dot gap 7.5 and interstitial width 12.5.
         /// </summary>
         private void ScaleTextBlock(int value1, float value2)
         {
-            this.TempoX = this.gridLeftLCD.ActualWidth / 0.371;
-            this.TempoY = this.gridRightLCD.ActualWidth / 0.363;
+            this.LeftDisplayWidth = this.gridLeftLCD.ActualWidth / 0.371;
+            this.RightDisplayWidth = this.gridRightLCD.ActualWidth / 0.363;
             // Floors keep segments visible on narrow grids: a left grid under about 11.5 or a
             // right one under about 10.5 stays at gap 1.9375 or 1.8125.
-            if (this.TempoX < 31.0)
+            if (this.LeftDisplayWidth < 31.0)
             {
-                this.TempoX = 31.0;
+                this.LeftDisplayWidth = 31.0;
             }
-            if (this.TempoY < 29.0)
+            if (this.RightDisplayWidth < 29.0)
             {
-                this.TempoY = 29.0;
+                this.RightDisplayWidth = 29.0;
             }
             // Dot gap and interstitial width stay at 1.2 and 2 times the gap, so both displays
             // keep their proportions at any size.
-            this.Factory_LeftLCD.SegmentGapSize = this.TempoX / 16.0;
+            this.Factory_LeftLCD.SegmentGapSize = this.LeftDisplayWidth / 16.0;
             this.Factory_LeftLCD.DotGapWidth = this.Factory_LeftLCD.SegmentGapSize * 1.2;
             this.Factory_LeftLCD.InterstitialSegmentWidth = 2.0 * this.Factory_LeftLCD.SegmentGapSize;
-            this.Factory_RightLCD.SegmentGapSize = this.TempoY / 16.0;
+            this.Factory_RightLCD.SegmentGapSize = this.RightDisplayWidth / 16.0;
             this.Factory_RightLCD.DotGapWidth = this.Factory_RightLCD.SegmentGapSize * 1.2;
             this.Factory_RightLCD.InterstitialSegmentWidth = 2.0 * this.Factory_RightLCD.SegmentGapSize;
         }

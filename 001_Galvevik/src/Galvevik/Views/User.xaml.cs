@@ -36,24 +36,24 @@ namespace Galvevik.Views
         /// </summary>
         private uint GetCrc32(string message)
         {
-            uint num = 0x04C11DB7;
-            uint uInt32 = uint.MaxValue;
+            uint polynomial = 0x04C11DB7;
+            uint crc = uint.MaxValue;
             for (int i = 0; i < message.Length; i++)
             {
                 // Only each char's low byte reaches the register; higher bits shift out, so chars
                 // that share a low byte give the same CRC.
-                uInt32 = uInt32 ^ ((uint)message[i] << 24);
+                crc = crc ^ ((uint)message[i] << 24);
                 for (int j = 0; j < 8; j++)
                 {
-                    if (((uInt32 & 2147483648) >> 31) != 1)
+                    if (((crc & 2147483648) >> 31) != 1)
                     {
-                        uInt32 = uInt32 << 1;
+                        crc = crc << 1;
                         continue;
                     }
-                    uInt32 = (uInt32 << 1) ^ num;
+                    crc = (crc << 1) ^ polynomial;
                 }
             }
-            return uInt32;
+            return crc;
         }
     }
 }
