@@ -30,7 +30,7 @@ namespace Galvevik
             bool importCalibration = true;
             // Starts false and only the factory prompt can set it. Outside factory mode the block
             // of mapped reads is always skipped.
-            bool isCancelled = false;
+            bool importFactoryValues = false;
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
@@ -48,47 +48,45 @@ namespace Galvevik
                 string title = openFileDialog.FileName;
                 // Reads the file's own mode tag. It is compared below against what the running
                 // mode expects before any setting changes.
-                string message = OpenXmlDoc(title, GCN(9007), GCN(9015), GCN(9016));
+                string fileTag = OpenXmlDoc(title, GCN(9007), GCN(9015), GCN(9016));
 
                 // Set to true when the file tag does not match the current mode. True means the
                 // import is refused in the else branch near the end.
-                bool isTryImport = false;
+                bool isRejected = false;
 
                 // Each known mode accepts only files whose tag equals the value it expects. Any
                 // mode not listed rejects every file.
                 if (FileType.FileVersion == GCN(8902))
                 {
-                    if (message != GCN(8902))
+                    if (fileTag != GCN(8902))
                     {
-                        isTryImport = true;
+                        isRejected = true;
                     }
                 }
                 else if (FileType.FileVersion == GCN(11773))
                 {
                     // In this mode the file tag must equal GCN(11671), not the mode value
                     // GCN(11773) itself.
-                    if (message != GCN(11671))
+                    if (fileTag != GCN(11671))
                     {
-                        isTryImport = true;
+                        isRejected = true;
                     }
                 }
                 else if (FileType.FileVersion == GCN(11657))
                 {
-                    if (message != GCN(11657))
+                    if (fileTag != GCN(11657))
                     {
-                        isTryImport = true;
+                        isRejected = true;
                     }
                 }
                 else
                 {
                     // Any other mode value refuses the file outright.
-                    isTryImport = true;
+                    isRejected = true;
                 }
 
-                Window1 window = this;
-
                 // From here on, the file tag is known to match the current mode.
-                if (!isTryImport)
+                if (!isRejected)
                 {
                     MessageDialogResult result;
                     // Shared by both yes/no prompts, so both show the same two button captions.
@@ -99,23 +97,23 @@ namespace Galvevik
                     };
 
                     // Asked only in factory mode and never in the GCN(11657) mode.
-                    if (IsFactory && message != GCN(11657))
+                    if (IsFactory && fileTag != GCN(11657))
                     {
                         ShowOverlay();
-                        result = await window.ShowMessageAsync(GCN(11411), GCN(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
-                        // The affirmative answer sets isCancelled to true, which enables the four
+                        result = await this.ShowMessageAsync(GCN(11411), GCN(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
+                        // The affirmative answer sets importFactoryValues to true, which enables the four
                         // mapped reads further down. Any other result, including a dismissed
                         // dialog, leaves it false.
-                        isCancelled = result == MessageDialogResult.Affirmative;
+                        importFactoryValues = result == MessageDialogResult.Affirmative;
                         HideOverlay();
                     }
 
                     ShowOverlay();
                     // The GCN(11657) mode has no calibration prompt, and its import path further
                     // down does not consult importCalibration.
-                    if (message != GCN(11657))
+                    if (fileTag != GCN(11657))
                     {
-                        result = await window.ShowMessageAsync(GCN(11608), GCN(11295), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
+                        result = await this.ShowMessageAsync(GCN(11608), GCN(11295), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
                         // Only the affirmative button keeps calibration import on. The negative
                         // answer skips the calibration block but not the settings read after it.
                         importCalibration = result == MessageDialogResult.Affirmative;
@@ -141,12 +139,12 @@ namespace Galvevik
 
                     // Every mode except GCN(11657) takes this branch. GCN(11657) files use the
                     // separate key list in the else branch.
-                    if (message != GCN(11657))
+                    if (fileTag != GCN(11657))
                     {
                         // These four reads take a value stored under one key in the file and write
                         // it to a setting with a different name. For example, file key GCN(12113)
                         // is written to setting GCN(12144).
-                        if (isCancelled)
+                        if (importFactoryValues)
                         {
                             // Every read follows one rule. The value is used only if it differs
                             // from the GCN(9015) passed as the third argument and parses as a
@@ -605,7 +603,7 @@ namespace Galvevik
                             }
                         }
 
-                        // These write the same settings as the mapped reads in the isCancelled
+                        // These write the same settings as the mapped reads in the importFactoryValues
                         // block but run after them. When the file holds both and the value here is
                         // present and parses as a double, this value replaces the mapped one.
                         xmlValue = OpenXmlDoc(title, GCN(12144), GCN(9015), GCN(12130));
@@ -1050,7 +1048,7 @@ namespace Galvevik
 
                     // Path.GetFileName strips the folder, so the message shows only the file name
                     // between the two texts.
-                    await window.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(title) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
+                    await this.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(title) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
                     HideOverlay();
                     // Returning here skips CanClose. CanClose runs only after a completed import
                     // or a cancelled file dialog.
