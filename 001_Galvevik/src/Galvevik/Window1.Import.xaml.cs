@@ -45,10 +45,10 @@ namespace Galvevik
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // Holds the full path of the chosen file, which every read below passes in.
-                string title = openFileDialog.FileName;
+                string filePath = openFileDialog.FileName;
                 // Reads the file's own mode tag. It is compared below against what the running
                 // mode expects before any setting changes.
-                string fileTag = OpenXmlDoc(title, GCN(9007), GCN(9015), GCN(9016));
+                string fileTag = OpenXmlDoc(filePath, GCN(9007), GCN(9015), GCN(9016));
 
                 // Set to true when the file tag does not match the current mode. True means the
                 // import is refused in the else branch near the end.
@@ -149,7 +149,7 @@ namespace Galvevik
                             // Every read follows one rule. The value is used only if it differs
                             // from the GCN(9015) passed as the third argument and parses as a
                             // number; otherwise the current setting is kept.
-                            xmlValue = OpenXmlDoc(title, GCN(12113), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12113), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 // int.TryParse accepts only whole numbers, so a fractional value
@@ -164,7 +164,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12157), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12157), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (int.TryParse(xmlValue, out testInt))
@@ -173,7 +173,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12067), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12067), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 // double.TryParse without a culture argument uses the current
@@ -185,7 +185,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10740), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10740), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -203,7 +203,7 @@ namespace Galvevik
                         {
                             // In this block the file key and the setting name are the same string,
                             // unlike the four mapped reads above.
-                            xmlValue = OpenXmlDoc(title, GCN(10574), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10574), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -212,7 +212,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10600), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10600), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -221,7 +221,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10498), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10498), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -230,7 +230,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10519), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10519), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -239,7 +239,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10400), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10400), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -248,7 +248,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(11227), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(11227), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -257,7 +257,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(11248), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(11248), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -266,7 +266,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10925), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10925), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -275,7 +275,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10934), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10934), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -284,7 +284,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14301), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14301), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -293,7 +293,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14312), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14312), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -302,7 +302,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14327), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14327), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -311,7 +311,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14211), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14211), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -320,7 +320,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14223), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14223), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -329,7 +329,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14235), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14235), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -338,7 +338,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14247), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14247), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -347,7 +347,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14263), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14263), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -356,7 +356,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14270), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14270), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -365,7 +365,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12517), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12517), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -374,7 +374,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12539), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12539), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -383,7 +383,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12433), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12433), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -392,7 +392,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12451), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12451), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -401,7 +401,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12461), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12461), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -410,7 +410,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12468), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12468), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -419,7 +419,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12365), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12365), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -433,7 +433,7 @@ namespace Galvevik
                             progress.SetProgress(EmbeddedTables.GetDouble(8));
                             await Task.Delay(EmbeddedTables.GetInt(125));
 
-                            xmlValue = OpenXmlDoc(title, GCN(12381), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12381), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -442,7 +442,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12399), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12399), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -451,7 +451,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12414), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12414), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -460,7 +460,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12296), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12296), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -469,7 +469,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12320), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12320), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -478,7 +478,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12339), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12339), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -487,7 +487,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13256), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13256), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -496,7 +496,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13294), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13294), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -505,7 +505,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13194), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13194), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -514,7 +514,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13210), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13210), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -523,7 +523,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13145), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13145), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -536,7 +536,7 @@ namespace Galvevik
                             // surrounding block runs in every mode except GCN(11657).
                             if (FileType.FileVersion == GCN(11773))
                             {
-                                xmlValue = OpenXmlDoc(title, GCN(13106), GCN(9015), GCN(12130));
+                                xmlValue = OpenXmlDoc(filePath, GCN(13106), GCN(9015), GCN(12130));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -546,7 +546,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12922), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12922), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -555,7 +555,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12856), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12856), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -564,7 +564,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(15853), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(15853), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -573,7 +573,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(15538), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(15538), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -594,7 +594,7 @@ namespace Galvevik
 
                         // From here to the end of the branch, reads run whether or not calibration
                         // was imported.
-                        xmlValue = OpenXmlDoc(title, GCN(15418), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15418), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -606,7 +606,7 @@ namespace Galvevik
                         // These write the same settings as the mapped reads in the importFactoryValues
                         // block but run after them. When the file holds both and the value here is
                         // present and parses as a double, this value replaces the mapped one.
-                        xmlValue = OpenXmlDoc(title, GCN(12144), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(12144), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -615,7 +615,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(12046), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(12046), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -624,7 +624,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(12084), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(12084), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -633,7 +633,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(10639), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(10639), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -645,7 +645,7 @@ namespace Galvevik
                         progress.SetProgress(EmbeddedTables.GetDouble(27));
                         await Task.Delay(EmbeddedTables.GetInt(125));
 
-                        xmlValue = OpenXmlDoc(title, GCN(16293), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16293), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -660,7 +660,7 @@ namespace Galvevik
                         // When calibration was imported, this key was just stamped from the clock.
                         // A numeric value in the file overwrites that stamp; a missing or
                         // non-numeric value leaves the stamp in place.
-                        xmlValue = OpenXmlDoc(title, GCN(15387), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15387), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -669,7 +669,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16248), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16248), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -678,7 +678,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16135), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16135), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -687,7 +687,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16155), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16155), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -696,7 +696,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16168), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16168), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -705,7 +705,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16180), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16180), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -714,7 +714,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16065), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16065), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -723,7 +723,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16101), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16101), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -738,7 +738,7 @@ namespace Galvevik
                         // These three keys are imported only in the GCN(11773) mode.
                         if (FileType.FileVersion == GCN(11773))
                         {
-                            xmlValue = OpenXmlDoc(title, GCN(16120), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(16120), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -747,7 +747,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(16125), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(16125), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -756,7 +756,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(16001), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(16001), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -776,7 +776,7 @@ namespace Galvevik
                             {
                                 // This loop passes GCN(16018) as the fourth argument instead of
                                 // the GCN(12130) used by the other reads.
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16010), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16010), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -785,7 +785,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16034), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16034), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -794,7 +794,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16042), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16042), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -809,7 +809,7 @@ namespace Galvevik
                                 progress.SetProgress(EmbeddedTables.GetInt(68) + i * 5);
                                 await Task.Delay(EmbeddedTables.GetInt(125));
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16050), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16050), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -818,7 +818,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16058), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16058), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -827,7 +827,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(15940), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(15940), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -848,7 +848,7 @@ namespace Galvevik
                     {
                         // Key list for the GCN(11657) mode. Neither prompt above is shown in this
                         // mode, and every key is written under its own name.
-                        xmlValue = OpenXmlDoc(title, GCN(15960), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15960), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -857,7 +857,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15977), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15977), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -866,7 +866,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15998), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15998), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -877,7 +877,7 @@ namespace Galvevik
 
                         // GCN(16120) is also among the keys the other branch imports only in the
                         // GCN(11773) mode.
-                        xmlValue = OpenXmlDoc(title, GCN(16120), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16120), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -886,7 +886,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15931), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15931), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -895,7 +895,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15934), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15934), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -904,7 +904,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14787), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14787), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -913,7 +913,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14788), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14788), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -922,7 +922,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14793), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14793), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -931,7 +931,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14802), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14802), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -940,7 +940,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14807), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14807), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -949,7 +949,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14808), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14808), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -958,7 +958,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14813), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14813), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -967,7 +967,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14822), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14822), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -976,7 +976,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14827), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14827), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -985,7 +985,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14828), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14828), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -994,7 +994,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14833), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14833), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1003,7 +1003,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14842), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14842), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1012,7 +1012,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14847), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14847), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1021,7 +1021,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14720), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14720), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1048,7 +1048,7 @@ namespace Galvevik
 
                     // Path.GetFileName strips the folder, so the message shows only the file name
                     // between the two texts.
-                    await this.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(title) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
+                    await this.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(filePath) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
                     HideOverlay();
                     // Returning here skips CanClose. CanClose runs only after a completed import
                     // or a cancelled file dialog.
