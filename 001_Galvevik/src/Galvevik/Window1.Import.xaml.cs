@@ -30,7 +30,7 @@ namespace Galvevik
             bool importCalibration = true;
             // Starts false and only the factory prompt can set it. Outside factory mode the block
             // of mapped reads is always skipped.
-            bool isCancelled = false;
+            bool importFactoryValues = false;
 
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
@@ -45,50 +45,48 @@ namespace Galvevik
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 // Holds the full path of the chosen file, which every read below passes in.
-                string title = openFileDialog.FileName;
+                string filePath = openFileDialog.FileName;
                 // Reads the file's own mode tag. It is compared below against what the running
                 // mode expects before any setting changes.
-                string message = OpenXmlDoc(title, GCN(9007), GCN(9015), GCN(9016));
+                string fileTag = OpenXmlDoc(filePath, GCN(9007), GCN(9015), GCN(9016));
 
                 // Set to true when the file tag does not match the current mode. True means the
                 // import is refused in the else branch near the end.
-                bool isTryImport = false;
+                bool isRejected = false;
 
                 // Each known mode accepts only files whose tag equals the value it expects. Any
                 // mode not listed rejects every file.
                 if (FileType.FileVersion == GCN(8902))
                 {
-                    if (message != GCN(8902))
+                    if (fileTag != GCN(8902))
                     {
-                        isTryImport = true;
+                        isRejected = true;
                     }
                 }
                 else if (FileType.FileVersion == GCN(11773))
                 {
                     // In this mode the file tag must equal GCN(11671), not the mode value
                     // GCN(11773) itself.
-                    if (message != GCN(11671))
+                    if (fileTag != GCN(11671))
                     {
-                        isTryImport = true;
+                        isRejected = true;
                     }
                 }
                 else if (FileType.FileVersion == GCN(11657))
                 {
-                    if (message != GCN(11657))
+                    if (fileTag != GCN(11657))
                     {
-                        isTryImport = true;
+                        isRejected = true;
                     }
                 }
                 else
                 {
                     // Any other mode value refuses the file outright.
-                    isTryImport = true;
+                    isRejected = true;
                 }
 
-                Window1 window = this;
-
                 // From here on, the file tag is known to match the current mode.
-                if (!isTryImport)
+                if (!isRejected)
                 {
                     MessageDialogResult result;
                     // Shared by both yes/no prompts, so both show the same two button captions.
@@ -99,23 +97,23 @@ namespace Galvevik
                     };
 
                     // Asked only in factory mode and never in the GCN(11657) mode.
-                    if (IsFactory && message != GCN(11657))
+                    if (IsFactory && fileTag != GCN(11657))
                     {
                         ShowOverlay();
-                        result = await window.ShowMessageAsync(GCN(11411), GCN(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
-                        // The affirmative answer sets isCancelled to true, which enables the four
+                        result = await this.ShowMessageAsync(GCN(11411), GCN(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
+                        // The affirmative answer sets importFactoryValues to true, which enables the four
                         // mapped reads further down. Any other result, including a dismissed
                         // dialog, leaves it false.
-                        isCancelled = result == MessageDialogResult.Affirmative;
+                        importFactoryValues = result == MessageDialogResult.Affirmative;
                         HideOverlay();
                     }
 
                     ShowOverlay();
                     // The GCN(11657) mode has no calibration prompt, and its import path further
                     // down does not consult importCalibration.
-                    if (message != GCN(11657))
+                    if (fileTag != GCN(11657))
                     {
-                        result = await window.ShowMessageAsync(GCN(11608), GCN(11295), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
+                        result = await this.ShowMessageAsync(GCN(11608), GCN(11295), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
                         // Only the affirmative button keeps calibration import on. The negative
                         // answer skips the calibration block but not the settings read after it.
                         importCalibration = result == MessageDialogResult.Affirmative;
@@ -141,17 +139,17 @@ namespace Galvevik
 
                     // Every mode except GCN(11657) takes this branch. GCN(11657) files use the
                     // separate key list in the else branch.
-                    if (message != GCN(11657))
+                    if (fileTag != GCN(11657))
                     {
                         // These four reads take a value stored under one key in the file and write
                         // it to a setting with a different name. For example, file key GCN(12113)
                         // is written to setting GCN(12144).
-                        if (isCancelled)
+                        if (importFactoryValues)
                         {
                             // Every read follows one rule. The value is used only if it differs
                             // from the GCN(9015) passed as the third argument and parses as a
                             // number; otherwise the current setting is kept.
-                            xmlValue = OpenXmlDoc(title, GCN(12113), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12113), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 // int.TryParse accepts only whole numbers, so a fractional value
@@ -166,7 +164,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12157), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12157), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (int.TryParse(xmlValue, out testInt))
@@ -175,7 +173,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12067), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12067), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 // double.TryParse without a culture argument uses the current
@@ -187,7 +185,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10740), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10740), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -205,7 +203,7 @@ namespace Galvevik
                         {
                             // In this block the file key and the setting name are the same string,
                             // unlike the four mapped reads above.
-                            xmlValue = OpenXmlDoc(title, GCN(10574), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10574), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -214,7 +212,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10600), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10600), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -223,7 +221,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10498), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10498), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -232,7 +230,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10519), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10519), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -241,7 +239,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10400), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10400), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -250,7 +248,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(11227), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(11227), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -259,7 +257,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(11248), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(11248), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -268,7 +266,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10925), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10925), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -277,7 +275,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10934), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(10934), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -286,7 +284,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14301), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14301), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -295,7 +293,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14312), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14312), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -304,7 +302,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14327), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14327), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -313,7 +311,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14211), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14211), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -322,7 +320,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14223), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14223), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -331,7 +329,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14235), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14235), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -340,7 +338,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14247), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14247), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -349,7 +347,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14263), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14263), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -358,7 +356,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14270), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(14270), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -367,7 +365,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12517), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12517), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -376,7 +374,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12539), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12539), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -385,7 +383,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12433), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12433), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -394,7 +392,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12451), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12451), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -403,7 +401,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12461), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12461), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -412,7 +410,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12468), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12468), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -421,7 +419,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12365), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12365), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -435,7 +433,7 @@ namespace Galvevik
                             progress.SetProgress(EmbeddedTables.GetDouble(8));
                             await Task.Delay(EmbeddedTables.GetInt(125));
 
-                            xmlValue = OpenXmlDoc(title, GCN(12381), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12381), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -444,7 +442,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12399), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12399), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -453,7 +451,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12414), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12414), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -462,7 +460,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12296), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12296), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -471,7 +469,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12320), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12320), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -480,7 +478,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12339), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12339), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -489,7 +487,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13256), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13256), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -498,7 +496,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13294), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13294), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -507,7 +505,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13194), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13194), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -516,7 +514,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13210), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13210), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -525,7 +523,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13145), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(13145), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -538,7 +536,7 @@ namespace Galvevik
                             // surrounding block runs in every mode except GCN(11657).
                             if (FileType.FileVersion == GCN(11773))
                             {
-                                xmlValue = OpenXmlDoc(title, GCN(13106), GCN(9015), GCN(12130));
+                                xmlValue = OpenXmlDoc(filePath, GCN(13106), GCN(9015), GCN(12130));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -548,7 +546,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12922), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12922), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -557,7 +555,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12856), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(12856), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -566,7 +564,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(15853), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(15853), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -575,7 +573,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(15538), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(15538), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -596,7 +594,7 @@ namespace Galvevik
 
                         // From here to the end of the branch, reads run whether or not calibration
                         // was imported.
-                        xmlValue = OpenXmlDoc(title, GCN(15418), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15418), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -605,10 +603,10 @@ namespace Galvevik
                             }
                         }
 
-                        // These write the same settings as the mapped reads in the isCancelled
+                        // These write the same settings as the mapped reads in the importFactoryValues
                         // block but run after them. When the file holds both and the value here is
                         // present and parses as a double, this value replaces the mapped one.
-                        xmlValue = OpenXmlDoc(title, GCN(12144), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(12144), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -617,7 +615,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(12046), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(12046), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -626,7 +624,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(12084), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(12084), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -635,7 +633,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(10639), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(10639), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -647,7 +645,7 @@ namespace Galvevik
                         progress.SetProgress(EmbeddedTables.GetDouble(27));
                         await Task.Delay(EmbeddedTables.GetInt(125));
 
-                        xmlValue = OpenXmlDoc(title, GCN(16293), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16293), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -662,7 +660,7 @@ namespace Galvevik
                         // When calibration was imported, this key was just stamped from the clock.
                         // A numeric value in the file overwrites that stamp; a missing or
                         // non-numeric value leaves the stamp in place.
-                        xmlValue = OpenXmlDoc(title, GCN(15387), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15387), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -671,7 +669,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16248), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16248), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -680,7 +678,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16135), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16135), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -689,7 +687,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16155), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16155), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -698,7 +696,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16168), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16168), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -707,7 +705,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16180), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16180), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -716,7 +714,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16065), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16065), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -725,7 +723,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16101), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16101), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -740,7 +738,7 @@ namespace Galvevik
                         // These three keys are imported only in the GCN(11773) mode.
                         if (FileType.FileVersion == GCN(11773))
                         {
-                            xmlValue = OpenXmlDoc(title, GCN(16120), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(16120), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -749,7 +747,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(16125), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(16125), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -758,7 +756,7 @@ namespace Galvevik
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(16001), GCN(9015), GCN(12130));
+                            xmlValue = OpenXmlDoc(filePath, GCN(16001), GCN(9015), GCN(12130));
                             if (xmlValue != GCN(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
@@ -778,7 +776,7 @@ namespace Galvevik
                             {
                                 // This loop passes GCN(16018) as the fourth argument instead of
                                 // the GCN(12130) used by the other reads.
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16010), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16010), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -787,7 +785,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16034), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16034), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -796,7 +794,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16042), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16042), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -811,7 +809,7 @@ namespace Galvevik
                                 progress.SetProgress(EmbeddedTables.GetInt(68) + i * 5);
                                 await Task.Delay(EmbeddedTables.GetInt(125));
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16050), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16050), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -820,7 +818,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16058), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(16058), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -829,7 +827,7 @@ namespace Galvevik
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(15940), i), GCN(9015), GCN(16018));
+                                xmlValue = OpenXmlDoc(filePath, string.Format(GCN(15940), i), GCN(9015), GCN(16018));
                                 if (xmlValue != GCN(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
@@ -850,7 +848,7 @@ namespace Galvevik
                     {
                         // Key list for the GCN(11657) mode. Neither prompt above is shown in this
                         // mode, and every key is written under its own name.
-                        xmlValue = OpenXmlDoc(title, GCN(15960), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15960), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -859,7 +857,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15977), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15977), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -868,7 +866,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15998), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15998), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -879,7 +877,7 @@ namespace Galvevik
 
                         // GCN(16120) is also among the keys the other branch imports only in the
                         // GCN(11773) mode.
-                        xmlValue = OpenXmlDoc(title, GCN(16120), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(16120), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -888,7 +886,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15931), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15931), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -897,7 +895,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15934), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(15934), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -906,7 +904,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14787), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14787), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -915,7 +913,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14788), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14788), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -924,7 +922,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14793), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14793), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -933,7 +931,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14802), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14802), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -942,7 +940,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14807), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14807), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -951,7 +949,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14808), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14808), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -960,7 +958,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14813), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14813), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -969,7 +967,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14822), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14822), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -978,7 +976,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14827), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14827), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -987,7 +985,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14828), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14828), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -996,7 +994,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14833), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14833), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1005,7 +1003,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14842), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14842), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1014,7 +1012,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14847), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14847), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1023,7 +1021,7 @@ namespace Galvevik
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14720), GCN(9015), GCN(12130));
+                        xmlValue = OpenXmlDoc(filePath, GCN(14720), GCN(9015), GCN(12130));
                         if (xmlValue != GCN(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
@@ -1050,7 +1048,7 @@ namespace Galvevik
 
                     // Path.GetFileName strips the folder, so the message shows only the file name
                     // between the two texts.
-                    await window.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(title) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
+                    await this.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(filePath) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
                     HideOverlay();
                     // Returning here skips CanClose. CanClose runs only after a completed import
                     // or a cancelled file dialog.
