@@ -216,7 +216,7 @@ namespace Galvevik
                         Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), MiscModule.ScratchText4);
                         Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, MiscModule.ScratchText4);
 
-                        if (mainStatusBar.IO_Min())
+                        if (mainStatusBar.IsLoggingActive())
                         {
                             StopActivityLog();
                         }

@@ -100,16 +100,16 @@ namespace Galvevik.ViewModels
         /// Application.Current with its MainWindow set to a Window1. Any other window type
         /// throws on the cast, and the call must come from the UI thread.
         /// </summary>
-        internal bool GetStateFlag()
+        internal bool GetWindowCollapsed()
         {
             return ((Window1)Application.Current.MainWindow).IsCollapsed;
         }
 
         /// <summary>
         /// Writes straight to the window, with the same window and thread requirements as
-        /// GetStateFlag.
+        /// GetWindowCollapsed.
         /// </summary>
-        internal void SetStateFlag(bool value)
+        internal void SetWindowCollapsed(bool value)
         {
             ((Window1)Application.Current.MainWindow).IsCollapsed = value;
         }

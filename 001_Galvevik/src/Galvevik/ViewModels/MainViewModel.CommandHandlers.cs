@@ -118,7 +118,7 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// True while the activity log runs.
         /// </summary>
-        public bool IO_Min()
+        public bool IsLoggingActive()
         {
             return loggingActive;
         }
@@ -161,7 +161,7 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// Sets the status text of the device operation under way.
         /// </summary>
-        private void ヾヽヾ(string text)
+        private void SetStatusText(string text)
         {
             STATUS_LEFT = text;
         }
@@ -169,15 +169,15 @@ namespace Galvevik.ViewModels
         /// <summary>
         /// Makes the device keep the values written to it.
         /// </summary>
-        private void blt()
+        private void StoreValues()
         {
             _mainWindow.SendRawCommand(ObjectDictionary.Nosv);
         }
 
         /// <summary>
-        /// Makes the device keep the values ConfirmSwitch wrote.
+        /// Makes the device keep the values ConfirmFactoryReset wrote.
         /// </summary>
-        private void ヾーヽ()
+        private void StoreFactoryResetValues()
         {
             _mainWindow.SendRawCommand(ObjectDictionary.Nosv);
         }
@@ -405,20 +405,20 @@ namespace Galvevik.ViewModels
         }
 
         /// <summary>
-        /// Asks first, then resets the user calibration (ConfirmReset).
+        /// Asks first, then resets the user calibration (ConfirmUserReset).
         /// </summary>
         private void ResetUserCalibration()
         {
-            ConfirmReset();
+            ConfirmUserReset();
         }
 
         /// <summary>
-        /// Asks first, then resets the factory calibration: ConfirmSwitch, the longer of the two
+        /// Asks first, then resets the factory calibration: ConfirmFactoryReset, the longer of the two
         /// reset sequences.
         /// </summary>
         private void ResetFactoryCalibration()
         {
-            ConfirmSwitch();
+            ConfirmFactoryReset();
         }
 
         /// <summary>
@@ -465,7 +465,7 @@ namespace Galvevik.ViewModels
 
         private void CanMessageSave()
         {
-            blt();
+            StoreValues();
         }
 
         private void MantraCanReboot()

@@ -289,11 +289,11 @@ namespace Galvevik.ViewModels
             // Inserting or removing an entry above it moves the default.
             LOGGING_RATES_SELECTED = LOGGING_RATES_ITEMS[5];
 
-            List<ObjectRecord> clun = RecordLoader.ReadUnitsFile();
+            List<ObjectRecord> units = RecordLoader.ReadUnitsFile();
             // These two fixed entries always sit at positions 0 and 1, ahead of every unit read
             // from the file. "Create New..." has an empty DisplayText, so nothing shows in the
             // closed box while it is selected.
-            List<ComboBoxListItem> ciad = new List<ComboBoxListItem>()
+            List<ComboBoxListItem> unitItems = new List<ComboBoxListItem>()
             {
                 new ComboBoxListItem(Value: -1, Text: "Custom", DisplayText: Resources.CaliSystem),
                 new ComboBoxListItem(Value: EmbeddedTables.GetInt(6), Text: "Create New...", DisplayText: string.Empty)
@@ -301,22 +301,22 @@ namespace Galvevik.ViewModels
 
             // Units keep the order the file gives them, after the two fixed entries. Duplicate
             // names or ids are not filtered.
-            foreach (ObjectRecord unix in clun)
+            foreach (ObjectRecord unit in units)
             {
                 // Units with an empty Name are left out of the list. A null Name throws here
                 // rather than being skipped.
-                if (unix.Name.Length > 0)
+                if (unit.Name.Length > 0)
                 {
                     // The long Text shows in the open drop-down and DisplayText shows in the
                     // closed box. For Name "N", Description "newton" and Key "k", Text is "N
                     // (newton), (k" followed by the looked-up string.
-                    ciad.Add(new ComboBoxListItem(Value: unix.UnitId, Text: unix.Name + " (" + unix.Description + "), (" + unix.Key + ResourceLoader.LookupString(16127), DisplayText: unix.Name));
+                    unitItems.Add(new ComboBoxListItem(Value: unit.UnitId, Text: unit.Name + " (" + unit.Description + "), (" + unit.Key + ResourceLoader.LookupString(16127), DisplayText: unit.Name));
                 }
             }
 
             // Built only after the units file entries are appended, so the combo box gets the full
             // list at once.
-            ADV_CAL_UNITS = new ObservableCollection<ComboBoxListItem>(ciad);
+            ADV_CAL_UNITS = new ObservableCollection<ComboBoxListItem>(unitItems);
 
             // The connection choices, the lists the CON_*_SELECTED defaults are taken from.
             CON_SERIALPORT = Helpers.DataGridHelper.ConSerialPortNR;

@@ -153,7 +153,7 @@ public int VER { get { return vER; } set { vER = value; } }
         /// This returns the table-changed flag and does not inspect the calibration values. It is
         /// false when the view model is created.
         /// </summary>
-        internal bool HasCalibrationData()
+        internal bool CalTableChanged()
         {
             return calTableChanged;
         }

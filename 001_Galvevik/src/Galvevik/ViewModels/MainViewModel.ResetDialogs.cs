@@ -40,7 +40,7 @@ namespace Galvevik.ViewModels
       /// As an async void method, it hands control back to the caller at the first await, and the
       /// caller cannot catch exceptions raised after that.
       /// </summary>
-      private async void ConfirmReset()
+      private async void ConfirmUserReset()
       {
          MetroDialogSettings settings = new MetroDialogSettings
          {
@@ -63,7 +63,7 @@ namespace Galvevik.ViewModels
             this.WriteValue(ResourceLoader.LookupString(13660), 1);
             this.WriteValue(ResourceLoader.LookupString(13723), 0);
             this.WriteValue(ResourceLoader.LookupString(13674), 0);
-            this.blt();
+            this.StoreValues();
             this._mainWindow.ShowNotification(ResourceLoader.LookupString(13729), NotificationType.Success, 4);
             this.DisableTraffic();
             // Convert.ToInt32 turns a null read-back into 0 and throws on text that is not a
@@ -74,10 +74,10 @@ namespace Galvevik.ViewModels
       }
 
       /// <summary>
-      /// This follows the same steps as ConfirmReset with a longer, paced write sequence, and it
+      /// This follows the same steps as ConfirmUserReset with a longer, paced write sequence, and it
       /// stores the read-back in SPHY.
       /// </summary>
-      private async void ConfirmSwitch()
+      private async void ConfirmFactoryReset()
       {
          MetroDialogSettings settings = new MetroDialogSettings
          {
@@ -94,7 +94,7 @@ namespace Galvevik.ViewModels
             this.AllowTraffic();
             this.WriteValue(ResourceLoader.LookupString(13659), 1);
             this.WriteValue(ResourceLoader.LookupString(13626), 0);
-            this.ヾヽヾ(string.Empty);
+            this.SetStatusText(string.Empty);
             this.WriteValue(ResourceLoader.LookupString(13687), 0);
             // The fifteen 30 ms pauses from here on add about 450 ms, and one pause separates each
             // write from the next.
@@ -127,10 +127,10 @@ namespace Galvevik.ViewModels
             Thread.Sleep(30);
             this.WriteValue(ResourceLoader.LookupString(10784), 0);
             Thread.Sleep(30);
-            this.ヾーヽ();
+            this.StoreFactoryResetValues();
             this._mainWindow.ShowNotification(ResourceLoader.LookupString(10823), NotificationType.Success, 4);
             // This read-back happens before DisableTraffic, while write access is still open.
-            // ConfirmReset reads after closing it.
+            // ConfirmUserReset reads after closing it.
             this.SPHY = Convert.ToInt32(this.ReadValue(ResourceLoader.LookupString(10943), true));
             this.DisableTraffic();
             this.GUIColourScheme();
