@@ -285,7 +285,7 @@ namespace Galvevik.Helpers
         /// </summary>
         internal static List<string> GetNames()
         {
-            return (from string s in Program.Communication.EventLogger.Distinct<string>()
+            return (from s in Program.Communication.EventLogger.Distinct<string>()
                     where !s.Contains("Stopped checking messages!") && !s.Contains("Started checking messages!")
                     select s).ToList<string>();
         }

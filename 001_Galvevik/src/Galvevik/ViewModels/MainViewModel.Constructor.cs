@@ -325,7 +325,7 @@ namespace Galvevik.ViewModels
             CON_IDTYPE = Helpers.DataGridHelper.ConIDTypeNR;
 
             //set defaults
-            MEAS_RATE_SELECTED = Rates[(int)RATE];
+            MEAS_RATE_SELECTED = Rates[RATE];
             CAN_BITRATES_SELECTED = CAN_BITRATES[3];
 
             #region Commands

@@ -47,9 +47,8 @@ namespace Galvevik.ViewModels
             AffirmativeButtonText = ResourceLoader.LookupString(10939),
             NegativeButtonText = ResourceLoader.LookupString(10816)
          };
-         Window1 window = this._mainWindow;
          this._mainWindow.ShowOverlay();
-         MessageDialogResult messageDialogResult = await DialogManager.ShowMessageAsync(window, ResourceLoader.LookupString(10758), ResourceLoader.LookupString(10789) + Environment.NewLine + ResourceLoader.LookupString(13795), MessageDialogStyle.AffirmativeAndNegative, settings);
+         MessageDialogResult messageDialogResult = await DialogManager.ShowMessageAsync(this._mainWindow, ResourceLoader.LookupString(10758), ResourceLoader.LookupString(10789) + Environment.NewLine + ResourceLoader.LookupString(13795), MessageDialogStyle.AffirmativeAndNegative, settings);
          // This runs for either answer.
          this._mainWindow.HideOverlay();
          // Any result other than Affirmative, including a dismissed dialog, leaves the device
@@ -84,9 +83,8 @@ namespace Galvevik.ViewModels
             AffirmativeButtonText = ResourceLoader.LookupString(11223),
             NegativeButtonText = ResourceLoader.LookupString(11240)
          };
-         Window1 window = this._mainWindow;
          this._mainWindow.ShowOverlay();
-         MessageDialogResult messageDialogResult = await DialogManager.ShowMessageAsync(window, ResourceLoader.LookupString(11253), ResourceLoader.LookupString(11159), MessageDialogStyle.AffirmativeAndNegative, settings);
+         MessageDialogResult messageDialogResult = await DialogManager.ShowMessageAsync(this._mainWindow, ResourceLoader.LookupString(11253), ResourceLoader.LookupString(11159), MessageDialogStyle.AffirmativeAndNegative, settings);
          this._mainWindow.HideOverlay();
          if (messageDialogResult == MessageDialogResult.Affirmative)
          {
