@@ -206,15 +206,15 @@ namespace Galvevik
 
                         // Values are written with current-culture ToString, so reading them back
                         // must use the same culture.
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.WindowHeightKey, this.Height.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficHeightKey, mainStatusBar.TrafficHeight.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.WindowWidthKey, this.Width.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficLeftKey, this.Left.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficTopKey, this.Top.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficPositionYKey, mainStatusBar.TrafficPositionY.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficPositionXKey, mainStatusBar.TrafficPositionX.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), MiscModule.ScratchText4);
-                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, MiscModule.ScratchText4);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.WindowHeightKey, this.Height.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficHeightKey, mainStatusBar.TrafficHeight.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.WindowWidthKey, this.Width.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficLeftKey, this.Left.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficTopKey, this.Top.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficPositionYKey, mainStatusBar.TrafficPositionY.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficPositionXKey, mainStatusBar.TrafficPositionX.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficWidthKey, mainStatusBar.TrafficWidth.ToString(), MiscModule.SettingsFile);
+                        Compression.IniFile.WriteValue(Constants.TrafficSection, Constants.TrafficExpandKey, expand ? Constants.IS_YES : Constants.IS_NO, MiscModule.SettingsFile);
 
                         if (mainStatusBar.IsLoggingActive())
                         {
@@ -243,7 +243,7 @@ namespace Galvevik
 
                         dataChart.capDataViewer = null;
 
-                        MiscModule.SetMode(Constants.RestartCode, true);
+                        MiscModule.LogParameterFailure(Constants.RestartCode, true);
 
                         try
                         {

@@ -26,14 +26,14 @@ namespace Galvevik
             // method, whether the user saves or cancels or the export fails.
             SetPolling(false);
 
-            string Name = MiscModule.ScratchText4;
+            string Name = MiscModule.SettingsFile;
             string defaultFile = MiscDefines.DebugFile;
 
             System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog();
 
             // Reads the folder saved by the previous export under the same name, key and section
             // used by the store after the dialog closes.
-            saveDialog.InitialDirectory = MiscModule.ReadXMLFile(Name, @"LastFilePath", MiscModule.ScratchText5 + defaultFile, ResourceLoader.LookupString(9330));
+            saveDialog.InitialDirectory = MiscModule.ReadXMLFile(Name, @"LastFilePath", MiscModule.DefaultSaveFolder + defaultFile, ResourceLoader.LookupString(9330));
             saveDialog.FileName = defaultFile;
             saveDialog.Filter = Strings.Window1CSVFiles;
             saveDialog.FilterIndex = 1;

@@ -68,7 +68,7 @@ public partial class Window1 : MetroWindow
                     break;
                 SwitchingToHome = true;
                 ToggleNavigation(true);
-                MiscModule.SetMode(EmbeddedTables.GetInt(125), true);
+                MiscModule.LogParameterFailure(EmbeddedTables.GetInt(125), true);
                 SettingViewModel.ToggleButton(false);
                 MainSection.Children.Clear();
                 LearnForm.DataContext = SettingViewModel;
@@ -127,7 +127,7 @@ public partial class Window1 : MetroWindow
                 GoingToLoadLoggingFile = true;
                 ToggleWindowState(true);
                 mnuMain.EnableMenu(ResourceLoader.LookupString(14414), true);
-                MiscModule.SetMode(EmbeddedTables.GetInt(124), true);
+                MiscModule.LogParameterFailure(EmbeddedTables.GetInt(124), true);
                 btnResetConnection.Width = EmbeddedTables.GetDouble(5);
                 SettingViewModel.STATUS_LEFT = ResourceLoader.LookupString(15348);
                 Heartbeat.Visibility = Visibility.Hidden;
@@ -349,7 +349,7 @@ public partial class Window1 : MetroWindow
                         // Sent after the traffic filter is set for this device's ID; a refusal is
                         // shown and the page goes on.
                         UpdateSetting(ResourceLoader.LookupString(15285), ResourceLoader.LookupString(15289));
-                        MiscModule.SetMode(EmbeddedTables.GetInt(45), true);
+                        MiscModule.LogParameterFailure(EmbeddedTables.GetInt(45), true);
                     }
                     // The chart update timer runs only in live mode, at the measurement rate. It is
                     // stopped above whenever the page is newly shown.

@@ -128,9 +128,9 @@ namespace Galvevik
 
             string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Galvevik");
             Directory.CreateDirectory(dataFolder);
-            MiscModule.ScratchText1 = dataFolder;
-            MiscModule.ScratchText4 = Path.Combine(dataFolder, "Settings.ini");
-            MiscModule.ScratchText5 = dataFolder + Path.DirectorySeparatorChar;
+            MiscModule.ExportFolder = dataFolder;
+            MiscModule.SettingsFile = Path.Combine(dataFolder, "Settings.ini");
+            MiscModule.DefaultSaveFolder = dataFolder + Path.DirectorySeparatorChar;
 
             // The tiles read the main window's view model when they are created.
             DataContext = deviceModel = new MainViewModel(this);
@@ -163,12 +163,12 @@ namespace Galvevik
             UpdateChartLogGraph.Tick += (s, e) => EntryGraphScreen.ChartScreen.ViewXY.PointLineSeries[0].AddPoints(new[] { new Arction.Wpf.Charting.SeriesPoint(EntryGraphScreen.ChartScreen.ViewXY.XAxes[0].DateTimeToAxisValue(DateTime.Now), deviceModel.MeasuredValue) }, false);
             _dateTimeTimer.Tick += (s, e) => deviceModel.STATUS_APP = DateTime.Now.ToString("G");
 
-            deviceModel.SelectedDriver = MiscModule.ReadXMLFile(MiscModule.ScratchText4, "DefaultDriver", deviceModel.SelectedDriver, "Settings");
+            deviceModel.SelectedDriver = MiscModule.ReadXMLFile(MiscModule.SettingsFile, "DefaultDriver", deviceModel.SelectedDriver, "Settings");
             deviceModel.SelectDriverAction.Execute(null);
             SetDateTimeUpdate(true);
 
             // The layout OnClosing saved, read back in the culture it was written in.
-            double Layout(string key, double value) => double.Parse(MiscModule.ReadXMLFile(MiscModule.ScratchText4, key, value.ToString(), Constants.TrafficSection));
+            double Layout(string key, double value) => double.Parse(MiscModule.ReadXMLFile(MiscModule.SettingsFile, key, value.ToString(), Constants.TrafficSection));
             Height = Layout(Constants.WindowHeightKey, Height);
             Width = Layout(Constants.WindowWidthKey, Width);
             Left = Layout(Constants.TrafficLeftKey, Left);
@@ -177,7 +177,7 @@ namespace Galvevik
             deviceModel.TrafficPositionX = Layout(Constants.TrafficPositionXKey, deviceModel.TrafficPositionX);
             deviceModel.TrafficPositionY = Layout(Constants.TrafficPositionYKey, deviceModel.TrafficPositionY);
             deviceModel.TrafficWidth = Layout(Constants.TrafficWidthKey, deviceModel.TrafficWidth);
-            ToggleWindowState(MiscModule.ReadXMLFile(MiscModule.ScratchText4, Constants.TrafficExpandKey, Constants.IS_NO, Constants.TrafficSection) != Constants.IS_YES);
+            ToggleWindowState(MiscModule.ReadXMLFile(MiscModule.SettingsFile, Constants.TrafficExpandKey, Constants.IS_NO, Constants.TrafficSection) != Constants.IS_YES);
         }
 
         #region notifications and overlays

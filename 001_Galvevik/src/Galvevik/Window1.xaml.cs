@@ -30,7 +30,7 @@ namespace Galvevik
             // Done before the part-number reads below, with the same false flag they use.
             this.UdsReadAllDID(false);
 
-            string filePath = MiscModule.ScratchText4;
+            string filePath = MiscModule.SettingsFile;
 
             // The part number is byte 1 plus byte 2 times 198. For example, byte 1 = 5 and byte 2
             // = 2 give 5 + 396 = 401. Both reads pass false, like the bulk read above, and the
@@ -46,7 +46,7 @@ namespace Galvevik
             var dlgSave = new System.Windows.Forms.SaveFileDialog();
             // The stored directory is read from the Settings section of the file at filePath,
             // which at this point still names the settings file.
-            dlgSave.InitialDirectory = MiscModule.ReadXMLFile(filePath, "LastSaveDirectory", MiscModule.ScratchText5 + fileName, "Settings");
+            dlgSave.InitialDirectory = MiscModule.ReadXMLFile(filePath, "LastSaveDirectory", MiscModule.DefaultSaveFolder + fileName, "Settings");
             dlgSave.FileName = fileName;
             // FilterIndex is 1-based, so 1 selects the only filter. With the default AddExtension,
             // a name typed without an extension gets .bin appended.

@@ -64,21 +64,21 @@ namespace Galvevik.Helpers
     internal static class AlertBase
     {
         /// <summary>
-        /// An alert waiting to be shown: its kind, a flag, and its texts (xa).
+        /// An alert waiting to be shown: its kind, a flag, and its texts.
         /// </summary>
         internal sealed class Alert
         {
-            internal enum en
+            internal enum AlertKind
             {
             }
 
-            internal en Kind;
+            internal AlertKind Kind;
 
             internal bool Flag;
 
-            internal string[] xa;
+            internal string[] Texts;
 
-            internal Alert(en kind, bool flag)
+            internal Alert(AlertKind kind, bool flag)
             {
                 Kind = kind;
                 Flag = flag;

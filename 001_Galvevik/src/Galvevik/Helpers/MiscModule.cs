@@ -19,29 +19,29 @@ namespace Galvevik.Helpers
         /// Base folder for every export and for Log.txt. If it is null, Path.Combine throws and the
         /// method ends in its catch block without writing a file.
         /// </summary>
-        internal static string ScratchText1;
+        internal static string ExportFolder;
 
         /// <summary>
         /// Full path of the last RS-485 export that completed; a failed export leaves it unchanged.
         /// </summary>
-        internal static string ScratchText2;
+        internal static string Rs485ExportFile;
 
         /// <summary>
         /// Full path of the last Modbus export that completed.
         /// </summary>
-        internal static string ScratchText3;
+        internal static string ModbusExportFile;
 
         /// <summary>
-        /// Full path of the last CAN export that completed.
+        /// Full path of the settings file; the CAN export also stores its file's path here when it
+        /// completes.
         /// </summary>
-        internal static string ScratchText4;
+        internal static string SettingsFile;
 
         /// <summary>
-        /// Full path of the last Log.txt write that completed.
+        /// Folder, with its separator, that the save dialogs start in; SaveEventLog stores the full
+        /// path of the Log.txt it wrote here.
         /// </summary>
-        internal static string ScratchText5;
-
-        internal static string ScratchText6;
+        internal static string DefaultSaveFolder;
 
         internal const string MantracanBus = "MANTRACAN";
 
@@ -56,12 +56,12 @@ namespace Galvevik.Helpers
         internal const string Ds485Bus = "DS485";
 
         /// <summary>
-        /// Wraps PathCompactPathEx. p0 receives the result and p1 is the source path. p2 is the
-        /// character budget including the terminating null, and p3 is the flags argument, which
-        /// FormatText passes as 0.
+        /// Wraps PathCompactPathEx. output receives the result and path is the source path.
+        /// maxChars is the character budget including the terminating null, and flags is the flags
+        /// argument, which ShortenPath passes as 0.
         /// </summary>
         [DllImport("shlwapi.dll", EntryPoint = "PathCompactPathEx", CharSet = CharSet.Auto)]
-        private static extern bool CompactPath([Out] StringBuilder p0, string p1, int p2, int p3);
+        private static extern bool CompactPath([Out] StringBuilder output, string path, int maxChars, int flags);
 
         /// <summary>
         /// Writes every queued send packet to Export_CAN_yyyyMMdd_HH-mm.txt. Two exports in the
@@ -72,7 +72,7 @@ namespace Galvevik.Helpers
         {
             try
             {
-                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ScratchText1, "Export_CAN_"+ DateTime.Now.ToString("yyyyMMdd_HH-mm") +".txt"));
+                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ExportFolder, "Export_CAN_"+ DateTime.Now.ToString("yyyyMMdd_HH-mm") +".txt"));
                 Debug.WriteLine("Export path: " + fileInfo.FullName);
                 using (StreamWriter streamWriter = new StreamWriter(fileInfo.FullName))
                 {
@@ -122,7 +122,7 @@ namespace Galvevik.Helpers
                 }
                 // Reached only after the writer has closed without an exception, so the stored
                 // path names a finished file.
-                MiscModule.ScratchText4 = fileInfo.FullName;
+                MiscModule.SettingsFile = fileInfo.FullName;
             }
             catch (Exception e)
             {
@@ -139,7 +139,7 @@ namespace Galvevik.Helpers
             try
             {
                 filter = filter.Replace("\r", "\n");
-                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ScratchText1, "Export_RS485_"+ DateTime.Now.ToString("yyyyMMdd_HH-mm") +".txt"));
+                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ExportFolder, "Export_RS485_"+ DateTime.Now.ToString("yyyyMMdd_HH-mm") +".txt"));
                 Debug.WriteLine("Export path: " + fileInfo.FullName);
                 using (StreamWriter streamWriter = new StreamWriter(fileInfo.FullName))
                 {
@@ -155,7 +155,7 @@ namespace Galvevik.Helpers
                         }
                     }
                 }
-                MiscModule.ScratchText2 = fileInfo.FullName;
+                MiscModule.Rs485ExportFile = fileInfo.FullName;
             }
             catch (Exception e)
             {
@@ -164,7 +164,7 @@ namespace Galvevik.Helpers
         }
 
         /// <summary>
-        /// Filters the same way as the RS-485 export, then appends the event log from GetNames.
+        /// Filters the same way as the RS-485 export, then appends the event log from GetEventLog.
         /// Returns false on any failure, including one raised inside the appending task.
         /// </summary>
         internal static bool ExportModbusMessages(string filter)
@@ -172,7 +172,7 @@ namespace Galvevik.Helpers
             try
             {
                 filter = filter.Replace("\r", "\n");
-                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ScratchText1, "Export_MODBUS_"+ DateTime.Now.ToString("yyyyMMdd_HH-mm") +".txt"));
+                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ExportFolder, "Export_MODBUS_"+ DateTime.Now.ToString("yyyyMMdd_HH-mm") +".txt"));
                 Debug.WriteLine("Export path: " + fileInfo.FullName);
                 List<string> data;
                 using (StreamWriter streamWriter = new StreamWriter(fileInfo.FullName))
@@ -186,7 +186,7 @@ namespace Galvevik.Helpers
                             streamWriter.WriteLine(trafficMessage.Content);
                         }
                     }
-                    data = MiscModule.GetNames();
+                    data = MiscModule.GetEventLog();
                     Task observer = Task.Run(delegate
                     {
                         lock (data)
@@ -205,7 +205,7 @@ namespace Galvevik.Helpers
                     // wrapped in AggregateException and makes the method return false.
                     observer.Wait();
                 }
-                MiscModule.ScratchText3 = fileInfo.FullName;
+                MiscModule.ModbusExportFile = fileInfo.FullName;
             }
             catch (Exception e)
             {
@@ -216,18 +216,18 @@ namespace Galvevik.Helpers
 
         /// <summary>
         /// Overwrites Log.txt in the export folder with the filtered event log. On success it
-        /// records the path in ScratchText5 and returns true; any exception gives false.
+        /// records the path in DefaultSaveFolder and returns true; any exception gives false.
         /// </summary>
-        internal static bool IsReady()
+        internal static bool SaveEventLog()
         {
             bool result;
             try
             {
-                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ScratchText1, "Log.txt"));
+                FileInfo fileInfo = new FileInfo(Path.Combine(MiscModule.ExportFolder, "Log.txt"));
                 Debug.WriteLine("Save path: " + fileInfo.FullName);
                 using (StreamWriter streamWriter = new StreamWriter(fileInfo.FullName))
                 {
-                    List<string> list = MiscModule.GetNames();
+                    List<string> list = MiscModule.GetEventLog();
                     Task observer = Task.Run(delegate
                     {
                         lock (list)
@@ -243,7 +243,7 @@ namespace Galvevik.Helpers
                     // written every line.
                     observer.Wait();
                 }
-                MiscModule.ScratchText5 = fileInfo.FullName;
+                MiscModule.DefaultSaveFolder = fileInfo.FullName;
                 result = true;
             }
             catch (Exception ex)
@@ -258,7 +258,7 @@ namespace Galvevik.Helpers
         /// maxLength 8 allows at most 7 visible characters. If the call fails or throws, path is
         /// returned unchanged.
         /// </summary>
-        internal static string FormatText(string path, int maxLength)
+        internal static string ShortenPath(string path, int maxLength)
         {
             // A negative capacity would make this constructor throw outside the try, so the
             // capacity is kept at 1 or more.
@@ -283,7 +283,7 @@ namespace Galvevik.Helpers
         /// message checks. A new list is built on each call, so callers can hold and enumerate it
         /// while the logger keeps growing.
         /// </summary>
-        internal static List<string> GetNames()
+        internal static List<string> GetEventLog()
         {
             return (from s in Program.Communication.EventLogger.Distinct<string>()
                     where !s.Contains("Stopped checking messages!") && !s.Contains("Started checking messages!")
@@ -295,7 +295,7 @@ namespace Galvevik.Helpers
         /// logger returns non-empty text, an error alert is queued. Both paths name register
         /// "40020"; the apply path records value 1 and the load path records 2.
         /// </summary>
-        internal static void SetMode(int node, bool apply = true)
+        internal static void LogParameterFailure(int node, bool apply = true)
         {
             if (apply)
             {
@@ -318,10 +318,10 @@ namespace Galvevik.Helpers
                 // An empty return from Log.Debug raises no alert.
                 if (text != "")
                 {
-                    AlertBase.Alert alert = new AlertBase.Alert((AlertBase.Alert.en)4096, false);
+                    AlertBase.Alert alert = new AlertBase.Alert((AlertBase.Alert.AlertKind)4096, false);
                     // The entries are a title with the current time, the detail text, null, the
                     // exception text, and a colour in #AARRGGBB form, here opaque black.
-                    alert.xa = new string[]
+                    alert.Texts = new string[]
                     {
                         "Mantra Error : Failed apply parameters " + DateTime.Now.ToString("G"),
                         text,
@@ -362,8 +362,8 @@ namespace Galvevik.Helpers
                 }, null);
                 if (text2 != "")
                 {
-                    AlertBase.Alert alert2 = new AlertBase.Alert((AlertBase.Alert.en)4096, false);
-                    alert2.xa = new string[]
+                    AlertBase.Alert alert2 = new AlertBase.Alert((AlertBase.Alert.AlertKind)4096, false);
+                    alert2.Texts = new string[]
                     {
                         "Mantra Error : Failed load parameters " + DateTime.Now.ToString("G"),
                         text2,

@@ -217,7 +217,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void SetDriverAsDefault()
         {
-            MiscModule.CreateXMLFile(MiscModule.ScratchText4, "DefaultDriver", SelectedDriver, "Settings");
+            MiscModule.CreateXMLFile(MiscModule.SettingsFile, "DefaultDriver", SelectedDriver, "Settings");
         }
 
         /// <summary>
@@ -634,7 +634,7 @@ namespace Galvevik.ViewModels
         /// </summary>
         private void ExportCanopenMessages()
         {
-            string path = Path.Combine(MiscModule.ScratchText1, "Export_CANopen_" + DateTime.Now.ToString("yyyyMMdd_HH-mm") + ".txt");
+            string path = Path.Combine(MiscModule.ExportFolder, "Export_CANopen_" + DateTime.Now.ToString("yyyyMMdd_HH-mm") + ".txt");
             File.WriteAllLines(path, CANOPEN_MESSAGES.Select(m => m.Content));
             _mainWindow.ShowNotification(Path.GetFileName(path), NotificationType.Success, 5);
         }
@@ -642,13 +642,13 @@ namespace Galvevik.ViewModels
         private void ExportMantracanMessages()
         {
             MiscModule.ExportCanMessages();
-            _mainWindow.ShowNotification(Path.GetFileName(MiscModule.ScratchText4), NotificationType.Success, 5);
+            _mainWindow.ShowNotification(Path.GetFileName(MiscModule.SettingsFile), NotificationType.Success, 5);
         }
 
         private void ExportTrafficMessages()
         {
             bool exported = MiscModule.ExportModbusMessages(string.Empty);
-            _mainWindow.ShowNotification(Path.GetFileName(MiscModule.ScratchText3), exported ? NotificationType.Success : NotificationType.Error, 5);
+            _mainWindow.ShowNotification(Path.GetFileName(MiscModule.ModbusExportFile), exported ? NotificationType.Success : NotificationType.Error, 5);
         }
 
         private void ClearCanopenMessages()

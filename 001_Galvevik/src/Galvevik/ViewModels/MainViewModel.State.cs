@@ -219,7 +219,7 @@ namespace Galvevik.ViewModels
         private bool packetUpdate;
 
         /// <summary>
-        /// Alerts that MiscModule.SetMode queues from its own threads.
+        /// Alerts that MiscModule.LogParameterFailure queues from its own threads.
         /// </summary>
         internal ConcurrentQueue<AlertBase.Alert> MessageQueue { get; } = new ConcurrentQueue<AlertBase.Alert>();
         #endregion
