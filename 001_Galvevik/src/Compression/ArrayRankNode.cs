@@ -39,8 +39,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name + this.GetRankSuffix();
-                return result;
+                return base.Name + this.GetRankSuffix();
             }
         }
 
@@ -60,8 +59,7 @@ namespace Compression
                 stringBuilder.Append(StringLookup.cmx(" )", 57420));
                 this.rankSuffix = stringBuilder.ToString();
             }
-            string result = this.rankSuffix;
-            return result;
+            return this.rankSuffix;
         }
     }
 }

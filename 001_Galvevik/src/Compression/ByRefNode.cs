@@ -26,8 +26,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name + StringLookup.cmx(" Break ", 59917);
-                return result;
+                return base.Name + StringLookup.cmx(" Break ", 59917);
             }
         }
     }

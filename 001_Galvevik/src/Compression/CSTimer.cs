@@ -218,10 +218,9 @@ namespace Compression
         {
             if (timerId != 0)
             {
-                int num = timeKillEvent(timerId);
                 // A result of 97 throws before timerId is cleared, so the timer still counts as
                 // running.
-                if (num == 97)
+                if (timeKillEvent(timerId) == 97)
                 {
                     throw new ApplicationException("Failed to stop timer.");
                 }
@@ -325,8 +324,7 @@ namespace Compression
             {
                 if (GetSyncTarget() != null && GetSyncTarget().InvokeRequired && uResolution == 0)
                 {
-                    ISynchronizeInvoke target = GetSyncTarget();
-                    target.Invoke(eventRaiser, new object[]
+                    GetSyncTarget().Invoke(eventRaiser, new object[]
                     {
                         e
                     });

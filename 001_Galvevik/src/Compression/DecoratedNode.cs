@@ -21,8 +21,7 @@ namespace Compression
         {
             get
             {
-                string result = this.GetInner()?.Name;
-                return result;
+                return this.GetInner()?.Name;
             }
         }
 
@@ -55,8 +54,7 @@ namespace Compression
         {
             get
             {
-                AssemblyQualifier result = this.GetInner()?.Qualifier;
-                return result;
+                return this.GetInner()?.Qualifier;
             }
             set
             {

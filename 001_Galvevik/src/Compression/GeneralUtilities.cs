@@ -95,10 +95,10 @@ namespace Compression
 		/// </summary>
 		internal static Color SetColorOpacity(Color color, float factor)
 		{
-			int alpha = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.A * factor) / 255f));
-			int red = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.R * factor) / 255f));
-			int green = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.G * factor) / 255f));
-			int blue = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.B * factor) / 255f));
+			int alpha = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.A * factor) / 255f));
+			int red = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.R * factor) / 255f));
+			int green = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.G * factor) / 255f));
+			int blue = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.B * factor) / 255f));
 			if (red > 255)
 			{
 				red = 255;

@@ -24,8 +24,7 @@ namespace Compression
 
         public bool HasGenericArgs()
         {
-            bool result = GenericArgs != null && GenericArgs.Length != 0;
-            return result;
+            return GenericArgs != null && GenericArgs.Length != 0;
         }
 
         public GenericArgsNode(TypeNode inner) : base(inner)
@@ -36,8 +35,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name + this.GetArgsSuffix();
-                return result;
+                return base.Name + this.GetArgsSuffix();
             }
         }
 
@@ -56,8 +54,7 @@ namespace Compression
                 }
                 this.argsSuffix = text;
             }
-            string result = this.argsSuffix;
-            return result;
+            return this.argsSuffix;
         }
     }
 }

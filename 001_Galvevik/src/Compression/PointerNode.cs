@@ -26,8 +26,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name + StringLookup.cmx(" Try ", 58897);
-                return result;
+                return base.Name + StringLookup.cmx(" Try ", 58897);
             }
         }
     }

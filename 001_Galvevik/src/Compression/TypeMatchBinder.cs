@@ -75,8 +75,7 @@ namespace Compression
         {
             try
             {
-                object result = Convert.ChangeType(value, type);
-                return result;
+                return Convert.ChangeType(value, type);
             }
             catch (InvalidCastException)
             {

@@ -21,8 +21,7 @@ namespace Compression
 
         public bool HasChildren()
         {
-            bool result = Elements != null && Elements.Length != 0;
-            return result;
+            return Elements != null && Elements.Length != 0;
         }
 
         public virtual bool IsDecorated
@@ -97,8 +96,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name;
-                return result;
+                return base.Name;
             }
         }
 
@@ -117,8 +115,7 @@ namespace Compression
                         this.fullName = base.Name + StringLookup.cmx(" => ", 57775) + this.Qualifier.GetText();
                     }
                 }
-                string result = this.fullName;
-                return result;
+                return this.fullName;
             }
         }
 

@@ -205,8 +205,7 @@ namespace NorvaVia.MiniCss
 				}while (index >=0);
 				
 				for(int j = 0; j< extraStyles.Count; j++){
-					CssStyleType aCssStyle = new CssStyleType();
-					aCssStyle = (CssStyleType) extraStyles[j];
+					CssStyleType aCssStyle = (CssStyleType) extraStyles[j];
 					CssStyleList styleList = Contains(cssStyle.tagName) ? this[cssStyle.tagName].cssStyles : new CssStyleList();
 					for (int i = 0; i < styleList.Count; i++){
 						CssStyleType writeableCssStyle = (CssStyleType) styleList[i];
@@ -274,9 +273,8 @@ namespace NorvaVia.MiniCss
 		public TagCssStyleType this[int id]{
 			get{
 				int count = 0;
-				int localid = id;
 				foreach(string key in this.Keys){
-					if (count == localid){
+					if (count == id){
 						return this[key];
 					}
 					else{
@@ -289,7 +287,7 @@ namespace NorvaVia.MiniCss
 
 		public CssStyleList ListAllCssStyle(string tagName){
 			// Throws NullReferenceException when the tag has no entry.
-			return (CssStyleList) this[tagName].cssStyles;
+			return this[tagName].cssStyles;
 		}
 	}
 }
