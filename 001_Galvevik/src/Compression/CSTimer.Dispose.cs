@@ -20,7 +20,7 @@ namespace Compression
                 timerId = 0;
             }
             disposed = true;
-            EventHandler eventHandler = disposed_EventHandler;
+            EventHandler eventHandler = disposedHandler;
             if (eventHandler != null)
             {
                 eventHandler(this, EventArgs.Empty);

@@ -11,7 +11,7 @@ namespace Compression
         /// Wraps the winmm multimedia timer. Mode 1 runs periodically; any other Mode fires once.
         /// </summary>
         [DllImport("winmm.dll")]
-        private static extern int timeGetDevCaps(ref CSTimer.Timers_caps _Timers_caps, int _Int_Size);
+        private static extern int timeGetDevCaps(ref CSTimer.Timers_caps caps, int size);
 
         [DllImport("winmm.dll")]
         private static extern int timeSetEvent(int delay, int resolution, CSTimer.TickCallback handler, int user, int eventType);
@@ -56,7 +56,7 @@ namespace Compression
 
         private EventHandler stopped;
 
-        private EventHandler disposed_EventHandler;
+        private EventHandler disposedHandler;
 
         /// <summary>
         /// Lock-free add and remove: the CompareExchange loop retries until no other thread has
@@ -66,25 +66,25 @@ namespace Compression
         {
             add
             {
-                EventHandler eventHandler = disposed_EventHandler;
+                EventHandler eventHandler = disposedHandler;
                 EventHandler eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Combine(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref disposed_EventHandler, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref disposedHandler, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
             remove
             {
-                EventHandler eventHandler = disposed_EventHandler;
+                EventHandler eventHandler = disposedHandler;
                 EventHandler eventHandler2;
                 do
                 {
                     eventHandler2 = eventHandler;
                     EventHandler value2 = (EventHandler)Delegate.Remove(eventHandler2, value);
-                    eventHandler = Interlocked.CompareExchange(ref disposed_EventHandler, value2, eventHandler2);
+                    eventHandler = Interlocked.CompareExchange(ref disposedHandler, value2, eventHandler2);
                 }
                 while ((object)eventHandler != eventHandler2);
             }
@@ -145,15 +145,15 @@ namespace Compression
         public CSTimer(IContainer container)
         {
             container.Add(this);
-            EventHandlerList();
+            Initialize();
         }
 
         public CSTimer()
         {
-            EventHandlerList();
+            Initialize();
         }
 
-        private void EventHandlerList()
+        private void Initialize()
         {
             // Defaults are a 1000 ms delay, resolution 0 and one-shot mode.
             uDelay = 1000;
@@ -161,7 +161,7 @@ namespace Compression
             timerId = 0;
             Mode = 0;
             timerProc = Timer_Event;
-            multithreadedProc = Multithreaded_DoTest;
+            multithreadedProc = Multithreaded_Event;
             eventRaiser = Multithreaded_DoEvents;
         }
 
@@ -258,7 +258,7 @@ namespace Compression
             }
         }
 
-        private void Multithreaded_DoTest(int id, int msg, int user, int param1, int param2)
+        private void Multithreaded_Event(int id, int msg, int user, int param1, int param2)
         {
             TimeSpan oneMillisecond = TimeSpan.FromMilliseconds(1.0);
             for (DateTimeOffset now = DateTimeOffset.Now; now.Ticks % oneMillisecond.Ticks > 0L; now = DateTimeOffset.Now)
@@ -415,7 +415,7 @@ namespace Compression
         /// <summary>
         /// Returns a copy of the shared caps. Both fields are 0 until a periodic Start has run.
         /// </summary>
-        public static CSTimer.Timers_caps GETCAP()
+        public static CSTimer.Timers_caps GetCaps()
         {
             return timeCaps;
         }

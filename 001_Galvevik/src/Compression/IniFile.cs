@@ -36,10 +36,10 @@ namespace Compression
 			{
 				Galvevik.Helpers.MiscModule.CreateXMLFile(filePath ?? "C:\\ProgramData\\ContosoLab\\Product.ini", key, value, section);
 			}
-			catch (Exception e2)
+			catch (Exception e)
 			{
 				// Errors are shown in a message box and not rethrown.
-				MessageBox.Show(e2.Message);
+				MessageBox.Show(e.Message);
 			}
 		}
 
