@@ -48,15 +48,15 @@ namespace Compression
             if (this.rankSuffix == null)
             {
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append(StringLookup.cmx(" Implements ( ", 59550));
+                stringBuilder.Append(StringLookup.GetString(" Implements ( ", 59550));
                 for (int i = 0; i < this.rank; i++)
                 {
                     if (i < this.rank - 1)
                     {
-                        stringBuilder.Append(StringLookup.cmx(", ", 58988));
+                        stringBuilder.Append(StringLookup.GetString(", ", 58988));
                     }
                 }
-                stringBuilder.Append(StringLookup.cmx(" )", 57420));
+                stringBuilder.Append(StringLookup.GetString(" )", 57420));
                 this.rankSuffix = stringBuilder.ToString();
             }
             return this.rankSuffix;

@@ -26,7 +26,7 @@ namespace Compression
         {
             get
             {
-                return base.Name + StringLookup.cmx(" Break ", 59917);
+                return base.Name + StringLookup.GetString(" Break ", 59917);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace Compression
                 string result;
                 if (this.Qualifier != null)
                 {
-                    result = this.Name + StringLookup.cmx(" => ", 63734) + this.Qualifier.GetText();
+                    result = this.Name + StringLookup.GetString(" => ", 63734) + this.Qualifier.GetText();
                 }
                 else
                 {

@@ -26,7 +26,7 @@ namespace Compression
         {
             get
             {
-                return base.Name + StringLookup.cmx(" Try ", 58897);
+                return base.Name + StringLookup.GetString(" Try ", 58897);
             }
         }
     }

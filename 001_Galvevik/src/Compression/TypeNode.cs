@@ -112,7 +112,7 @@ namespace Compression
                     }
                     else
                     {
-                        this.fullName = base.Name + StringLookup.cmx(" => ", 57775) + this.Qualifier.GetText();
+                        this.fullName = base.Name + StringLookup.GetString(" => ", 57775) + this.Qualifier.GetText();
                     }
                 }
                 return this.fullName;
@@ -130,22 +130,22 @@ namespace Compression
         protected string JoinArgs(TypeNode[] args)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.Append(StringLookup.cmx(" [ ", 57488));
+            stringBuilder.Append(StringLookup.GetString(" [ ", 57488));
             for (int i = 0; i < args.Length; i++)
             {
                 TypeNode node = args[i];
                 if (i > 0)
                 {
-                    stringBuilder.Append(StringLookup.cmx(", ", 58768));
+                    stringBuilder.Append(StringLookup.GetString(", ", 58768));
                 }
-                stringBuilder.Append(StringLookup.cmx(" [ ", 57488));
+                stringBuilder.Append(StringLookup.GetString(" [ ", 57488));
                 if (node != null)
                 {
                     stringBuilder.Append(node.FullName);
                 }
-                stringBuilder.Append(StringLookup.cmx(" ]", 63167));
+                stringBuilder.Append(StringLookup.GetString(" ]", 63167));
             }
-            stringBuilder.Append(StringLookup.cmx(" ]", 63167));
+            stringBuilder.Append(StringLookup.GetString(" ]", 63167));
             return stringBuilder.ToString();
         }
     }
