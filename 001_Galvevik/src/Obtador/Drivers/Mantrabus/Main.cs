@@ -92,9 +92,7 @@ namespace Obtador.Drivers.Mantrabus
         public string[] GetCANDevices()
         {
             // Both elements are null.
-            string[] Array = new string[2];
-
-            return Array;
+            return new string[2];
         }
 
         public string GetSettings()

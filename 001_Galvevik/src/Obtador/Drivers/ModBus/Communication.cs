@@ -226,63 +226,63 @@ namespace Obtador.Drivers.ModBus
                     byte[] Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x02 });
                     // Buf[0] and Buf[1] are the low and high byte of the first register asked for,
                     // 0x030A. Example: {0x34, 0x12} gives 0x1234 = 4660.
-                    int Bottom = (int)(Buf[0] + (Buf[1] << 8));
+                    int Bottom = Buf[0] + (Buf[1] << 8);
                     Result = Bottom.ToString();
                     break;
                 case "WS_Top":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x02 });
-                    int Top = (int)(Buf[0] + (Buf[1] << 8));
+                    int Top = Buf[0] + (Buf[1] << 8);
                     Result = Top.ToString();
                     break;
                 case "WS_TopWeight":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x03 });
-                    int Topw = (int)(Buf[0] + (Buf[1] << 8));
+                    int Topw = Buf[0] + (Buf[1] << 8);
                     Result = Topw.ToString();
                     break;
                 case "WS_Data":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x04 });
-                    int Data = (int)(Buf[0] + (Buf[1] << 8));
+                    int Data = Buf[0] + (Buf[1] << 8);
                     Result = Data.ToString();
                     break;
                 case "WS_RawData":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x05 });
-                    int Raw = (int)(Buf[0] + (Buf[1] << 8));
+                    int Raw = Buf[0] + (Buf[1] << 8);
                     Result = Raw.ToString();
                     break;
                 case "WS_Status":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x06 });
-                    int Status = (int)(Buf[0] + (Buf[1] << 8));
+                    int Status = Buf[0] + (Buf[1] << 8);
                     Result = Status.ToString();
                     break;
                 case "WS_FSR":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x07 });
-                    int FSR = (int)(Buf[0] + (Buf[1] << 8));
+                    int FSR = Buf[0] + (Buf[1] << 8);
                     Result = FSR.ToString();
                     break;
                 case "WS_MeasureData":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x08 });
-                    int MD = (int)(Buf[0] + (Buf[1] << 8));
+                    int MD = Buf[0] + (Buf[1] << 8);
                     Result = MD.ToString();
                     break;
                 case "WS_MeasureRaw":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x09 });
-                    int MR = (int)(Buf[0] + (Buf[1] << 8));
+                    int MR = Buf[0] + (Buf[1] << 8);
                     Result = MR.ToString();
                     break;
                 case "WS_CMSOutput":
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x0A });
-                    int CMSOUT = (int)(Buf[0] + (Buf[1] << 8));
+                    int CMSOUT = Buf[0] + (Buf[1] << 8);
                     Result = CMSOUT.ToString();
                     break;
                 case "WS_Output":
                     // These two reads use the same requests as WS_FSR and WS_MeasureRaw.
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x07 });
-                    int FSRtheoretical = (int)(Buf[0] + (Buf[1] << 8));
+                    int FSRtheoretical = Buf[0] + (Buf[1] << 8);
                     Buf = TransmitByte(new byte[] { 0x11, 0x02, 0x03, 0x0A, 0x00, 0x09 });
-                    int CorrectedGrossOutput = (int)(Buf[0] + (Buf[1] << 8));
+                    int CorrectedGrossOutput = Buf[0] + (Buf[1] << 8);
                     // Example: 1000 × 50000 / 0x999999 (10066329) ≈ 4.967, with '.' whatever the
                     // culture, as the host reads it.
-                    Result = ((double)FSRtheoretical * (double)CorrectedGrossOutput / (double)0x999999).ToString(CultureInfo.InvariantCulture);
+                    Result = ((double)FSRtheoretical * CorrectedGrossOutput / 0x999999).ToString(CultureInfo.InvariantCulture);
                     break;
             }
 
@@ -517,9 +517,7 @@ namespace Obtador.Drivers.ModBus
 
             // The text between '>' and the first '-' after it, or to the end without such a '-'.
             // Example: "x>12-" gives "12". Without '>', Start is -1 and the text starts at index 0.
-            string Type = Output.Substring(Start+1, Character2Index(Stop == -1 ? Output.Length : Stop) - Start);
-
-            return Type;
+            return Output.Substring(Start+1, Character2Index(Stop == -1 ? Output.Length : Stop) - Start);
         }
 
         private class CommandEntry

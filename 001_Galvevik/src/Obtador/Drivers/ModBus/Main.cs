@@ -103,9 +103,7 @@ namespace Obtador.Drivers.ModBus
         public string[] GetCANDevices()
         {
             // Both elements are null.
-            string[] Array = new string[2];
-
-            return Array;
+            return new string[2];
         }
 
         public string GetSettings()
