@@ -291,7 +291,7 @@ namespace Obtador.Drivers.ModBus
             return 0;
         }
 
-        void MyReader()
+        void DumpRegisters()
         {
             // i runs from 0x00 to 0xF8 in steps of 8, giving 32 reads. Only multiples of 0x10 in
             // the first case list get the extra tab.
@@ -307,22 +307,22 @@ namespace Obtador.Drivers.ModBus
                 }
                 // (byte)(i + 0xC0) wraps past 0xFF. Example: i = 0x48 gives 0x08.
                 byte[] Buf = TransmitByte(new byte[] { 0x0A, 0x03, 0x00, (byte)(i + 0xC0), 0x00, 0x08 });
-                Console.WriteLine("0x" + i.ToString("X2") + "\t"+Padding+ "\tBuf:\t" + OctalToHex(Buf));
+                Console.WriteLine("0x" + i.ToString("X2") + "\t"+Padding+ "\tBuf:\t" + BytesToHex(Buf));
             }
             byte[] Buf1 = TransmitByte(new byte[] { 0x0A, 0x11, 0x00, 0xE0, 0x25, 0x04 });
-            Console.WriteLine("\tBuf1:\t" + OctalToHex(Buf1));
+            Console.WriteLine("\tBuf1:\t" + BytesToHex(Buf1));
         }
 
-        string OctalToHex(byte[] Bytes)
+        string BytesToHex(byte[] Bytes)
         {
-            string OctHex = "";
+            string Hex = "";
             foreach (byte Byte in Bytes)
             {
                 // Each byte becomes two uppercase hex digits and a trailing space. Example: {10,
                 // 255} gives "0A FF ". An empty array gives "".
-                OctHex += Byte.ToString("X2") + " ";
+                Hex += Byte.ToString("X2") + " ";
             }
-            return OctHex;
+            return Hex;
         }
 
         private byte[] TransmitByte(byte[] Input)
