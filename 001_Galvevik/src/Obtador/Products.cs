@@ -65,8 +65,7 @@ namespace Obtador
             public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
             {
                 // value must be a boxed bool; null or another type throws.
-                string sentence = ((bool)value == true ? "TX " : "RX ");
-                return sentence;
+                return ((bool)value == true ? "TX " : "RX ");
             }
 
             public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -176,8 +176,7 @@ namespace Obtador.Helpers
                 // The file stores the date as a Windows file time, counted in 100-nanosecond ticks
                 // in UTC. A missing or unparsable value keeps the local current time. Example:
                 // "864000000000" is exactly one day after the file-time epoch.
-                DateTime dtf = BrandingController.ReadDate(xNode, "brand_date", dt);
-                BrandDate = dtf;
+                BrandDate = BrandingController.ReadDate(xNode, "brand_date", dt);
 
                 // Unlike the other readers, ReadImage has no fallback, so a missing logo attribute
                 // throws and ends the load. Invalid Base64 or undecodable image data gives a null
@@ -274,11 +273,11 @@ namespace Obtador.Helpers
 
                 // Any non-zero value, negative included, means true; zero or a missing attribute
                 // means false.
-                BrandCorrectionDirection = (Convert.ToInt32(BrandingController.ReadInt(xNode, "brand_correctiondirection")) != 0);
+                BrandCorrectionDirection = (BrandingController.ReadInt(xNode, "brand_correctiondirection") != 0);
                 // The factor must be written as an integer, because "99.5" fails Convert.ToInt32
                 // and reads as 0. A missing attribute also gives 0, not the 100 used by the
                 // defaults.
-                BrandCorrectionFactor = (float)BrandingController.ReadInt(xNode, "brand_correctionfactor");
+                BrandCorrectionFactor = BrandingController.ReadInt(xNode, "brand_correctionfactor");
 
                 // These fixed values are the same as brandCustom1 and brandCustom2 in
                 // LoadDefaults_Original; validation compares the loaded button colours against
