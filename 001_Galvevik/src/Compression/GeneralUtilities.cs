@@ -83,9 +83,9 @@ namespace Compression
 			return Color.FromArgb(int.Parse(hex, System.Globalization.NumberStyles.HexNumber));
 		}
 
-		internal static SolidColorBrush SetBrushOpacity(SolidColorBrush color, float factor)
+		internal static SolidColorBrush SetBrushOpacity(SolidColorBrush brush, float factor)
 		{
-			Color adjusted = SetColorOpacity(Color.FromArgb(color.Color.A, color.Color.R, color.Color.G, color.Color.B), factor);
+			Color adjusted = SetColorOpacity(Color.FromArgb(brush.Color.A, brush.Color.R, brush.Color.G, brush.Color.B), factor);
 			return new SolidColorBrush(System.Windows.Media.Color.FromArgb(adjusted.A, adjusted.R, adjusted.G, adjusted.B));
 		}
 

@@ -615,13 +615,13 @@ namespace Compression
         /// Arguments go in the order key, index, description, address, multiplier. Description and
         /// address are both strings, so swapping them still compiles.
         /// </summary>
-        internal ObjectRecord(string key, int index, string desc, string addr, double multipy)
+        internal ObjectRecord(string key, int index, string desc, string addr, double multiplier)
         {
             Key = key;
             this.Address = addr;
             Description = desc;
             this.Index = index;
-            this.Multiplier = multipy;
+            this.Multiplier = multiplier;
         }
     }
     internal static class RecordLoader
