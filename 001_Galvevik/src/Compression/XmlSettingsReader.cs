@@ -4,7 +4,7 @@ namespace Compression
 {
   /// <summary>
   /// The settings-file reader of Window1.4 (OpenXmlDoc, over the settings store) and a stand-in for
-  /// its hidden-string look-up GCN, whose table is not in the project.
+  /// its hidden-string look-up LookupString, whose table is not in the project.
   /// </summary>
   internal static class XmlSettingsReader
   {
@@ -21,7 +21,7 @@ namespace Compression
     /// Stand-in for the hidden-string look-up, whose table is not in the project: the placeholder
     /// of the program's string table (ResourceLoader) naming the id asked for, e.g. "_8902".
     /// </summary>
-    internal static string GCN(int id)
+    internal static string LookupString(int id)
     {
       return ResourceLoader.LookupString(id);
     }

@@ -35,7 +35,7 @@ namespace Galvevik
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
             // FilterIndex is 1-based, so 1 selects the first filter pair in the filter string.
-            openFileDialog.Filter = GCN(8411);
+            openFileDialog.Filter = LookupString(8411);
             openFileDialog.FilterIndex = 1;
             // RestoreDirectory puts the process's current directory back after the dialog closes,
             // so later relative paths do not resolve against the folder the user browsed to.
@@ -48,7 +48,7 @@ namespace Galvevik
                 string title = openFileDialog.FileName;
                 // Reads the file's own mode tag. It is compared below against what the running
                 // mode expects before any setting changes.
-                string message = OpenXmlDoc(title, GCN(9007), GCN(9015), GCN(9016));
+                string message = OpenXmlDoc(title, LookupString(9007), LookupString(9015), LookupString(9016));
 
                 // Set to true when the file tag does not match the current mode. True means the
                 // import is refused in the else branch near the end.
@@ -56,25 +56,25 @@ namespace Galvevik
 
                 // Each known mode accepts only files whose tag equals the value it expects. Any
                 // mode not listed rejects every file.
-                if (FileType.FileVersion == GCN(8902))
+                if (FileType.FileVersion == LookupString(8902))
                 {
-                    if (message != GCN(8902))
+                    if (message != LookupString(8902))
                     {
                         isTryImport = true;
                     }
                 }
-                else if (FileType.FileVersion == GCN(11773))
+                else if (FileType.FileVersion == LookupString(11773))
                 {
-                    // In this mode the file tag must equal GCN(11671), not the mode value
-                    // GCN(11773) itself.
-                    if (message != GCN(11671))
+                    // In this mode the file tag must equal LookupString(11671), not the mode value
+                    // LookupString(11773) itself.
+                    if (message != LookupString(11671))
                     {
                         isTryImport = true;
                     }
                 }
-                else if (FileType.FileVersion == GCN(11657))
+                else if (FileType.FileVersion == LookupString(11657))
                 {
-                    if (message != GCN(11657))
+                    if (message != LookupString(11657))
                     {
                         isTryImport = true;
                     }
@@ -94,15 +94,15 @@ namespace Galvevik
                     // Shared by both yes/no prompts, so both show the same two button captions.
                     MetroDialogSettings dialogSettings = new MetroDialogSettings()
                     {
-                        AffirmativeButtonText = GCN(11400),
-                        NegativeButtonText = GCN(11404),
+                        AffirmativeButtonText = LookupString(11400),
+                        NegativeButtonText = LookupString(11404),
                     };
 
-                    // Asked only in factory mode and never in the GCN(11657) mode.
-                    if (IsFactory && message != GCN(11657))
+                    // Asked only in factory mode and never in the LookupString(11657) mode.
+                    if (IsFactory && message != LookupString(11657))
                     {
                         ShowOverlay();
-                        result = await window.ShowMessageAsync(GCN(11411), GCN(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
+                        result = await window.ShowMessageAsync(LookupString(11411), LookupString(11439), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
                         // The affirmative answer sets isCancelled to true, which enables the four
                         // mapped reads further down. Any other result, including a dismissed
                         // dialog, leaves it false.
@@ -111,11 +111,11 @@ namespace Galvevik
                     }
 
                     ShowOverlay();
-                    // The GCN(11657) mode has no calibration prompt, and its import path further
+                    // The LookupString(11657) mode has no calibration prompt, and its import path further
                     // down does not consult importCalibration.
-                    if (message != GCN(11657))
+                    if (message != LookupString(11657))
                     {
-                        result = await window.ShowMessageAsync(GCN(11608), GCN(11295), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
+                        result = await window.ShowMessageAsync(LookupString(11608), LookupString(11295), MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
                         // Only the affirmative button keeps calibration import on. The negative
                         // answer skips the calibration block but not the settings read after it.
                         importCalibration = result == MessageDialogResult.Affirmative;
@@ -125,7 +125,7 @@ namespace Galvevik
                     ShowOverlay();
                     // Passing false makes the progress dialog non-cancellable, so once it opens
                     // the import runs to the end.
-                    ProgressDialogController progress = await this.ShowProgressAsync(GCN(12286), GCN(12184), false, null);
+                    ProgressDialogController progress = await this.ShowProgressAsync(LookupString(12286), LookupString(12184), false, null);
 
                     // SetProgress rejects values outside the dialog's Minimum to Maximum range.
                     // Every value passed below must stay within the Maximum set here.
@@ -139,20 +139,20 @@ namespace Galvevik
                     int testInt = 0;
                     string xmlValue;
 
-                    // Every mode except GCN(11657) takes this branch. GCN(11657) files use the
+                    // Every mode except LookupString(11657) takes this branch. LookupString(11657) files use the
                     // separate key list in the else branch.
-                    if (message != GCN(11657))
+                    if (message != LookupString(11657))
                     {
                         // These four reads take a value stored under one key in the file and write
-                        // it to a setting with a different name. For example, file key GCN(12113)
-                        // is written to setting GCN(12144).
+                        // it to a setting with a different name. For example, file key LookupString(12113)
+                        // is written to setting LookupString(12144).
                         if (isCancelled)
                         {
                             // Every read follows one rule. The value is used only if it differs
-                            // from the GCN(9015) passed as the third argument and parses as a
+                            // from the LookupString(9015) passed as the third argument and parses as a
                             // number; otherwise the current setting is kept.
-                            xmlValue = OpenXmlDoc(title, GCN(12113), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12113), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 // int.TryParse accepts only whole numbers, so a fractional value
                                 // under these first two keys is skipped. The later reads of the
@@ -162,37 +162,37 @@ namespace Galvevik
                                     // The raw file text is stored, not the parsed number. Input
                                     // that TryParse accepts, such as "+5", "007" or surrounding
                                     // spaces, reaches the setting unchanged.
-                                    UpdateSetting(GCN(12144), xmlValue);
+                                    UpdateSetting(LookupString(12144), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12157), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12157), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (int.TryParse(xmlValue, out testInt))
                                 {
-                                    UpdateSetting(GCN(12046), xmlValue);
+                                    UpdateSetting(LookupString(12046), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12067), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12067), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 // double.TryParse without a culture argument uses the current
                                 // culture, so the decimal and group separators it accepts depend
                                 // on the machine's regional settings.
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12084), xmlValue);
+                                    UpdateSetting(LookupString(12084), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10740), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10740), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10639), xmlValue);
+                                    UpdateSetting(LookupString(10639), xmlValue);
                                 }
                             }
                         }
@@ -205,228 +205,228 @@ namespace Galvevik
                         {
                             // In this block the file key and the setting name are the same string,
                             // unlike the four mapped reads above.
-                            xmlValue = OpenXmlDoc(title, GCN(10574), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10574), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10574), xmlValue);
+                                    UpdateSetting(LookupString(10574), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10600), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10600), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10600), xmlValue);
+                                    UpdateSetting(LookupString(10600), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10498), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10498), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10498), xmlValue);
+                                    UpdateSetting(LookupString(10498), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10519), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10519), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10519), xmlValue);
+                                    UpdateSetting(LookupString(10519), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10400), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10400), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10400), xmlValue);
+                                    UpdateSetting(LookupString(10400), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(11227), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(11227), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(11227), xmlValue);
+                                    UpdateSetting(LookupString(11227), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(11248), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(11248), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(11248), xmlValue);
+                                    UpdateSetting(LookupString(11248), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10925), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10925), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10925), xmlValue);
+                                    UpdateSetting(LookupString(10925), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(10934), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(10934), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(10934), xmlValue);
+                                    UpdateSetting(LookupString(10934), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14301), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14301), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14301), xmlValue);
+                                    UpdateSetting(LookupString(14301), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14312), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14312), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14312), xmlValue);
+                                    UpdateSetting(LookupString(14312), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14327), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14327), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14327), xmlValue);
+                                    UpdateSetting(LookupString(14327), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14211), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14211), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14211), xmlValue);
+                                    UpdateSetting(LookupString(14211), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14223), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14223), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14223), xmlValue);
+                                    UpdateSetting(LookupString(14223), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14235), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14235), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14235), xmlValue);
+                                    UpdateSetting(LookupString(14235), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14247), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14247), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14247), xmlValue);
+                                    UpdateSetting(LookupString(14247), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14263), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14263), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14263), xmlValue);
+                                    UpdateSetting(LookupString(14263), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(14270), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(14270), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(14270), xmlValue);
+                                    UpdateSetting(LookupString(14270), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12517), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12517), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12517), xmlValue);
+                                    UpdateSetting(LookupString(12517), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12539), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12539), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12539), xmlValue);
+                                    UpdateSetting(LookupString(12539), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12433), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12433), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12433), xmlValue);
+                                    UpdateSetting(LookupString(12433), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12451), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12451), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12451), xmlValue);
+                                    UpdateSetting(LookupString(12451), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12461), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12461), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12461), xmlValue);
+                                    UpdateSetting(LookupString(12461), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12468), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12468), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12468), xmlValue);
+                                    UpdateSetting(LookupString(12468), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12365), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12365), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12365), xmlValue);
+                                    UpdateSetting(LookupString(12365), xmlValue);
                                 }
                             }
 
@@ -435,224 +435,224 @@ namespace Galvevik
                             progress.SetProgress(EmbeddedTables.GetDouble(8));
                             await Task.Delay(EmbeddedTables.GetInt(125));
 
-                            xmlValue = OpenXmlDoc(title, GCN(12381), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12381), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12381), xmlValue);
+                                    UpdateSetting(LookupString(12381), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12399), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12399), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12399), xmlValue);
+                                    UpdateSetting(LookupString(12399), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12414), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12414), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12414), xmlValue);
+                                    UpdateSetting(LookupString(12414), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12296), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12296), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12296), xmlValue);
+                                    UpdateSetting(LookupString(12296), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12320), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12320), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12320), xmlValue);
+                                    UpdateSetting(LookupString(12320), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12339), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12339), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12339), xmlValue);
+                                    UpdateSetting(LookupString(12339), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13256), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(13256), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(13256), xmlValue);
+                                    UpdateSetting(LookupString(13256), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13294), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(13294), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(13294), xmlValue);
+                                    UpdateSetting(LookupString(13294), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13194), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(13194), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(13194), xmlValue);
+                                    UpdateSetting(LookupString(13194), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13210), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(13210), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(13210), xmlValue);
+                                    UpdateSetting(LookupString(13210), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(13145), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(13145), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(13145), xmlValue);
+                                    UpdateSetting(LookupString(13145), xmlValue);
                                 }
                             }
 
-                            // This key is imported only in the GCN(11773) mode, although the
-                            // surrounding block runs in every mode except GCN(11657).
-                            if (FileType.FileVersion == GCN(11773))
+                            // This key is imported only in the LookupString(11773) mode, although the
+                            // surrounding block runs in every mode except LookupString(11657).
+                            if (FileType.FileVersion == LookupString(11773))
                             {
-                                xmlValue = OpenXmlDoc(title, GCN(13106), GCN(9015), GCN(12130));
-                                if (xmlValue != GCN(9015))
+                                xmlValue = OpenXmlDoc(title, LookupString(13106), LookupString(9015), LookupString(12130));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(GCN(13106), xmlValue);
+                                        UpdateSetting(LookupString(13106), xmlValue);
                                     }
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12922), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12922), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12922), xmlValue);
+                                    UpdateSetting(LookupString(12922), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(12856), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(12856), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(12856), xmlValue);
+                                    UpdateSetting(LookupString(12856), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(15853), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(15853), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(15853), xmlValue);
+                                    UpdateSetting(LookupString(15853), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(15538), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(15538), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(15538), xmlValue);
+                                    UpdateSetting(LookupString(15538), xmlValue);
                                 }
                             }
 
                             // The new value is three parts formatted from DateTime.Now with three
                             // separate format strings, joined with no separator added here.
-                            string datePart = DateTime.Now.ToString(GCN(15440));
-                            string timePart = DateTime.Now.ToString(GCN(15459));
-                            xmlValue = datePart + timePart + DateTime.Now.ToString(GCN(15483));
+                            string datePart = DateTime.Now.ToString(LookupString(15440));
+                            string timePart = DateTime.Now.ToString(LookupString(15459));
+                            xmlValue = datePart + timePart + DateTime.Now.ToString(LookupString(15483));
                             // Written whenever calibration is imported, whether or not any
                             // calibration key above was accepted.
-                            UpdateSetting(GCN(15387), xmlValue);
+                            UpdateSetting(LookupString(15387), xmlValue);
                         }
 
                         // From here to the end of the branch, reads run whether or not calibration
                         // was imported.
-                        xmlValue = OpenXmlDoc(title, GCN(15418), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15418), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15418), xmlValue);
+                                UpdateSetting(LookupString(15418), xmlValue);
                             }
                         }
 
                         // These write the same settings as the mapped reads in the isCancelled
                         // block but run after them. When the file holds both and the value here is
                         // present and parses as a double, this value replaces the mapped one.
-                        xmlValue = OpenXmlDoc(title, GCN(12144), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(12144), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(12144), xmlValue);
+                                UpdateSetting(LookupString(12144), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(12046), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(12046), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(12046), xmlValue);
+                                UpdateSetting(LookupString(12046), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(12084), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(12084), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(12084), xmlValue);
+                                UpdateSetting(LookupString(12084), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(10639), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(10639), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(10639), xmlValue);
+                                UpdateSetting(LookupString(10639), xmlValue);
                             }
                         }
 
                         progress.SetProgress(EmbeddedTables.GetDouble(27));
                         await Task.Delay(EmbeddedTables.GetInt(125));
 
-                        xmlValue = OpenXmlDoc(title, GCN(16293), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16293), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16293), xmlValue);
+                                UpdateSetting(LookupString(16293), xmlValue);
                             }
                         }
 
@@ -662,146 +662,146 @@ namespace Galvevik
                         // When calibration was imported, this key was just stamped from the clock.
                         // A numeric value in the file overwrites that stamp; a missing or
                         // non-numeric value leaves the stamp in place.
-                        xmlValue = OpenXmlDoc(title, GCN(15387), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15387), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15387), xmlValue);
+                                UpdateSetting(LookupString(15387), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16248), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16248), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16248), xmlValue);
+                                UpdateSetting(LookupString(16248), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16135), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16135), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16135), xmlValue);
+                                UpdateSetting(LookupString(16135), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16155), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16155), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16155), xmlValue);
+                                UpdateSetting(LookupString(16155), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16168), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16168), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16168), xmlValue);
+                                UpdateSetting(LookupString(16168), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16180), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16180), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16180), xmlValue);
+                                UpdateSetting(LookupString(16180), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16065), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16065), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16065), xmlValue);
+                                UpdateSetting(LookupString(16065), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(16101), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(16101), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16101), xmlValue);
+                                UpdateSetting(LookupString(16101), xmlValue);
                             }
                         }
 
                         progress.SetProgress(EmbeddedTables.GetDouble(28));
                         await Task.Delay(EmbeddedTables.GetInt(125));
 
-                        // These three keys are imported only in the GCN(11773) mode.
-                        if (FileType.FileVersion == GCN(11773))
+                        // These three keys are imported only in the LookupString(11773) mode.
+                        if (FileType.FileVersion == LookupString(11773))
                         {
-                            xmlValue = OpenXmlDoc(title, GCN(16120), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(16120), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(16120), xmlValue);
+                                    UpdateSetting(LookupString(16120), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(16125), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(16125), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(16125), xmlValue);
+                                    UpdateSetting(LookupString(16125), xmlValue);
                                 }
                             }
 
-                            xmlValue = OpenXmlDoc(title, GCN(16001), GCN(9015), GCN(12130));
-                            if (xmlValue != GCN(9015))
+                            xmlValue = OpenXmlDoc(title, LookupString(16001), LookupString(9015), LookupString(12130));
+                            if (xmlValue != LookupString(9015))
                             {
                                 if (double.TryParse(xmlValue, out testDouble))
                                 {
-                                    UpdateSetting(GCN(16001), xmlValue);
+                                    UpdateSetting(LookupString(16001), xmlValue);
                                 }
                             }
                         }
 
-                        // Only the GCN(8902) mode reads the indexed keys below.
-                        if (FileType.FileVersion == GCN(8902))
+                        // Only the LookupString(8902) mode reads the indexed keys below.
+                        if (FileType.FileVersion == LookupString(8902))
                         {
                             // Covers indices 1 to 4 inclusive. Each pass formats six key names
                             // with i and uses the same formatted name for the file key and the
                             // setting.
                             for (int i = 1; i < 5; i++)
                             {
-                                // This loop passes GCN(16018) as the fourth argument instead of
-                                // the GCN(12130) used by the other reads.
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16010), i), GCN(9015), GCN(16018));
-                                if (xmlValue != GCN(9015))
+                                // This loop passes LookupString(16018) as the fourth argument instead of
+                                // the LookupString(12130) used by the other reads.
+                                xmlValue = OpenXmlDoc(title, string.Format(LookupString(16010), i), LookupString(9015), LookupString(16018));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(string.Format(GCN(16010), i), xmlValue);
+                                        UpdateSetting(string.Format(LookupString(16010), i), xmlValue);
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16034), i), GCN(9015), GCN(16018));
-                                if (xmlValue != GCN(9015))
+                                xmlValue = OpenXmlDoc(title, string.Format(LookupString(16034), i), LookupString(9015), LookupString(16018));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(string.Format(GCN(16034), i), xmlValue);
+                                        UpdateSetting(string.Format(LookupString(16034), i), xmlValue);
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16042), i), GCN(9015), GCN(16018));
-                                if (xmlValue != GCN(9015))
+                                xmlValue = OpenXmlDoc(title, string.Format(LookupString(16042), i), LookupString(9015), LookupString(16018));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(string.Format(GCN(16042), i), xmlValue);
+                                        UpdateSetting(string.Format(LookupString(16042), i), xmlValue);
                                     }
                                 }
 
@@ -811,30 +811,30 @@ namespace Galvevik
                                 progress.SetProgress(EmbeddedTables.GetInt(68) + i * 5);
                                 await Task.Delay(EmbeddedTables.GetInt(125));
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16050), i), GCN(9015), GCN(16018));
-                                if (xmlValue != GCN(9015))
+                                xmlValue = OpenXmlDoc(title, string.Format(LookupString(16050), i), LookupString(9015), LookupString(16018));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(string.Format(GCN(16050), i), xmlValue);
+                                        UpdateSetting(string.Format(LookupString(16050), i), xmlValue);
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(16058), i), GCN(9015), GCN(16018));
-                                if (xmlValue != GCN(9015))
+                                xmlValue = OpenXmlDoc(title, string.Format(LookupString(16058), i), LookupString(9015), LookupString(16018));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(string.Format(GCN(16058), i), xmlValue);
+                                        UpdateSetting(string.Format(LookupString(16058), i), xmlValue);
                                     }
                                 }
 
-                                xmlValue = OpenXmlDoc(title, string.Format(GCN(15940), i), GCN(9015), GCN(16018));
-                                if (xmlValue != GCN(9015))
+                                xmlValue = OpenXmlDoc(title, string.Format(LookupString(15940), i), LookupString(9015), LookupString(16018));
+                                if (xmlValue != LookupString(9015))
                                 {
                                     if (double.TryParse(xmlValue, out testDouble))
                                     {
-                                        UpdateSetting(string.Format(GCN(15940), i), xmlValue);
+                                        UpdateSetting(string.Format(LookupString(15940), i), xmlValue);
                                     }
                                 }
                             }
@@ -848,187 +848,187 @@ namespace Galvevik
                     }
                     else
                     {
-                        // Key list for the GCN(11657) mode. Neither prompt above is shown in this
+                        // Key list for the LookupString(11657) mode. Neither prompt above is shown in this
                         // mode, and every key is written under its own name.
-                        xmlValue = OpenXmlDoc(title, GCN(15960), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15960), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15960), xmlValue);
+                                UpdateSetting(LookupString(15960), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15977), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15977), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15977), xmlValue);
+                                UpdateSetting(LookupString(15977), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15998), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15998), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15998), xmlValue);
+                                UpdateSetting(LookupString(15998), xmlValue);
                             }
                         }
 
-                        // GCN(16120) is also among the keys the other branch imports only in the
-                        // GCN(11773) mode.
-                        xmlValue = OpenXmlDoc(title, GCN(16120), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        // LookupString(16120) is also among the keys the other branch imports only in the
+                        // LookupString(11773) mode.
+                        xmlValue = OpenXmlDoc(title, LookupString(16120), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(16120), xmlValue);
+                                UpdateSetting(LookupString(16120), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15931), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15931), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15931), xmlValue);
+                                UpdateSetting(LookupString(15931), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(15934), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(15934), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(15934), xmlValue);
+                                UpdateSetting(LookupString(15934), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14787), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14787), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14787), xmlValue);
+                                UpdateSetting(LookupString(14787), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14788), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14788), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14788), xmlValue);
+                                UpdateSetting(LookupString(14788), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14793), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14793), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14793), xmlValue);
+                                UpdateSetting(LookupString(14793), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14802), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14802), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14802), xmlValue);
+                                UpdateSetting(LookupString(14802), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14807), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14807), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14807), xmlValue);
+                                UpdateSetting(LookupString(14807), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14808), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14808), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14808), xmlValue);
+                                UpdateSetting(LookupString(14808), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14813), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14813), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14813), xmlValue);
+                                UpdateSetting(LookupString(14813), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14822), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14822), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14822), xmlValue);
+                                UpdateSetting(LookupString(14822), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14827), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14827), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14827), xmlValue);
+                                UpdateSetting(LookupString(14827), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14828), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14828), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14828), xmlValue);
+                                UpdateSetting(LookupString(14828), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14833), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14833), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14833), xmlValue);
+                                UpdateSetting(LookupString(14833), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14842), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14842), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14842), xmlValue);
+                                UpdateSetting(LookupString(14842), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14847), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14847), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14847), xmlValue);
+                                UpdateSetting(LookupString(14847), xmlValue);
                             }
                         }
 
-                        xmlValue = OpenXmlDoc(title, GCN(14720), GCN(9015), GCN(12130));
-                        if (xmlValue != GCN(9015))
+                        xmlValue = OpenXmlDoc(title, LookupString(14720), LookupString(9015), LookupString(12130));
+                        if (xmlValue != LookupString(9015))
                         {
                             if (double.TryParse(xmlValue, out testDouble))
                             {
-                                UpdateSetting(GCN(14720), xmlValue);
+                                UpdateSetting(LookupString(14720), xmlValue);
                             }
                         }
                     }
@@ -1037,7 +1037,7 @@ namespace Galvevik
                     // shown. The notice appears even if no key in the file was accepted.
                     await progress.CloseAsync();
                     HideOverlay();
-                    ShowNotification(GCN(14725), NotificationType.Success, 5);
+                    ShowNotification(LookupString(14725), NotificationType.Success, 5);
                 }
                 else
                 {
@@ -1045,12 +1045,12 @@ namespace Galvevik
                     ShowOverlay();
                     MetroDialogSettings mismatchSettings = new MetroDialogSettings()
                     {
-                        AffirmativeButtonText = GCN(11589)
+                        AffirmativeButtonText = LookupString(11589)
                     };
 
                     // Path.GetFileName strips the folder, so the message shows only the file name
                     // between the two texts.
-                    await window.ShowMessageAsync(GCN(11608), GCN(11628) + Path.GetFileName(title) + GCN(11557), MessageDialogStyle.Affirmative, mismatchSettings);
+                    await window.ShowMessageAsync(LookupString(11608), LookupString(11628) + Path.GetFileName(title) + LookupString(11557), MessageDialogStyle.Affirmative, mismatchSettings);
                     HideOverlay();
                     // Returning here skips CanClose. CanClose runs only after a completed import
                     // or a cancelled file dialog.

@@ -7,6 +7,6 @@ namespace Galvevik
         /// <summary>
         /// The settings file version this program imports.
         /// </summary>
-        internal static string FileVersion = GCN(8902);
+        internal static string FileVersion = LookupString(8902);
     }
 }
