@@ -39,8 +39,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name + this.GetRankSuffix();
-                return result;
+                return base.Name + this.GetRankSuffix();
             }
         }
 
@@ -49,19 +48,18 @@ namespace Compression
             if (this.rankSuffix == null)
             {
                 StringBuilder stringBuilder = new StringBuilder();
-                stringBuilder.Append(StringLookup.cmx(" Implements ( ", 59550));
+                stringBuilder.Append(StringLookup.GetString(" Implements ( ", 59550));
                 for (int i = 0; i < this.rank; i++)
                 {
                     if (i < this.rank - 1)
                     {
-                        stringBuilder.Append(StringLookup.cmx(", ", 58988));
+                        stringBuilder.Append(StringLookup.GetString(", ", 58988));
                     }
                 }
-                stringBuilder.Append(StringLookup.cmx(" )", 57420));
+                stringBuilder.Append(StringLookup.GetString(" )", 57420));
                 this.rankSuffix = stringBuilder.ToString();
             }
-            string result = this.rankSuffix;
-            return result;
+            return this.rankSuffix;
         }
     }
 }

@@ -21,8 +21,7 @@ namespace Compression
         {
             get
             {
-                string result = this.GetInner()?.Name;
-                return result;
+                return this.GetInner()?.Name;
             }
         }
 
@@ -41,7 +40,7 @@ namespace Compression
                 string result;
                 if (this.Qualifier != null)
                 {
-                    result = this.Name + StringLookup.cmx(" => ", 63734) + this.Qualifier.GetText();
+                    result = this.Name + StringLookup.GetString(" => ", 63734) + this.Qualifier.GetText();
                 }
                 else
                 {
@@ -55,8 +54,7 @@ namespace Compression
         {
             get
             {
-                AssemblyQualifier result = this.GetInner()?.Qualifier;
-                return result;
+                return this.GetInner()?.Qualifier;
             }
             set
             {

@@ -83,9 +83,9 @@ namespace Compression
 			return Color.FromArgb(int.Parse(hex, System.Globalization.NumberStyles.HexNumber));
 		}
 
-		internal static SolidColorBrush SetBrushOpacity(SolidColorBrush color, float factor)
+		internal static SolidColorBrush SetBrushOpacity(SolidColorBrush brush, float factor)
 		{
-			Color adjusted = SetColorOpacity(Color.FromArgb(color.Color.A, color.Color.R, color.Color.G, color.Color.B), factor);
+			Color adjusted = SetColorOpacity(Color.FromArgb(brush.Color.A, brush.Color.R, brush.Color.G, brush.Color.B), factor);
 			return new SolidColorBrush(System.Windows.Media.Color.FromArgb(adjusted.A, adjusted.R, adjusted.G, adjusted.B));
 		}
 
@@ -95,10 +95,10 @@ namespace Compression
 		/// </summary>
 		internal static Color SetColorOpacity(Color color, float factor)
 		{
-			int alpha = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.A * factor) / 255f));
-			int red = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.R * factor) / 255f));
-			int green = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.G * factor) / 255f));
-			int blue = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble(((float)color.B * factor) / 255f));
+			int alpha = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.A * factor) / 255f));
+			int red = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.R * factor) / 255f));
+			int green = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.G * factor) / 255f));
+			int blue = (int)Math.Round(Convert.ToDouble(255) * Convert.ToDouble((color.B * factor) / 255f));
 			if (red > 255)
 			{
 				red = 255;

@@ -21,8 +21,7 @@ namespace Compression
 
         public bool HasChildren()
         {
-            bool result = Elements != null && Elements.Length != 0;
-            return result;
+            return Elements != null && Elements.Length != 0;
         }
 
         public virtual bool IsDecorated
@@ -97,8 +96,7 @@ namespace Compression
         {
             get
             {
-                string result = base.Name;
-                return result;
+                return base.Name;
             }
         }
 
@@ -114,11 +112,10 @@ namespace Compression
                     }
                     else
                     {
-                        this.fullName = base.Name + StringLookup.cmx(" => ", 57775) + this.Qualifier.GetText();
+                        this.fullName = base.Name + StringLookup.GetString(" => ", 57775) + this.Qualifier.GetText();
                     }
                 }
-                string result = this.fullName;
-                return result;
+                return this.fullName;
             }
         }
 
@@ -133,22 +130,22 @@ namespace Compression
         protected string JoinArgs(TypeNode[] args)
         {
             StringBuilder stringBuilder = new StringBuilder();
-            stringBuilder.Append(StringLookup.cmx(" [ ", 57488));
+            stringBuilder.Append(StringLookup.GetString(" [ ", 57488));
             for (int i = 0; i < args.Length; i++)
             {
                 TypeNode node = args[i];
                 if (i > 0)
                 {
-                    stringBuilder.Append(StringLookup.cmx(", ", 58768));
+                    stringBuilder.Append(StringLookup.GetString(", ", 58768));
                 }
-                stringBuilder.Append(StringLookup.cmx(" [ ", 57488));
+                stringBuilder.Append(StringLookup.GetString(" [ ", 57488));
                 if (node != null)
                 {
                     stringBuilder.Append(node.FullName);
                 }
-                stringBuilder.Append(StringLookup.cmx(" ]", 63167));
+                stringBuilder.Append(StringLookup.GetString(" ]", 63167));
             }
-            stringBuilder.Append(StringLookup.cmx(" ]", 63167));
+            stringBuilder.Append(StringLookup.GetString(" ]", 63167));
             return stringBuilder.ToString();
         }
     }
