@@ -85,8 +85,8 @@ namespace PelriRio
         private bool m;
         private float k;
         private Random l;
-        private キ x = new キ();
-        private キ オキカ, オキガ, オキキ, オキギ;
+        private TickTimer x = new TickTimer();
+        private TickTimer オキカ, オキガ, オキキ, オキギ;
 
         // The settings SetVariable keeps.
         private int callPeriod, timerPeriod, pointTrigger, pointTest, pointHigh, pointLow;
@@ -101,7 +101,7 @@ namespace PelriRio
             p2Org3, p2Org4, p2Org5, org3T, org4T, p2Send, p1Check, p3Check, p4Check, p5Check, p6Check, p7Check, p8Check,
             p9Check, p1Check1, p2Check1, p1Check2, p2Check2, p2Check3, p3Check1;
         private uint timeValue, timeValue2, timeValue3, timeValue4;
-        private キ sampleTimer = new キ(), p1LimitTimer = new キ(), p2LimitTimer = new キ(), polarityTimer = new キ(), p2SendTimer = new キ();
+        private TickTimer sampleTimer = new TickTimer(), p1LimitTimer = new TickTimer(), p2LimitTimer = new TickTimer(), polarityTimer = new TickTimer(), p2SendTimer = new TickTimer();
         #endregion
 
         #region "Events"

@@ -150,10 +150,10 @@ namespace PelriRio//140
                 x.Start();
                 x.Tick += new EventHandler(this.ギ);
 
-                オキカ = new キ();
-                オキガ = new キ();
-                オキキ = new キ();
-                オキギ = new キ();
+                オキカ = new TickTimer();
+                オキガ = new TickTimer();
+                オキキ = new TickTimer();
+                オキギ = new TickTimer();
 
                 オキカ.Tick += new EventHandler(this.FSK_A_Timer_Tick);
                 オキカ.Start();

@@ -4,13 +4,13 @@ using System;
 /// The timer the Communication pieces start, stop, set and hook ticks to; ticks come on a pool
 /// thread, every 100 ms until SetInterval says otherwise.
 /// </summary>
-internal sealed class キ
+internal sealed class TickTimer
 {
     private readonly System.Timers.Timer timer = new System.Timers.Timer(100);
 
     public event EventHandler Tick;
 
-    public キ()
+    public TickTimer()
     {
         timer.Elapsed += (sender, e) => Tick?.Invoke(this, EventArgs.Empty);
     }
