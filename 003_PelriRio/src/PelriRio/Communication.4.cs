@@ -561,10 +561,10 @@ namespace PelriRio
 
             // The log calls run only after the parse succeeds, so a read that fails to parse logs
             // neither the request nor the reply.
-            EvtCall.Invoke(1, Command, Encoding.ASCII.GetBytes(Command + global::キク.カォキ(29153)), DateTime.Now, 1);
+            EvtCall.Invoke(1, Command, Encoding.ASCII.GetBytes(Command + global::HiddenStrings.Lookup(29153)), DateTime.Now, 1);
             // The reply entry logs the text form of the raw value, not the parsed float, so the
             // log can differ from the return value in rounding or format.
-            EvtCall.Invoke(0, Command, Encoding.ASCII.GetBytes(retValue?.ToString() + global::キク.カォキ(29163)), DateTime.Now, 0);
+            EvtCall.Invoke(0, Command, Encoding.ASCII.GetBytes(retValue?.ToString() + global::HiddenStrings.Lookup(29163)), DateTime.Now, 0);
 
             // The returned float is the only numeric result; the limit flags, max and min stay in
             // fields for other members to read.

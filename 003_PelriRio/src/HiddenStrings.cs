@@ -2,9 +2,9 @@
 /// Stands in for the hidden-string look-up whose table is not in the project: it decodes nothing
 /// and returns a placeholder naming the id asked for ("#29153").
 /// </summary>
-internal static class キク
+internal static class HiddenStrings
 {
-    public static string カォキ(int id)
+    public static string Lookup(int id)
     {
         return "#" + id;
     }
