@@ -219,94 +219,94 @@ namespace PelriRio
     {
       // This is the default. A bitrate not listed below runs at 500 kbit/s without any notice.
       this.canBitrate = CanBitrate.Cia500KBit;
-      this.カカガ = CanBitrate2.Cia500KBit;
+      this.canBitrate2 = CanBitrate2.Cia500KBit;
       switch (bitrate)
       {
         case 20000:
           this.canBitrate = CanBitrate.Cia20KBit;
-          this.カカガ = CanBitrate2.Cia20KBit;
+          this.canBitrate2 = CanBitrate2.Cia20KBit;
           break;
         case 50000:
           this.canBitrate = CanBitrate.Cia50KBit;
-          this.カカガ = CanBitrate2.Cia50KBit;
+          this.canBitrate2 = CanBitrate2.Cia50KBit;
           break;
         case 100000:
           this.canBitrate = CanBitrate._100KBit;
-          this.カカガ = CanBitrate2._100KBit;
+          this.canBitrate2 = CanBitrate2._100KBit;
           break;
         case 125000:
           this.canBitrate = CanBitrate.Cia125KBit;
-          this.カカガ = CanBitrate2.Cia125KBit;
+          this.canBitrate2 = CanBitrate2.Cia125KBit;
           break;
         case 250000:
           this.canBitrate = CanBitrate.Cia250KBit;
-          this.カカガ = CanBitrate2.Cia250KBit;
+          this.canBitrate2 = CanBitrate2.Cia250KBit;
           break;
         case 500000:
           this.canBitrate = CanBitrate.Cia500KBit;
-          this.カカガ = CanBitrate2.Cia500KBit;
+          this.canBitrate2 = CanBitrate2.Cia500KBit;
           break;
         case 800000:
           this.canBitrate = CanBitrate.Cia800KBit;
-          this.カカガ = CanBitrate2.Cia800KBit;
+          this.canBitrate2 = CanBitrate2.Cia800KBit;
           break;
         case 1000000:
           this.canBitrate = CanBitrate.Cia1000KBit;
-          this.カカガ = CanBitrate2.Cia1000KBit;
+          this.canBitrate2 = CanBitrate2.Cia1000KBit;
           break;
       }
       try
       {
         CanOperatingModes canOperatingModes = CanOperatingModes.Extended;
         CanExtendedOperatingModes extendedOperatingModes = default (CanExtendedOperatingModes);
-        // カカォ picks the ICanChannel2/ICanControl2 path. The same flag marks frames as extended in
+        // extendedIds picks the ICanChannel2/ICanControl2 path. The same flag marks frames as extended in
         // SendParameter.
-        if (this.カカォ)
+        if (this.extendedIds)
         {
           System.Type type1 = typeof (ICanChannel2);
-          this.カカオ = this.カォガ.OpenBusAccessLayer();
-          this.カォギ = (ICanChannel2) this.カカオ.OpenSocket((byte) 0, type1);
+          this.busAccessLayer = this.vciDevice.OpenBusAccessLayer();
+          this.canChannel2 = (ICanChannel2) this.busAccessLayer.OpenSocket((byte) 0, type1);
           // The channel must be initialized before the reader and writer are taken. It must also
           // be activated before the control line starts, so the socket is open when traffic
           // begins.
-          this.カォギ.Initialize((ushort) 100, (ushort) 100, 1024U, CanFilterModes.Pass, true);
-          this.canReader = this.カォギ.GetMessageReader();
+          this.canChannel2.Initialize((ushort) 100, (ushort) 100, 1024U, CanFilterModes.Pass, true);
+          this.canReader = this.canChannel2.GetMessageReader();
           // A threshold of 1 makes the event fire on every received message. The event starts
           // signalled, so the receive thread's first wait returns at once.
           this.canReader.Threshold = (ushort) 1;
-          this.カオォ = new AutoResetEvent(true);
-          this.canReader.AssignEvent(this.カオォ);
-          this.カオオ = this.カォギ.GetMessageWriter();
-          this.カオオ.Threshold = (ushort) 1;
-          this.カォギ.Activate();
+          this.receiveEvent = new AutoResetEvent(true);
+          this.canReader.AssignEvent(this.receiveEvent);
+          this.canWriter = this.canChannel2.GetMessageWriter();
+          this.canWriter.Threshold = (ushort) 1;
+          this.canChannel2.Activate();
           System.Type type2 = typeof (ICanControl2);
-          this.カオガ = (ICanControl2) this.カカオ.OpenSocket((byte) 0, type2);
+          this.canControl2 = (ICanControl2) this.busAccessLayer.OpenSocket((byte) 0, type2);
           // The same CanBitrate2 value is given for both the arbitration and the data phase.
-          this.カオガ.InitLine(canOperatingModes, extendedOperatingModes, CanFilterModes.Pass, 0U, CanFilterModes.Pass, 0U, this.カカガ, this.カカガ);
-          this.カオガ.StartLine();
-          this.カオキ = new Thread(new ThreadStart(this.カォ));
-          this.カオキ.Start();
+          this.canControl2.InitLine(canOperatingModes, extendedOperatingModes, CanFilterModes.Pass, 0U, CanFilterModes.Pass, 0U, this.canBitrate2, this.canBitrate2);
+          this.canControl2.StartLine();
+          this.receiveThread = new Thread(new ThreadStart(this.RXThread_IXXAT));
+          this.receiveThread.Start();
         }
         else
         {
           System.Type type1 = typeof (ICanChannel);
           canOperatingModes = CanOperatingModes.Standard | CanOperatingModes.ErrFrame | CanOperatingModes.Extended;
-          this.カカオ = this.カォガ.OpenBusAccessLayer();
-          canChannel = (ICanChannel) this.カカオ.OpenSocket((byte) 0, type1);
+          this.busAccessLayer = this.vciDevice.OpenBusAccessLayer();
+          canChannel = (ICanChannel) this.busAccessLayer.OpenSocket((byte) 0, type1);
           canChannel.Initialize((ushort) 100, (ushort) 100, false);
           this.canReader = canChannel.GetMessageReader();
           this.canReader.Threshold = (ushort) 1;
-          this.カオォ = new AutoResetEvent(true);
-          this.canReader.AssignEvent(this.カオォ);
-          this.カオオ = canChannel.GetMessageWriter();
-          this.カオオ.Threshold = (ushort) 1;
+          this.receiveEvent = new AutoResetEvent(true);
+          this.canReader.AssignEvent(this.receiveEvent);
+          this.canWriter = canChannel.GetMessageWriter();
+          this.canWriter.Threshold = (ushort) 1;
           canChannel.Activate();
           System.Type cls = typeof (ICanControl);
-          this.canControl = (ICanControl) this.カカオ.OpenSocket((byte) 0, cls);
+          this.canControl = (ICanControl) this.busAccessLayer.OpenSocket((byte) 0, cls);
           this.canControl.InitLine(canOperatingModes, this.canBitrate);
           this.canControl.StartLine();
-          this.カオキ = new Thread(new ThreadStart(this.カォ));
-          this.カオキ.Start();
+          this.receiveThread = new Thread(new ThreadStart(this.RXThread_IXXAT));
+          this.receiveThread.Start();
         }
       }
       catch (Exception ex)
@@ -325,11 +325,11 @@ namespace PelriRio
       int busload = 0;
       string str1 = "通常";
       // In this mode the result is a plain message, not XML.
-      if (オギォ != 1)
+      if (activeAdapter != 1)
         return "ホストポートのシミュレーション";
       // Status is read only on the non-extended (ICanChannel) path. Otherwise zeros and the
       // default text are returned.
-      if (!カカォ)
+      if (!extendedIds)
       {
         CanChannelStatus channelStatus = canChannel.ChannelStatus;
         num2 = channelStatus.ReceiveFifoLoad;
@@ -382,17 +382,17 @@ namespace PelriRio
         this.カカギ = id;
         this.カカク = parameterIndex;
         byte[] bytes = BitConverter.GetBytes(value);
-        if (オギォ == 1)
+        if (activeAdapter == 1)
         {
           // カガガ is set to 2 while a send is in progress and reset to 0 at the end. It is left at 2
           // if the send throws.
           カガガ = 2;
-          if (カオオ != null)
+          if (canWriter != null)
           {
             ICanMessage message = (ICanMessage) VciServer.Instance().MsgFactory.CreateMsg(typeof (ICanMessage));
             message.TimeStamp = 0U;
             message.Identifier = id;
-            message.ExtendedFrameFormat = カカォ;
+            message.ExtendedFrameFormat = extendedIds;
             message.FrameType = CanMsgFrameType.Data;
             message.DataLength = (byte) 6;
             message.SelfReceptionRequest = false;
@@ -407,17 +407,17 @@ namespace PelriRio
               byteList.Add(message[index]);
             EvtCall((int) id, name, byteList.ToArray(), DateTime.Now, 1);
             this.Log("消息:" + message.ToString());
-            カオオ.SendMessage(message);
+            canWriter.SendMessage(message);
           }
         }
-        if (オギォ == 2)
+        if (activeAdapter == 2)
         {
           カガガ = 2;
           // The Vector transmit queue is flushed first, so only this frame is pending. Mask 1UL
           // selects the first channel.
-          カオク.XL_CanFlushTransmitQueue(portHandle, 1UL);
+          xlDriver.XL_CanFlushTransmitQueue(portHandle, 1UL);
           XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
-          if (カカォ)
+          if (extendedIds)
             eventCollection.xlEvent[0].tagData.can_Msg.id = id | 2147483648U;
           else
             eventCollection.xlEvent[0].tagData.can_Msg.id = id;
@@ -429,7 +429,7 @@ namespace PelriRio
           eventCollection.xlEvent[0].tagData.can_Msg.data[4] = bytes[1];
           eventCollection.xlEvent[0].tagData.can_Msg.data[5] = bytes[0];
           eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
-          XLDefine.XL_Status xlStatus = カオク.XL_CanTransmit(portHandle, 1UL, eventCollection);
+          XLDefine.XL_Status xlStatus = xlDriver.XL_CanTransmit(portHandle, 1UL, eventCollection);
           this.Log("消息:" + xlStatus.ToString());
         }
         // This runs for both adapters, and also when neither adapter is active, after the send.

@@ -15,7 +15,7 @@ namespace PelriRio
         #region "Adapters"
         // Vector XL: the driver, the application name its channel is assigned to, the channel found
         // for it and the port opened on it. The receive thread waits on waitHandle.
-        private static XLDriver カオク = new XLDriver();
+        private static XLDriver xlDriver = new XLDriver();
         private static string defaultName;
         private static XLClass.xl_driver_config driverConfig;
         private static XLDefine.XL_HardwareType hardwareType;
@@ -27,23 +27,23 @@ namespace PelriRio
         // IXXAT: the device, its bus access layer, the channel, line control, reader and writer of
         // the standard (ICanChannel) or the extended (ICanChannel2) path, and the receive thread.
         private static ICanChannel canChannel;
-        private IVciDevice カォガ;
-        private IBalObject カカオ;
-        private ICanChannel2 カォギ;
+        private IVciDevice vciDevice;
+        private IBalObject busAccessLayer;
+        private ICanChannel2 canChannel2;
         private ICanControl canControl;
-        private ICanControl2 カオガ;
+        private ICanControl2 canControl2;
         private ICanMessageReader canReader;
-        private ICanMessageWriter カオオ;
-        private AutoResetEvent カオォ;
-        private Thread カオキ;
+        private ICanMessageWriter canWriter;
+        private AutoResetEvent receiveEvent;
+        private Thread receiveThread;
         private CanBitrate canBitrate;
-        private CanBitrate2 カカガ;
+        private CanBitrate2 canBitrate2;
 
         /// <summary>The adapter in use: 1 IXXAT, 2 Vector, 0 none.</summary>
-        private int オギォ;
+        private int activeAdapter;
 
         /// <summary>True for extended (29-bit) identifiers.</summary>
-        private bool カカォ;
+        private bool extendedIds;
 
         // The parameter handshake: the id and parameter index of the request, the step (2 write,
         // 6 read, 10 execute; the receive thread adds 2 on 0x06 and 3 on 0x15), the value of the
@@ -142,7 +142,7 @@ namespace PelriRio
             List<string> devices = new List<string>();
             foreach (IVciDevice device in VciServer.Instance().DeviceManager.GetDeviceList())
                 devices.Add(device.Description);
-            if (カオク.XL_OpenDriver() == XLDefine.XL_Status.XL_SUCCESS && カオク.XL_GetDriverConfig(ref driverConfig) == XLDefine.XL_Status.XL_SUCCESS)
+            if (xlDriver.XL_OpenDriver() == XLDefine.XL_Status.XL_SUCCESS && xlDriver.XL_GetDriverConfig(ref driverConfig) == XLDefine.XL_Status.XL_SUCCESS)
             {
                 for (int index = 0; index < driverConfig.channelCount; index++)
                     devices.Add(driverConfig.channel[index].name);
@@ -157,30 +157,30 @@ namespace PelriRio
         /// </summary>
         public void ConnectToInterface(string DeviceType, string DeviceName, int Bautrate, bool Extended, uint Mask)
         {
-            カカォ = Extended;
+            extendedIds = Extended;
             switch (DeviceType)
             {
                 case "IXXAT":
-                    オギォ = 1;
+                    activeAdapter = 1;
                     foreach (IVciDevice device in VciServer.Instance().DeviceManager.GetDeviceList())
                     {
                         if (device.Description == DeviceName)
-                            カォガ = device;
+                            vciDevice = device;
                     }
                     InitIxxatChannel(Bautrate, Mask);
                     break;
                 case "VECTOR":
-                    オギォ = 2;
+                    activeAdapter = 2;
                     if (!IsDetectedCAN(0, ref txMask, ref txChannelIndex))
                         throw new Exception("No Vector CAN channel for " + defaultName);
                     accessMask = txMask;
                     permissionMask = accessMask;
-                    カオク.XL_OpenPort(ref portHandle, defaultName, accessMask, ref permissionMask, 1024, XLDefine.XL_InterfaceVersion.XL_INTERFACE_VERSION, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
-                    カオク.XL_CanSetChannelBitrate(portHandle, accessMask, (uint)Bautrate);
-                    カオク.XL_ActivateChannel(portHandle, accessMask, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN, XLDefine.XL_AC_Flags.XL_ACTIVATE_NONE);
-                    カオク.XL_SetNotification(portHandle, waitHandle, 1);
-                    カオキ = new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true };
-                    カオキ.Start();
+                    xlDriver.XL_OpenPort(ref portHandle, defaultName, accessMask, ref permissionMask, 1024, XLDefine.XL_InterfaceVersion.XL_INTERFACE_VERSION, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
+                    xlDriver.XL_CanSetChannelBitrate(portHandle, accessMask, (uint)Bautrate);
+                    xlDriver.XL_ActivateChannel(portHandle, accessMask, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN, XLDefine.XL_AC_Flags.XL_ACTIVATE_NONE);
+                    xlDriver.XL_SetNotification(portHandle, waitHandle, 1);
+                    receiveThread = new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true };
+                    receiveThread.Start();
                     break;
             }
         }
@@ -200,20 +200,20 @@ namespace PelriRio
         public void Disconnect()
         {
             DemoModeSetup(false);
-            int adapter = オギォ;
-            オギォ = 0;
+            int adapter = activeAdapter;
+            activeAdapter = 0;
             if (adapter == 1)
             {
-                カオキ?.Join();
+                receiveThread?.Join();
                 canChannel?.Deactivate();
-                カォギ?.Deactivate();
+                canChannel2?.Deactivate();
             }
             if (adapter == 2)
             {
                 waitHandle.Set();
-                カオキ?.Join();
-                カオク.XL_ClosePort(portHandle);
-                カオク.XL_CloseDriver();
+                receiveThread?.Join();
+                xlDriver.XL_ClosePort(portHandle);
+                xlDriver.XL_CloseDriver();
             }
         }
 
@@ -256,25 +256,25 @@ namespace PelriRio
             カガガ = step;
             byte[] data = new byte[] { request, カカク, 0, 0, 0, 0 };
             EvtCall((int)CanID, Command, data, DateTime.Now, 1);
-            if (オギォ == 1)
+            if (activeAdapter == 1)
             {
                 ICanMessage message = (ICanMessage)VciServer.Instance().MsgFactory.CreateMsg(typeof(ICanMessage));
                 message.Identifier = CanID;
-                message.ExtendedFrameFormat = カカォ;
+                message.ExtendedFrameFormat = extendedIds;
                 message.FrameType = CanMsgFrameType.Data;
                 message.DataLength = (byte)data.Length;
                 for (int index = 0; index < data.Length; ++index)
                     message[index] = data[index];
-                カオオ.SendMessage(message);
+                canWriter.SendMessage(message);
             }
-            if (オギォ == 2)
+            if (activeAdapter == 2)
             {
                 XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
-                eventCollection.xlEvent[0].tagData.can_Msg.id = カカォ ? CanID | 2147483648U : CanID;
+                eventCollection.xlEvent[0].tagData.can_Msg.id = extendedIds ? CanID | 2147483648U : CanID;
                 eventCollection.xlEvent[0].tagData.can_Msg.dlc = (ushort)data.Length;
                 data.CopyTo(eventCollection.xlEvent[0].tagData.can_Msg.data, 0);
                 eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
-                カオク.XL_CanTransmit(portHandle, 1UL, eventCollection);
+                xlDriver.XL_CanTransmit(portHandle, 1UL, eventCollection);
             }
             ガォ(step + 2);
             EvtCall((int)CanID, Command, カガオ, DateTime.Now, 0);
@@ -304,11 +304,11 @@ namespace PelriRio
         /// MessageReceived, then moves the handshake on like RXThread_VECTOR, the reply being the
         /// frame on the request id + 1.
         /// </summary>
-        private void カォ()
+        private void RXThread_IXXAT()
         {
-            while (オギォ == 1)
+            while (activeAdapter == 1)
             {
-                if (!カオォ.WaitOne(100))
+                if (!receiveEvent.WaitOne(100))
                     continue;
                 canReader.ReadMessages(out ICanMessage[] messages);
                 foreach (ICanMessage message in messages)

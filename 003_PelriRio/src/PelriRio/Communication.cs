@@ -18,11 +18,11 @@ namespace PelriRio//140
         {
             // A failed lookup is only logged; execution continues and the mask and index below are
             // derived from whatever hardwareType, hardwareIndex and hardwareChannel hold.
-            var st = カオク.XL_GetApplConfig(defaultName, selectHWType, ref hardwareType, ref hardwareIndex, ref hardwareChannel, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
+            var st = xlDriver.XL_GetApplConfig(defaultName, selectHWType, ref hardwareType, ref hardwareIndex, ref hardwareChannel, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
             if (st != XLDefine.XL_Status.XL_SUCCESS)
                 Console.WriteLine(defaultName + " = " + st.ToString());
-            driverMask = カオク.XL_GetChannelMask(hardwareType, (int)hardwareIndex, (int)hardwareChannel);
-            channelIndex = カオク.XL_GetChannelIndex(hardwareType, (int)hardwareIndex, (int)hardwareChannel);
+            driverMask = xlDriver.XL_GetChannelMask(hardwareType, (int)hardwareIndex, (int)hardwareChannel);
+            channelIndex = xlDriver.XL_GetChannelIndex(hardwareType, (int)hardwareIndex, (int)hardwareChannel);
             // The index is checked against the driver's channel count before indexing the channel
             // array, so a negative or out-of-range index yields false instead of an exception.
             if ((channelIndex < driverConfig.channelCount) && (channelIndex >= 0))
@@ -50,7 +50,7 @@ namespace PelriRio//140
 
                 XLDefine.XL_Status xlStatus = XLDefine.XL_Status.XL_SUCCESS;
 
-                while (オギォ == 2)
+                while (activeAdapter == 2)
                 {
                     // The one-second timeout lets the loop wake periodically; a timeout simply
                     // waits again without reading the queue. The loop ends when the Vector
@@ -66,10 +66,10 @@ namespace PelriRio//140
                     do
                     {
 
-                        xlStatus = カオク.XL_Receive(portHandle, ref xlEvent);
+                        xlStatus = xlDriver.XL_Receive(portHandle, ref xlEvent);
                         if ((xlStatus == XLDefine.XL_Status.XL_SUCCESS) && (xlEvent.tag == XLDefine.XL_EventTags.XL_RECEIVE_MSG))
                         {
-                            this.Log("CAN Rx Msg : " + カオク.XL_GetEventString(xlEvent));
+                            this.Log("CAN Rx Msg : " + xlDriver.XL_GetEventString(xlEvent));
                             RxDATA = xlEvent.tagData.can_Msg.data;
                             // The step is read once into CH so that a step changed by one branch
                             // is not re-evaluated by a later branch for the same frame.
@@ -78,24 +78,24 @@ namespace PelriRio//140
                             if (CH == 2)
                             {
                                 this.Log("LDS TX Step : " + xlEvent.tagData.can_Msg.ToString());
-                                // The expected reply id is the configured id plus one; when カカォ is
+                                // The expected reply id is the configured id plus one; when extendedIds is
                                 // set, bit 31 is set first (for example 0x18DA0000 becomes
                                 // 0x98DA0000, so the reply is 0x98DA0001). Byte 0x15 moves to one
                                 // step and 0x06 to another.
-                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
                                     カガガ = 5;
-                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
                                     カガガ = 4;
                             }
                             else if (CH == 6)
                             {
                                 this.Log("LDS DATA Step : " + xlEvent.tagData.can_Msg.ToString());
-                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
                                     カガガ = 9;
 
                                 // Besides 0x06, byte 1 must equal カカク before the payload is
                                 // accepted.
-                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == カカク))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == カカク))
                                 {
                                     // Bytes 2 to 5 are stored in reverse order, so data 11 22 33
                                     // 44 in bytes 2..5 becomes 44 33 22 11.
@@ -109,9 +109,9 @@ namespace PelriRio//140
                             else if (CH == 10)
                             {
                                 this.Log("LDS RX Step : " + xlEvent.tagData.can_Msg.ToString());
-                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
                                     カガガ = 13;
-                                if ((xlEvent.tagData.can_Msg.id == ((カカォ == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
                                     カガガ = 12;
                             }
                         }
