@@ -379,14 +379,14 @@ namespace PelriRio
     {
       try
       {
-        this.カカギ = id;
-        this.カカク = parameterIndex;
+        this.requestId = id;
+        this.requestParameter = parameterIndex;
         byte[] bytes = BitConverter.GetBytes(value);
         if (activeAdapter == 1)
         {
-          // カガガ is set to 2 while a send is in progress and reset to 0 at the end. It is left at 2
+          // handshakeStep is set to 2 while a send is in progress and reset to 0 at the end. It is left at 2
           // if the send throws.
-          カガガ = 2;
+          handshakeStep = 2;
           if (canWriter != null)
           {
             ICanMessage message = (ICanMessage) VciServer.Instance().MsgFactory.CreateMsg(typeof (ICanMessage));
@@ -412,7 +412,7 @@ namespace PelriRio
         }
         if (activeAdapter == 2)
         {
-          カガガ = 2;
+          handshakeStep = 2;
           // The Vector transmit queue is flushed first, so only this frame is pending. Mask 1UL
           // selects the first channel.
           xlDriver.XL_CanFlushTransmitQueue(portHandle, 1UL);
@@ -433,9 +433,9 @@ namespace PelriRio
           this.Log("消息:" + xlStatus.ToString());
         }
         // This runs for both adapters, and also when neither adapter is active, after the send.
-        this.ガォ(4);
-        EvtCall((int) id, name, カガオ, DateTime.Now, 0);
-        カガガ = 0;
+        this.WaitForStep(4);
+        EvtCall((int) id, name, replyData, DateTime.Now, 0);
+        handshakeStep = 0;
       }
       catch (Exception ex)
       {

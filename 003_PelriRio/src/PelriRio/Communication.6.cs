@@ -48,11 +48,11 @@ namespace PelriRio
         // The parameter handshake: the id and parameter index of the request, the step (2 write,
         // 6 read, 10 execute; the receive thread adds 2 on 0x06 and 3 on 0x15), the value of the
         // reply (bytes 2 to 5 reversed) and the reply's data.
-        private uint カカギ;
-        private byte カカク;
-        private int カガガ;
-        private byte[] カガォ;
-        private byte[] カガオ;
+        private uint requestId;
+        private byte requestParameter;
+        private int handshakeStep;
+        private byte[] replyValue;
+        private byte[] replyData;
 
         private List<Registers> statusRegisters = new List<Registers>();
         #endregion
@@ -229,7 +229,7 @@ namespace PelriRio
         public string ReadCommand(uint CanID, string Command)
         {
             Registers register = Request(CanID, Command, 1, 6);
-            return Convert.ToString(Convert.ChangeType(BitConverter.ToSingle(カガォ, 0), register.DataType, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+            return Convert.ToString(Convert.ChangeType(BitConverter.ToSingle(replyValue, 0), register.DataType, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 
         public void ExpertWrite(uint CanID, string Command, string Value)
@@ -251,10 +251,10 @@ namespace PelriRio
         private Registers Request(uint CanID, string Command, byte request, int step)
         {
             Registers register = statusRegisters.First(entry => entry.Command == Command);
-            カカギ = CanID;
-            カカク = (byte)register.Register;
-            カガガ = step;
-            byte[] data = new byte[] { request, カカク, 0, 0, 0, 0 };
+            requestId = CanID;
+            requestParameter = (byte)register.Register;
+            handshakeStep = step;
+            byte[] data = new byte[] { request, requestParameter, 0, 0, 0, 0 };
             EvtCall((int)CanID, Command, data, DateTime.Now, 1);
             if (activeAdapter == 1)
             {
@@ -276,9 +276,9 @@ namespace PelriRio
                 eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
                 xlDriver.XL_CanTransmit(portHandle, 1UL, eventCollection);
             }
-            ガォ(step + 2);
-            EvtCall((int)CanID, Command, カガオ, DateTime.Now, 0);
-            カガガ = 0;
+            WaitForStep(step + 2);
+            EvtCall((int)CanID, Command, replyData, DateTime.Now, 0);
+            handshakeStep = 0;
             return register;
         }
 
@@ -286,15 +286,15 @@ namespace PelriRio
         /// Waits up to one second for the receive thread to move the handshake to step; the node's
         /// rejection (step + 1) and the timeout throw.
         /// </summary>
-        private void ガォ(int step)
+        private void WaitForStep(int step)
         {
             DateTime timeout = DateTime.Now.AddSeconds(1);
-            while (カガガ != step)
+            while (handshakeStep != step)
             {
-                if (カガガ == step + 1)
-                    throw new Exception("Parameter " + カカク + " rejected by node 0x" + カカギ.ToString("X"));
+                if (handshakeStep == step + 1)
+                    throw new Exception("Parameter " + requestParameter + " rejected by node 0x" + requestId.ToString("X"));
                 if (DateTime.Now > timeout)
-                    throw new TimeoutException("No answer from node 0x" + カカギ.ToString("X"));
+                    throw new TimeoutException("No answer from node 0x" + requestId.ToString("X"));
                 Thread.Sleep(1);
             }
         }
@@ -317,16 +317,16 @@ namespace PelriRio
                     for (int index = 0; index < message.DataLength; ++index)
                         data[index] = message[index];
                     MessageReceived?.Invoke((int)message.Identifier, data.Take(message.DataLength).ToArray());
-                    int step = カガガ;
-                    if (message.Identifier == カカギ + 1 && (step == 2 || step == 6 || step == 10))
+                    int step = handshakeStep;
+                    if (message.Identifier == requestId + 1 && (step == 2 || step == 6 || step == 10))
                     {
                         if (data[0] == 0x15)
-                            カガガ = step + 3;
-                        if (data[0] == 0x06 && (step != 6 || data[1] == カカク))
+                            handshakeStep = step + 3;
+                        if (data[0] == 0x06 && (step != 6 || data[1] == requestParameter))
                         {
-                            カガォ = new byte[] { data[5], data[4], data[3], data[2] };
-                            カガオ = data;
-                            カガガ = step + 2;
+                            replyValue = new byte[] { data[5], data[4], data[3], data[2] };
+                            replyData = data;
+                            handshakeStep = step + 2;
                         }
                     }
                 }

@@ -43,7 +43,7 @@ namespace PelriRio//140
         public void RXThread_VECTOR()
         {
             byte[] RxDATA;
-            Int32 CH;
+            Int32 step;
             try
             {
                 XLClass.xl_event xlEvent = new XLClass.xl_event();
@@ -71,48 +71,48 @@ namespace PelriRio//140
                         {
                             this.Log("CAN Rx Msg : " + xlDriver.XL_GetEventString(xlEvent));
                             RxDATA = xlEvent.tagData.can_Msg.data;
-                            // The step is read once into CH so that a step changed by one branch
+                            // The step is read once into a local so that a step changed by one branch
                             // is not re-evaluated by a later branch for the same frame.
-                            CH = カガガ;
+                            step = handshakeStep;
 
-                            if (CH == 2)
+                            if (step == 2)
                             {
                                 this.Log("LDS TX Step : " + xlEvent.tagData.can_Msg.ToString());
                                 // The expected reply id is the configured id plus one; when extendedIds is
                                 // set, bit 31 is set first (for example 0x18DA0000 becomes
                                 // 0x98DA0000, so the reply is 0x98DA0001). Byte 0x15 moves to one
                                 // step and 0x06 to another.
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
-                                    カガガ = 5;
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
-                                    カガガ = 4;
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
+                                    handshakeStep = 5;
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06))
+                                    handshakeStep = 4;
                             }
-                            else if (CH == 6)
+                            else if (step == 6)
                             {
                                 this.Log("LDS DATA Step : " + xlEvent.tagData.can_Msg.ToString());
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
-                                    カガガ = 9;
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
+                                    handshakeStep = 9;
 
-                                // Besides 0x06, byte 1 must equal カカク before the payload is
+                                // Besides 0x06, byte 1 must equal requestParameter before the payload is
                                 // accepted.
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == カカク))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == requestParameter))
                                 {
                                     // Bytes 2 to 5 are stored in reverse order, so data 11 22 33
                                     // 44 in bytes 2..5 becomes 44 33 22 11.
-                                    カガォ = new byte[] { RxDATA[5], RxDATA[4], RxDATA[3], RxDATA[2] };
+                                    replyValue = new byte[] { RxDATA[5], RxDATA[4], RxDATA[3], RxDATA[2] };
                                     // This keeps a reference to the driver's data array, not a
                                     // copy.
-                                    カガオ = RxDATA;
-                                    カガガ = 8;
+                                    replyData = RxDATA;
+                                    handshakeStep = 8;
                                 }
                             }
-                            else if (CH == 10)
+                            else if (step == 10)
                             {
                                 this.Log("LDS RX Step : " + xlEvent.tagData.can_Msg.ToString());
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x15))
-                                    カガガ = 13;
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? カカギ | (UInt32)0x80000000 : カカギ) + 1) && (RxDATA[0] == 0x06))
-                                    カガガ = 12;
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
+                                    handshakeStep = 13;
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06))
+                                    handshakeStep = 12;
                             }
                         }
 
