@@ -17,59 +17,59 @@ namespace PelriRio
     {
       try
       {
-        if (オオガ != 1)
+        if (simEnable != 1)
           return;
         this.Log("bWorkerReceive检测中止 E");
         // The two ID parts are joined as low plus high × 65536. For example, 0x0123 and 2 give
         // 0x20123.
-        int id = System.Convert.ToInt32(オオキ) + System.Convert.ToInt32(オオギ) * 65536;
+        int id = System.Convert.ToInt32(simIdLow) + System.Convert.ToInt32(simIdHigh) * 65536;
         byte[] value = null;
         // The formula depends on the channel type. Types 5, 10, 15 and 23 use (y·n−t)·aa−ad, and
         // type 13 uses y·n−t. Any other type leaves value null, so the Length check below throws.
         // The empty catch then drops the frame without any notice.
-        switch (オガオ)
+        switch (simSignal)
         {
           case 5:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
             break;
           case 10:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
             break;
           case 11:
-            value = this.EncodeValue(p, オガカ, オガガ);
+            value = this.EncodeValue(p, simDataType, simByteOrder);
             break;
           case 13:
-            value = this.EncodeValue(y * n - t, オガカ, オガガ);
+            value = this.EncodeValue(y * n - t, simDataType, simByteOrder);
             break;
           case 14:
-            value = this.EncodeValue(w, オガカ, オガガ);
+            value = this.EncodeValue(w, simDataType, simByteOrder);
             break;
           case 15:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
             break;
           case 23:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
             break;
           case 24:
-            value = this.EncodeValue(q, オガカ, オガガ);
+            value = this.EncodeValue(q, simDataType, simByteOrder);
             break;
           case 25:
-            value = this.EncodeValue(r, オガカ, オガガ);
+            value = this.EncodeValue(r, simDataType, simByteOrder);
             break;
         }
-        // オガキ is a 1-based start byte, and 0 or less means the value is not placed. Bytes past the
+        // simStartByte is a 1-based start byte, and 0 or less means the value is not placed. Bytes past the
         // eighth are dropped, so a 4-byte value starting at byte 7 keeps only its first two bytes.
-        int index = オガキ - 1;
+        int index = simStartByte - 1;
         byte[] data = new byte[8]
         {
-          オカォ,
-          オカオ,
-          オカカ,
-          オカガ,
-          オカキ,
-          オカギ,
-          オカク,
-          オガォ
+          simByte0,
+          simByte1,
+          simByte2,
+          simByte3,
+          simByte4,
+          simByte5,
+          simByte6,
+          simByte7
         };
         if (index >= 0)
         {
@@ -96,8 +96,8 @@ namespace PelriRio
               break;
           }
         }
-        // The frame is cut to オオク bytes. A value placed at or after that length is never sent.
-        this.MessageReceived(id, data.Take<byte>((int) オオク).ToArray<byte>());
+        // The frame is cut to simLength bytes. A value placed at or after that length is never sent.
+        this.MessageReceived(id, data.Take<byte>((int) simLength).ToArray<byte>());
       }
       catch (Exception ex)
       {

@@ -223,51 +223,51 @@ namespace PelriRio
                     break;
 
                 case "rTelExtFlAct5":
-                    retValue = ォォォ;
+                    retValue = fskAIdLow;
                     break;
 
                 case "rTelExtFlAct4":
-                    retValue = ォォオ;
+                    retValue = fskAIdHigh;
                     break;
 
                 case "rTelExtFlAct3":
-                    retValue = ォォガ;
+                    retValue = fskAByte0;
                     break;
 
                 case "rTelExtFlAct8":
-                    retValue = ォォキ;
+                    retValue = fskAByte1;
                     break;
 
                 case "rTelExtFlAct7":
-                    retValue = ォォギ;
+                    retValue = fskAByte2;
                     break;
 
                 case "rTestIMS":
-                    retValue = ォォク;
+                    retValue = fskAByte3;
                     break;
 
                 case "rTelBus2GND":
-                    retValue = ォオォ;
+                    retValue = fskAByte4;
                     break;
                     
                 case "rCrCurrGndErr":
-                    retValue = ォオオ;
+                    retValue = fskAByte5;
                     break;
 
                 case "rCrCurrGndErr2":
-                    retValue = ォオカ;
+                    retValue = fskAByte6;
                     break;
 
                 case "rCrCurrHighErr":
-                    retValue = ォオガ;
+                    retValue = fskAByte7;
                     break;
 
                 case "rCrPwmHighErr":
-                    retValue = クク;
+                    retValue = fskAEnable;
                     break;
 
                 case "rCrCurrVout":
-                    retValue = ォオキ;
+                    retValue = fskASignal;
                     break;
 
                 case "rCrCurrDevErr":
@@ -275,19 +275,19 @@ namespace PelriRio
                     break;
 
                 case "rCrAvrCurr":
-                    retValue = ォオク;
+                    retValue = fskAByteOrder;
                     break;
 
                 case "rCrLimitPwm":
-                    retValue = ォオギ;
+                    retValue = fskADataType;
                     break;
 
                 case "rCrLimitCurr":
-                    retValue = ォォカ;
+                    retValue = fskALength;
                     break;
 
                 case "rCrFbDutyCnt":
-                    retValue = ォカォ;
+                    retValue = fskAStartByte;
                     break;
 
                 case "rTlRxCrcErr":
@@ -303,51 +303,51 @@ namespace PelriRio
                     break;
 
                 case "rTxHostB2_6":
-                    retValue = ォカク;
+                    retValue = fskBIdLow;
                     break;
 
                 case "rTlRxHostErr":
-                    retValue = ォガォ;
+                    retValue = fskBIdHigh;
                     break;
 
                 case "rTlTxMissErr":
-                    retValue = ォガカ;
+                    retValue = fskBByte0;
                     break;
 
                 case "rTlRxMiss5":
-                    retValue = ォガガ;
+                    retValue = fskBByte1;
                     break;
 
                 case "rMonPwSwT":
-                    retValue = ォガキ;
+                    retValue = fskBByte2;
                     break;
 
                 case "rMonPmSwT":
-                    retValue = ォガギ;
+                    retValue = fskBByte3;
                     break;
 
                 case "rMonPmVolt1":
-                    retValue = ォガク;
+                    retValue = fskBByte4;
                     break;
 
                 case "rMonPmSwT3":
-                    retValue = ォキォ;
+                    retValue = fskBByte5;
                     break;
 
                 case "rMonIdd":
-                    retValue = ォキオ;
+                    retValue = fskBByte6;
                     break;
 
                 case "rMonChipT1":
-                    retValue = ォキカ;
+                    retValue = fskBByte7;
                     break;
 
                 case "rMonSvs01V3":
-                    retValue = ォカギ;
+                    retValue = fskBEnable;
                     break;
 
                 case "rMonSvs11V8":
-                    retValue = ォキガ;
+                    retValue = fskBSignal;
                     break;
 
                 case "rMonSvs02V3":
@@ -355,19 +355,19 @@ namespace PelriRio
                     break;
 
                 case "rMonSvs12V8":
-                    retValue = ォキギ;
+                    retValue = fskBByteOrder;
                     break;
 
                 case "rMonSvs03V3":
-                    retValue = ォキキ;
+                    retValue = fskBDataType;
                     break;
 
                 case "rMonSvs13V8":
-                    retValue = ォガオ;
+                    retValue = fskBLength;
                     break;
 
                 case "rMonChipT4":
-                    retValue = ォキク;
+                    retValue = fskBStartByte;
                     break;
 
                 case "rMonVbat1":
@@ -383,51 +383,51 @@ namespace PelriRio
                     break;
 
                 case "rActControl":
-                    retValue = ォギギ;
+                    retValue = fskCIdLow;
                     break;
 
                 case "rActFault":
-                    retValue = ォギク;
+                    retValue = fskCIdHigh;
                     break;
 
                 case "rActSafetyFault":
-                    retValue = ォクオ;
+                    retValue = fskCByte0;
                     break;
 
                 case "rMonPwT":
-                    retValue = ォクカ;
+                    retValue = fskCByte1;
                     break;
 
                 case "rMonPmT":
-                    retValue = ォクガ;
+                    retValue = fskCByte2;
                     break;
 
                 case "rMonPmVolt2":
-                    retValue = ォクキ;
+                    retValue = fskCByte3;
                     break;
                 
                 case "rMonPmSwT2":
-                    retValue = ォクギ;
+                    retValue = fskCByte4;
                     break;
 
                 case "rMonIdd2":
-                    retValue = ォクク;
+                    retValue = fskCByte5;
                     break;
 
                 case "rMonIdd3":
-                    retValue = オォォ;
+                    retValue = fskCByte6;
                     break;
 
                 case "rMonIdd4":
-                    retValue = オォオ;
+                    retValue = fskCByte7;
                     break;
 
                 case "rMonIdd5":
-                    retValue = ォギキ;
+                    retValue = fskCEnable;
                     break;
 
                 case "rMonChipT2":
-                    retValue = オォカ;
+                    retValue = fskCSignal;
                     break;
 
                 case "rMonVbat2":
@@ -435,19 +435,19 @@ namespace PelriRio
                     break;
 
                 case "rMonExc2":
-                    retValue = オォキ;
+                    retValue = fskCByteOrder;
                     break;
 
                 case "rMonPmVolt3":
-                    retValue = オォガ;
+                    retValue = fskCDataType;
                     break;
 
                 case "rMonPmVolt4":
-                    retValue = ォクォ;
+                    retValue = fskCLength;
                     break;
 
                 case "rMonPmVolt5":
-                    retValue = オォギ;
+                    retValue = fskCStartByte;
                     break;
 
                 case "rMonPmSwT4":
@@ -463,51 +463,51 @@ namespace PelriRio
                     break;
 
                 case "rPT1OutVol":
-                    retValue = オオキ;
+                    retValue = simIdLow;
                     break;
 
                 case "rPT1OutCurr":
-                    retValue = オオギ;
+                    retValue = simIdHigh;
                     break;
 
                 case "rPT2OutVol":
-                    retValue = オカォ;
+                    retValue = simByte0;
                     break;
 
                 case "rPT2OutCurr":
-                    retValue = オカオ;
+                    retValue = simByte1;
                     break;
 
                 case "rPT3State":
-                    retValue = オカカ;
+                    retValue = simByte2;
                     break;
 
                 case "rPT3FaultCause":
-                    retValue = オカガ;
+                    retValue = simByte3;
                     break;
 
                 case "rPT3OutVol":
-                    retValue = オカキ;
+                    retValue = simByte4;
                     break;
 
                 case "rPT3OutCurr":
-                    retValue = オカギ;
+                    retValue = simByte5;
                     break;
 
                 case "rPT6State":
-                    retValue = オカク;
+                    retValue = simByte6;
                     break;
 
                 case "rPT6FaultCause":
-                    retValue = オガォ;
+                    retValue = simByte7;
                     break;
 
                 case "rPT6OutVol":
-                    retValue = オオガ;
+                    retValue = simEnable;
                     break;
 
                 case "rPT6OutCurr":
-                    retValue = オガオ;
+                    retValue = simSignal;
                     break;
                                 
                 case "rTelPmFail":
@@ -515,19 +515,19 @@ namespace PelriRio
                     break;
 
                 case "rPM63NDO4":
-                    retValue = オガガ;
+                    retValue = simByteOrder;
                     break;
 
                 case "rPM64NDO4":
-                    retValue = オガカ;
+                    retValue = simDataType;
                     break;
 
                 case "rPM1SwT2":
-                    retValue = オオク;
+                    retValue = simLength;
                     break;
 
                 case "rPM1PostTest":
-                    retValue = オガキ;
+                    retValue = simStartByte;
                     break;
 
                 case "rPM1PostRsp1":

@@ -71,14 +71,18 @@ namespace PelriRio
         // The simulated frames of channels A, B, C and of SimulateReceive: enable (sent when 1),
         // identifier low and high word, signal code, data type and byte order for EncodeValue, start
         // byte, the eight default bytes and the length.
-        private byte クク, ォオキ, ォオギ, ォオク, ォカォ, ォォガ, ォォキ, ォォギ, ォォク, ォオォ, ォオオ, ォオカ, ォオガ, ォォカ;
-        private ushort ォォォ, ォォオ;
-        private byte ォカギ, ォキガ, ォキキ, ォキギ, ォキク, ォガカ, ォガガ, ォガキ, ォガギ, ォガク, ォキォ, ォキオ, ォキカ, ォガオ;
-        private ushort ォカク, ォガォ;
-        private byte ォギキ, オォカ, オォガ, オォキ, オォギ, ォクオ, ォクカ, ォクガ, ォクキ, ォクギ, ォクク, オォォ, オォオ, ォクォ;
-        private ushort ォギギ, ォギク;
-        private byte オオガ, オガオ, オガカ, オガガ, オガキ, オカォ, オカオ, オカカ, オカガ, オカキ, オカギ, オカク, オガォ, オオク;
-        private ushort オオキ, オオギ;
+        private byte fskAEnable, fskASignal, fskADataType, fskAByteOrder, fskAStartByte, fskAByte0, fskAByte1,
+            fskAByte2, fskAByte3, fskAByte4, fskAByte5, fskAByte6, fskAByte7, fskALength;
+        private ushort fskAIdLow, fskAIdHigh;
+        private byte fskBEnable, fskBSignal, fskBDataType, fskBByteOrder, fskBStartByte, fskBByte0, fskBByte1,
+            fskBByte2, fskBByte3, fskBByte4, fskBByte5, fskBByte6, fskBByte7, fskBLength;
+        private ushort fskBIdLow, fskBIdHigh;
+        private byte fskCEnable, fskCSignal, fskCDataType, fskCByteOrder, fskCStartByte, fskCByte0, fskCByte1,
+            fskCByte2, fskCByte3, fskCByte4, fskCByte5, fskCByte6, fskCByte7, fskCLength;
+        private ushort fskCIdLow, fskCIdHigh;
+        private byte simEnable, simSignal, simDataType, simByteOrder, simStartByte, simByte0, simByte1, simByte2,
+            simByte3, simByte4, simByte5, simByte6, simByte7, simLength;
+        private ushort simIdLow, simIdHigh;
 
         // The run state, the scale and random source of the measurement, its timer and the frame
         // timers.
@@ -86,7 +90,7 @@ namespace PelriRio
         private float k;
         private Random l;
         private TickTimer x = new TickTimer();
-        private TickTimer オキカ, オキガ, オキキ, オキギ;
+        private TickTimer fskATimer, fskBTimer, fskCTimer, simTimer;
 
         // The settings SetVariable keeps.
         private int callPeriod, timerPeriod, pointTrigger, pointTest, pointHigh, pointLow;

@@ -150,27 +150,27 @@ namespace PelriRio//140
                 x.Start();
                 x.Tick += new EventHandler(this.ギ);
 
-                オキカ = new TickTimer();
-                オキガ = new TickTimer();
-                オキキ = new TickTimer();
-                オキギ = new TickTimer();
+                fskATimer = new TickTimer();
+                fskBTimer = new TickTimer();
+                fskCTimer = new TickTimer();
+                simTimer = new TickTimer();
 
-                オキカ.Tick += new EventHandler(this.FSK_A_Timer_Tick);
-                オキカ.Start();
-                オキガ.Tick += new EventHandler(this.FSK_B_Timer_Tick);
-                オキガ.Start();
-                オキキ.Tick += new EventHandler(this.FSK_C_Timer_Tick);
-                オキキ.Start();
-                オキギ.Tick += new EventHandler(this.SimulateReceive);
-                オキギ.Start();
+                fskATimer.Tick += new EventHandler(this.FSK_A_Timer_Tick);
+                fskATimer.Start();
+                fskBTimer.Tick += new EventHandler(this.FSK_B_Timer_Tick);
+                fskBTimer.Start();
+                fskCTimer.Tick += new EventHandler(this.FSK_C_Timer_Tick);
+                fskCTimer.Start();
+                simTimer.Tick += new EventHandler(this.SimulateReceive);
+                simTimer.Start();
             }
             else
             {
                 x.Stop();
-                オキカ.Stop();
-                オキガ.Stop();
-                オキキ.Stop();
-                オキギ.Stop();
+                fskATimer.Stop();
+                fskBTimer.Stop();
+                fskCTimer.Stop();
+                simTimer.Stop();
             }
 
         }
@@ -193,18 +193,18 @@ namespace PelriRio//140
             try
             {
                 // Each channel sends only while its enable value is exactly 1.
-                if (クク != 1)
+                if (fskAEnable != 1)
                     return;
 
                 this.Log("FSK A Timer Tick");
                 // The id is built as low word plus high word times 65536; for example 0x8300 and
                 // 0x98EF give 0x98EF8300.
-                int canId = Convert.ToInt32(ォォォ) + Convert.ToInt32(ォォオ) * 65536;
+                int canId = Convert.ToInt32(fskAIdLow) + Convert.ToInt32(fskAIdHigh) * 65536;
                 byte[] value = null;
                 // Only the listed signal codes produce a value; for any other code value stays
                 // null, and the exception from value.Length below is swallowed, so nothing is sent
                 // on that tick.
-                switch (ォオキ)
+                switch (fskASignal)
                 {
                     case 5:
                     case 10:
@@ -212,29 +212,29 @@ namespace PelriRio//140
                     case 23:
                         // Codes 5, 10, 15 and 23 share one scaled and offset form of the y*n-t
                         // value; code 13 sends it unscaled.
-                        value = this.EncodeValue((y * n - t) * aa - ad, ォオギ, ォオク);
+                        value = this.EncodeValue((y * n - t) * aa - ad, fskADataType, fskAByteOrder);
                         break;
                     case 11:
-                        value = this.EncodeValue(p, ォオギ, ォオク);
+                        value = this.EncodeValue(p, fskADataType, fskAByteOrder);
                         break;
                     case 13:
-                        value = this.EncodeValue(y * n - t, ォオギ, ォオク);
+                        value = this.EncodeValue(y * n - t, fskADataType, fskAByteOrder);
                         break;
                     case 14:
-                        value = this.EncodeValue(w, ォオギ, ォオク);
+                        value = this.EncodeValue(w, fskADataType, fskAByteOrder);
                         break;
                     case 24:
-                        value = this.EncodeValue(q, ォオギ, ォオク);
+                        value = this.EncodeValue(q, fskADataType, fskAByteOrder);
                         break;
                     case 25:
-                        value = this.EncodeValue(r, ォオギ, ォオク);
+                        value = this.EncodeValue(r, fskADataType, fskAByteOrder);
                         break;
                 }
 
                 // The configured start byte is one-based; 0 or less leaves the default frame bytes
                 // untouched.
-                int pos = ォカォ - 1;
-                byte[] frame = new byte[] { ォォガ, ォォキ, ォォギ, ォォク, ォオォ, ォオオ, ォオカ, ォオガ };
+                int pos = fskAStartByte - 1;
+                byte[] frame = new byte[] { fskAByte0, fskAByte1, fskAByte2, fskAByte3, fskAByte4, fskAByte5, fskAByte6, fskAByte7 };
                 // Each byte past index 7 is dropped, so a 4-byte value starting at position 7
                 // writes only two bytes; only a start position above 8 makes the first write fail.
                 if (pos >= 0)
@@ -261,9 +261,9 @@ namespace PelriRio//140
                     }
                 }
 
-                // Only the first ォォカ bytes are passed on, so the configured length trims the
+                // Only the first fskALength bytes are passed on, so the configured length trims the
                 // 8-byte frame; a length above 8 still yields 8.
-                MessageReceived.Invoke(canId, frame.Take((int)ォォカ).ToArray());
+                MessageReceived.Invoke(canId, frame.Take((int)fskALength).ToArray());
             }
             catch (Exception)
             {
@@ -276,39 +276,39 @@ namespace PelriRio//140
             {
                 // B follows the same rules as A, using its own enable, id, signal, position,
                 // default bytes and length.
-                if (ォカギ != 1)
+                if (fskBEnable != 1)
                     return;
 
                 this.Log("FSK B Timer Tick");
-                int canId = Convert.ToInt32(ォカク) + Convert.ToInt32(ォガォ) * 65536;
+                int canId = Convert.ToInt32(fskBIdLow) + Convert.ToInt32(fskBIdHigh) * 65536;
                 byte[] value = null;
-                switch (ォキガ)
+                switch (fskBSignal)
                 {
                     case 5:
                     case 10:
                     case 15:
                     case 23:
-                        value = this.EncodeValue((y * n - t) * aa - ad, ォキキ, ォキギ);
+                        value = this.EncodeValue((y * n - t) * aa - ad, fskBDataType, fskBByteOrder);
                         break;
                     case 11:
-                        value = this.EncodeValue(p, ォキキ, ォキギ);
+                        value = this.EncodeValue(p, fskBDataType, fskBByteOrder);
                         break;
                     case 13:
-                        value = this.EncodeValue(y * n - t, ォキキ, ォキギ);
+                        value = this.EncodeValue(y * n - t, fskBDataType, fskBByteOrder);
                         break;
                     case 14:
-                        value = this.EncodeValue(w, ォキキ, ォキギ);
+                        value = this.EncodeValue(w, fskBDataType, fskBByteOrder);
                         break;
                     case 24:
-                        value = this.EncodeValue(q, ォキキ, ォキギ);
+                        value = this.EncodeValue(q, fskBDataType, fskBByteOrder);
                         break;
                     case 25:
-                        value = this.EncodeValue(r, ォキキ, ォキギ);
+                        value = this.EncodeValue(r, fskBDataType, fskBByteOrder);
                         break;
                 }
 
-                int pos = ォキク - 1;
-                byte[] frame = new byte[] { ォガカ, ォガガ, ォガキ, ォガギ, ォガク, ォキォ, ォキオ, ォキカ };
+                int pos = fskBStartByte - 1;
+                byte[] frame = new byte[] { fskBByte0, fskBByte1, fskBByte2, fskBByte3, fskBByte4, fskBByte5, fskBByte6, fskBByte7 };
                 if (pos >= 0)
                 {
                     switch (value.Length)
@@ -333,7 +333,7 @@ namespace PelriRio//140
                     }
                 }
 
-                MessageReceived.Invoke(canId, frame.Take((int)ォガオ).ToArray());
+                MessageReceived.Invoke(canId, frame.Take((int)fskBLength).ToArray());
             }
             catch (Exception)
             {
@@ -345,39 +345,39 @@ namespace PelriRio//140
             try
             {
                 // C follows the same rules as A, using its own set of configuration fields.
-                if (ォギキ != 1)
+                if (fskCEnable != 1)
                     return;
 
                 this.Log("FSK C Timer Tick");
-                int canId = Convert.ToInt32(ォギギ) + Convert.ToInt32(ォギク) * 65536;
+                int canId = Convert.ToInt32(fskCIdLow) + Convert.ToInt32(fskCIdHigh) * 65536;
                 byte[] value = null;
-                switch (オォカ)
+                switch (fskCSignal)
                 {
                     case 5:
                     case 10:
                     case 15:
                     case 23:
-                        value = this.EncodeValue((y * n - t) * aa - ad, オォガ, オォキ);
+                        value = this.EncodeValue((y * n - t) * aa - ad, fskCDataType, fskCByteOrder);
                         break;
                     case 11:
-                        value = this.EncodeValue(p, オォガ, オォキ);
+                        value = this.EncodeValue(p, fskCDataType, fskCByteOrder);
                         break;
                     case 13:
-                        value = this.EncodeValue(y * n - t, オォガ, オォキ);
+                        value = this.EncodeValue(y * n - t, fskCDataType, fskCByteOrder);
                         break;
                     case 14:
-                        value = this.EncodeValue(w, オォガ, オォキ);
+                        value = this.EncodeValue(w, fskCDataType, fskCByteOrder);
                         break;
                     case 24:
-                        value = this.EncodeValue(q, オォガ, オォキ);
+                        value = this.EncodeValue(q, fskCDataType, fskCByteOrder);
                         break;
                     case 25:
-                        value = this.EncodeValue(r, オォガ, オォキ);
+                        value = this.EncodeValue(r, fskCDataType, fskCByteOrder);
                         break;
                 }
 
-                int pos = オォギ - 1;
-                byte[] frame = new byte[] { ォクオ, ォクカ, ォクガ, ォクキ, ォクギ, ォクク, オォォ, オォオ };
+                int pos = fskCStartByte - 1;
+                byte[] frame = new byte[] { fskCByte0, fskCByte1, fskCByte2, fskCByte3, fskCByte4, fskCByte5, fskCByte6, fskCByte7 };
                 if (pos >= 0)
                 {
                     switch (value.Length)
@@ -402,7 +402,7 @@ namespace PelriRio//140
                     }
                 }
 
-                MessageReceived.Invoke(canId, frame.Take((int)ォクォ).ToArray());
+                MessageReceived.Invoke(canId, frame.Take((int)fskCLength).ToArray());
             }
             catch (Exception)
             {
