@@ -69,15 +69,15 @@ namespace PelriRio
                     break;
 
                 case "ALL":
-                    retValue = al;
+                    retValue = all;
                     break;
                 
                 case "Start":
-                    retValue = aj;
+                    retValue = start;
                     break;
 
                 case "ResultIG3":
-                    retValue = ak;
+                    retValue = resultIG3;
                     break;
 
                 case "NextFlag":
@@ -85,15 +85,15 @@ namespace PelriRio
                     break;
                 
                 case "MainSP":
-                    retValue = z;
+                    retValue = mainSP;
                     break;
 
                 case "LowCurrent":
-                    retValue = af;
+                    retValue = lowCurrent;
                     break;
 
                 case "TestInterval":
-                    retValue = ae;
+                    retValue = testInterval;
                     break;
 
                 case "StartTime":
@@ -113,39 +113,39 @@ namespace PelriRio
                     break;
 
                 case "RampCur":
-                    retValue = am;
+                    retValue = rampCur;
                     break;
 
                 case "RampTimeOut":
-                    retValue = an;
+                    retValue = rampTimeOut;
                     break;
 
                 case "NextTimedout41":
-                    retValue = ao;
+                    retValue = nextTimedout41;
                     break;
 
                 case "Protection_Type":
-                    retValue = ap;
+                    retValue = protectionType;
                     break;
 
                 case "Output_Type":
-                    retValue = this.ガク;
+                    retValue = this.outputType;
                     break;
 
                 case "Safe_Current_Filter":
-                    retValue = this.キォ;
+                    retValue = this.safeCurrentFilter;
                     break;
 
                 case "Test_Current_Filter":
-                    retValue = this.キオ;
+                    retValue = this.testCurrentFilter;
                     break;
 
                 case "Protection_Cycle":
-                    retValue = this.キカ;
+                    retValue = this.protectionCycle;
                     break;
 
                 case "PMS_IG2_Vol_Onset":
-                    retValue = this.キガ;
+                    retValue = this.pmsIG2VolOnset;
                     break;
 
                 case "Regulation_Mode":
@@ -159,67 +159,67 @@ namespace PelriRio
                     break;
 
                 case "PMS_IG2_PID":
-                    retValue = this.キキ;
+                    retValue = this.pmsIG2PID;
                     break;
 
                 case "IG2_Offset":
-                    retValue = this.キギ;
+                    retValue = this.ig2Offset;
                     break;
 
                 case "Pro_Current":
-                    retValue = this.キク;
+                    retValue = this.proCurrent;
                     break;
 
                 case "rOutPMS1":
-                    retValue = this.ギォ;
+                    retValue = this.rOutPMS1;
                     break;
 
                 case "rOutPMS2":
-                    retValue = this.ギオ;
+                    retValue = this.rOutPMS2;
                     break;
 
                 case "rOutPMS3":
-                    retValue = this.ギカ;
+                    retValue = this.rOutPMS3;
                     break;
 
                 case "rOutPMS6":
-                    retValue = this.ギガ;
+                    retValue = this.rOutPMS6;
                     break;
 
                 case "rOutPMS4":
-                    retValue = this.ギキ;
+                    retValue = this.rOutPMS4;
                     break;
 
                 case "rTelFail":
-                    retValue = this.ギギ;
+                    retValue = this.rTelFail;
                     break;
 
                 case "rTelEcuFail":
-                    retValue = this.ギク;
+                    retValue = this.rTelEcuFail;
                     break;
 
                 case "rTelHwFail":
-                    retValue = this.クォ;
+                    retValue = this.rTelHwFail;
                     break;
 
                 case "rTelComp0":
-                    retValue = this.クオ;
+                    retValue = this.rTelComp0;
                     break;
 
                 case "rTelComp1":
-                    retValue = this.クカ;
+                    retValue = this.rTelComp1;
                     break;
 
                 case "rTelExtFlAct1":
-                    retValue = this.クガ;
+                    retValue = this.rTelExtFlAct1;
                     break;
 
                 case "rTelExtFlAct6":
-                    retValue = this.クキ;
+                    retValue = this.rTelExtFlAct6;
                     break;
 
                 case "rTelExtFlAct2":
-                    retValue = クギ;
+                    retValue = rTelExtFlAct2;
                     break;
 
                 case "rTelExtFlAct5":
@@ -271,7 +271,7 @@ namespace PelriRio
                     break;
 
                 case "rCrCurrDevErr":
-                    retValue = ォカキ;
+                    retValue = rCrCurrDevErr;
                     break;
 
                 case "rCrAvrCurr":
@@ -291,15 +291,15 @@ namespace PelriRio
                     break;
 
                 case "rTlRxCrcErr":
-                    retValue = ォカオ;
+                    retValue = rTlRxCrcErr;
                     break;
 
                 case "rTlRxMissErr":
-                    retValue = ォカカ;
+                    retValue = rTlRxMissErr;
                     break;
 
                 case "rTxHostB1_7":
-                    retValue = ォカガ;
+                    retValue = rTxHostB1_7;
                     break;
 
                 case "rTxHostB2_6":
@@ -351,7 +351,7 @@ namespace PelriRio
                     break;
 
                 case "rMonSvs02V3":
-                    retValue = ォギガ;
+                    retValue = rMonSvs02V3;
                     break;
 
                 case "rMonSvs12V8":
@@ -371,15 +371,15 @@ namespace PelriRio
                     break;
 
                 case "rMonVbat1":
-                    retValue = ォギォ;
+                    retValue = rMonVbat1;
                     break;
 
                 case "rMonExc1":
-                    retValue = ォギオ;
+                    retValue = rMonExc1;
                     break;
 
                 case "rMonChipT3":
-                    retValue = ォギカ;
+                    retValue = rMonChipT3;
                     break;
 
                 case "rActControl":
@@ -431,7 +431,7 @@ namespace PelriRio
                     break;
 
                 case "rMonVbat2":
-                    retValue = オオカ;
+                    retValue = rMonVbat2;
                     break;
 
                 case "rMonExc2":
@@ -451,15 +451,15 @@ namespace PelriRio
                     break;
 
                 case "rMonPmSwT4":
-                    retValue = オォク;
+                    retValue = rMonPmSwT4;
                     break;
 
                 case "rPT1State":
-                    retValue = オオォ;
+                    retValue = rPT1State;
                     break;
 
                 case "rPT1FaultCause":
-                    retValue = オオオ;
+                    retValue = rPT1FaultCause;
                     break;
 
                 case "rPT1OutVol":
@@ -511,7 +511,7 @@ namespace PelriRio
                     break;
                                 
                 case "rTelPmFail":
-                    retValue = オキオ;
+                    retValue = rTelPmFail;
                     break;
 
                 case "rPM63NDO4":
@@ -531,15 +531,15 @@ namespace PelriRio
                     break;
 
                 case "rPM1PostRsp1":
-                    retValue = オガギ;
+                    retValue = rPM1PostRsp1;
                     break;
 
                 case "rPM1PostRsp2":
-                    retValue = オガク;
+                    retValue = rPM1PostRsp2;
                     break;
 
                 case "rPM2SwT2":
-                    retValue = オキォ;
+                    retValue = rPM2SwT2;
                     break;
 
                 case "rPM2PostTest":

@@ -64,9 +64,12 @@ namespace PelriRio
         // The limit flags of the last MSP4 (ah, ai) and MSP2 (u, v) reading.
         private bool ah, ai, u, v;
         // The other values the demo reads.
-        private float al, aj, ak, ag, z, af, ae, am, an, ao, ap, ガク, キォ, キオ, キカ, キガ, キキ, キギ, キク,
-            ギォ, ギオ, ギカ, ギガ, ギキ, ギギ, ギク, クォ, クオ, クカ, クガ, クキ, クギ, ォカキ, ォカオ, ォカカ, ォカガ,
-            ォギガ, ォギォ, ォギオ, ォギカ, オオカ, オォク, オオォ, オオオ, オキオ, オガギ, オガク, オキォ;
+        private float all, start, resultIG3, ag, mainSP, lowCurrent, testInterval, rampCur, rampTimeOut, nextTimedout41,
+            protectionType, outputType, safeCurrentFilter, testCurrentFilter, protectionCycle, pmsIG2VolOnset,
+            pmsIG2PID, ig2Offset, proCurrent, rOutPMS1, rOutPMS2, rOutPMS3, rOutPMS6, rOutPMS4, rTelFail, rTelEcuFail,
+            rTelHwFail, rTelComp0, rTelComp1, rTelExtFlAct1, rTelExtFlAct6, rTelExtFlAct2, rCrCurrDevErr, rTlRxCrcErr,
+            rTlRxMissErr, rTxHostB1_7, rMonSvs02V3, rMonVbat1, rMonExc1, rMonChipT3, rMonVbat2, rMonPmSwT4, rPT1State,
+            rPT1FaultCause, rTelPmFail, rPM1PostRsp1, rPM1PostRsp2, rPM2SwT2;
 
         // The simulated frames of channels A, B, C and of SimulateReceive: enable (sent when 1),
         // identifier low and high word, signal code, data type and byte order for EncodeValue, start
