@@ -24,37 +24,38 @@ namespace PelriRio
         // 0x20123.
         int id = System.Convert.ToInt32(simIdLow) + System.Convert.ToInt32(simIdHigh) * 65536;
         byte[] value = null;
-        // The formula depends on the channel type. Types 5, 10, 15 and 23 use (y·n−t)·aa−ad, and
-        // type 13 uses y·n−t. Any other type leaves value null, so the Length check below throws.
+        // The formula depends on the channel type. Types 5, 10, 15 and 23 use
+        // (rawValue·rawScale−rawOffset)·scaledFactor−scaledOffset, and type 13 uses
+        // rawValue·rawScale−rawOffset. Any other type leaves value null, so the Length check below throws.
         // The empty catch then drops the frame without any notice.
         switch (simSignal)
         {
           case 5:
-            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 10:
-            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 11:
-            value = this.EncodeValue(p, simDataType, simByteOrder);
+            value = this.EncodeValue(randomValue, simDataType, simByteOrder);
             break;
           case 13:
-            value = this.EncodeValue(y * n - t, simDataType, simByteOrder);
+            value = this.EncodeValue(rawValue * rawScale - rawOffset, simDataType, simByteOrder);
             break;
           case 14:
             value = this.EncodeValue(w, simDataType, simByteOrder);
             break;
           case 15:
-            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 23:
-            value = this.EncodeValue((y * n - t) * aa - ad, simDataType, simByteOrder);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 24:
-            value = this.EncodeValue(q, simDataType, simByteOrder);
+            value = this.EncodeValue(highestScaled, simDataType, simByteOrder);
             break;
           case 25:
-            value = this.EncodeValue(r, simDataType, simByteOrder);
+            value = this.EncodeValue(lowestScaled, simDataType, simByteOrder);
             break;
         }
         // simStartByte is a 1-based start byte, and 0 or less means the value is not placed. Bytes past the

@@ -24,48 +24,48 @@ namespace PelriRio
             switch (Command)
             {
                 case "MSP4":
-                    // Scaled value, e.g. y=2, n=3, t=1, aa=2, ad=0.5 gives ((6 - 1) * 2) - 0.5 =
-                    // 9.5. It shares (y * n) - t with MSP2, so a change to that base term changes
-                    // both commands.
-                    retValue = (((y * n) - t) * aa) - ad;
+                    // Scaled value, e.g. rawValue=2, rawScale=3, rawOffset=1, scaledFactor=2,
+                    // scaledOffset=0.5 gives ((6 - 1) * 2) - 0.5 = 9.5. It shares (rawValue * rawScale) -
+                    // rawOffset with MSP2, so a change to that base term changes both commands.
+                    retValue = (((rawValue * rawScale) - rawOffset) * scaledFactor) - scaledOffset;
 
                     // The limit flags are compared as double, while the running max/min below use
                     // float, so a value right at a limit can land differently in the two checks.
-                    ah = (Convert.ToDouble(retValue) > ab);      //측정 최대값 체크
-                    ai = (Convert.ToDouble(retValue) < ac);      //측정 최소값 체크
+                    msp4AboveMax = (Convert.ToDouble(retValue) > msp4Max);      //측정 최대값 체크
+                    msp4BelowMin = (Convert.ToDouble(retValue) < msp4Min);      //측정 최소값 체크
 
-                    // q only ever grows across calls, so it holds the highest MSP4 reading since q
-                    // was last set elsewhere.
-                    if (Convert.ToSingle(retValue) > q)         // Read시 측정값의 최대치를 해당 변수에 Setting
-                        q = Convert.ToSingle(retValue);
+                    // highestScaled only ever grows across calls, so it holds the highest MSP4 reading since
+                    // it was last set elsewhere.
+                    if (Convert.ToSingle(retValue) > highestScaled)         // Read시 측정값의 최대치를 해당 변수에 Setting
+                        highestScaled = Convert.ToSingle(retValue);
 
-                    // r only ever shrinks across calls; if r starts at zero, only readings below
+                    // lowestScaled only ever shrinks across calls; if it starts at zero, only readings below
                     // zero replace it.
-                    if (r > Convert.ToSingle(retValue))          // Read시 측정값의 최소치를 해당 변수에 Setting
-                        r = Convert.ToSingle(retValue);
+                    if (lowestScaled > Convert.ToSingle(retValue))          // Read시 측정값의 최소치를 해당 변수에 Setting
+                        lowestScaled = Convert.ToSingle(retValue);
 
                     // Runs after the flags and the max/min are updated, so it sees this reading's
                     // state.
-                    this.カカ();
+                    this.UpdateNextFlag();
                     break;
 
                 case "MSP2":
-                    // MSP2 is the MSP4 base term without the aa scale and ad offset; it does not
-                    // update q or r.
-                    retValue = (y * n) - t;
+                    // MSP2 is the MSP4 base term without the scaledFactor scale and scaledOffset offset; it
+                    // does not update highestScaled or lowestScaled.
+                    retValue = (rawValue * rawScale) - rawOffset;
 
-                    // o and s are the MSP2 limits; StartCur and StartTime return these same
+                    // msp2Max and msp2Min are the MSP2 limits; StartCur and StartTime return these same
                     // fields, so changing either changes both meanings.
-                    u = (Convert.ToDouble(retValue) > o);      //측정 최대값 체크
-                    v = (Convert.ToDouble(retValue) < s);      //측정 최소값 체크
+                    msp2AboveMax = (Convert.ToDouble(retValue) > msp2Max);      //측정 최대값 체크
+                    msp2BelowMin = (Convert.ToDouble(retValue) < msp2Min);      //측정 최소값 체크
 
-                    // Called after u and v are set, as in MSP4.
-                    this.カカ();
+                    // Called after msp2AboveMax and msp2BelowMin are set, as in MSP4.
+                    this.UpdateNextFlag();
                     break;
 
                 case "MSP3":
-                    // Returns y unscaled, unlike MSP2 and MSP4 which build on it.
-                    retValue = y;
+                    // Returns rawValue unscaled, unlike MSP2 and MSP4 which build on it.
+                    retValue = rawValue;
                     break;
 
                 case "ALL":
@@ -81,7 +81,7 @@ namespace PelriRio
                     break;
 
                 case "NextFlag":
-                    retValue = ag;
+                    retValue = nextFlag;
                     break;
                 
                 case "MainSP":
@@ -97,19 +97,19 @@ namespace PelriRio
                     break;
 
                 case "StartTime":
-                    retValue = s;
+                    retValue = msp2Min;
                     break;
 
                 case "StartCur":
-                    retValue = o;
+                    retValue = msp2Max;
                     break;
 
                 case "StartTimeOut":
-                    retValue = ac;
+                    retValue = msp4Min;
                     break;
 
                 case "RampTime":
-                    retValue = ab;
+                    retValue = msp4Max;
                     break;
 
                 case "RampCur":
@@ -543,10 +543,10 @@ namespace PelriRio
                     break;
 
                 case "rPM2PostTest":
-                    // The only command that calls out for its value; p keeps the last result after
+                    // The only command that calls out for its value; randomValue keeps the last result after
                     // the call.
-                    p = this.カキ();
-                    retValue = p;
+                    randomValue = this.NextRandomValue();
+                    retValue = randomValue;
                     break;
 
                 default:

@@ -58,13 +58,14 @@ namespace PelriRio
         #endregion
 
         #region "Simulation"
-        // The measurement: y the raw value, n and t its scale and offset, aa and ad those of the
-        // scaled value, q and r its highest and lowest scaled reading, p and w further values.
-        private float y, n, t, aa, ad, p, q, r, w, o, s, ab, ac;
-        // The limit flags of the last MSP4 (ah, ai) and MSP2 (u, v) reading.
-        private bool ah, ai, u, v;
+        // The measurement: the raw value, its scale and offset, those of the scaled value, its highest
+        // and lowest scaled reading, the random value and w, and the MSP2 and MSP4 limits.
+        private float rawValue, rawScale, rawOffset, scaledFactor, scaledOffset, randomValue, highestScaled,
+            lowestScaled, w, msp2Max, msp2Min, msp4Max, msp4Min;
+        // The limit flags of the last MSP4 and MSP2 reading.
+        private bool msp4AboveMax, msp4BelowMin, msp2AboveMax, msp2BelowMin;
         // The other values the demo reads.
-        private float all, start, resultIG3, ag, mainSP, lowCurrent, testInterval, rampCur, rampTimeOut, nextTimedout41,
+        private float all, start, resultIG3, nextFlag, mainSP, lowCurrent, testInterval, rampCur, rampTimeOut, nextTimedout41,
             protectionType, outputType, safeCurrentFilter, testCurrentFilter, protectionCycle, pmsIG2VolOnset,
             pmsIG2PID, ig2Offset, proCurrent, rOutPMS1, rOutPMS2, rOutPMS3, rOutPMS6, rOutPMS4, rTelFail, rTelEcuFail,
             rTelHwFail, rTelComp0, rTelComp1, rTelExtFlAct1, rTelExtFlAct6, rTelExtFlAct2, rCrCurrDevErr, rTlRxCrcErr,
@@ -89,10 +90,10 @@ namespace PelriRio
 
         // The run state, the scale and random source of the measurement, its timer and the frame
         // timers.
-        private bool m;
-        private float k;
-        private Random l;
-        private TickTimer x = new TickTimer();
+        private bool running;
+        private float rawRange;
+        private Random random;
+        private TickTimer measurementTimer = new TickTimer();
         private TickTimer fskATimer, fskBTimer, fskCTimer, simTimer;
 
         // The settings SetVariable keeps.
@@ -341,25 +342,25 @@ namespace PelriRio
         }
 
         /// <summary>
-        /// Measurement timer tick: a new raw value between 0 and k.
+        /// Measurement timer tick: a new raw value between 0 and rawRange.
         /// </summary>
-        private void ギ(object sender, EventArgs e)
+        private void MeasurementTimer_Tick(object sender, EventArgs e)
         {
-            y = k * (float)l.NextDouble();
+            rawValue = rawRange * (float)random.NextDouble();
         }
 
         /// <summary>
-        /// After an MSP2 or MSP4 reading: NextFlag (ag) is 1 while any limit flag is set.
+        /// After an MSP2 or MSP4 reading: nextFlag (NextFlag) is 1 while any limit flag is set.
         /// </summary>
-        private void カカ()
+        private void UpdateNextFlag()
         {
-            ag = (ah || ai || u || v) ? 1 : 0;
+            nextFlag = (msp4AboveMax || msp4BelowMin || msp2AboveMax || msp2BelowMin) ? 1 : 0;
         }
 
-        private float カキ()
+        private float NextRandomValue()
         {
             Message_TX_0x98EF8300();
-            return p;
+            return randomValue;
         }
     }
 }

@@ -132,23 +132,23 @@ namespace PelriRio//140
 
         internal bool IS_RUNNING()
         {
-            return m;
+            return running;
         }
 
         internal void StartCAN(bool IS_RUN)
         {
-            m = IS_RUN;
+            running = IS_RUN;
 
             if (IS_RUN)
             {
                 // Run state is set before the timers start or stop, so IS_RUNNING reflects the
                 // request immediately.
-                k = 1f;
+                rawRange = 1f;
                 // Seeding from the tick count gives a different sequence on each start.
-                l = new Random((int)DateTime.Now.Ticks);
-                x.SetInterval(50);
-                x.Start();
-                x.Tick += new EventHandler(this.ギ);
+                random = new Random((int)DateTime.Now.Ticks);
+                measurementTimer.SetInterval(50);
+                measurementTimer.Start();
+                measurementTimer.Tick += new EventHandler(this.MeasurementTimer_Tick);
 
                 fskATimer = new TickTimer();
                 fskBTimer = new TickTimer();
@@ -166,7 +166,7 @@ namespace PelriRio//140
             }
             else
             {
-                x.Stop();
+                measurementTimer.Stop();
                 fskATimer.Stop();
                 fskBTimer.Stop();
                 fskCTimer.Stop();
@@ -184,8 +184,8 @@ namespace PelriRio//140
             // The seed is seconds times minutes, so calls within the same second reuse a seed, and
             // any time with zero seconds or zero minutes gives seed 0.
             var rd = new Random(timespan.Second * timespan.Minute);
-            // Next(200, 1000) returns 200..999, so p lies in 20.0..99.9 in steps of 0.1.
-            p = Convert.ToSingle(rd.Next(200, 1000) / 10.0f);
+            // Next(200, 1000) returns 200..999, so randomValue lies in 20.0..99.9 in steps of 0.1.
+            randomValue = Convert.ToSingle(rd.Next(200, 1000) / 10.0f);
         }
 
         private void FSK_A_Timer_Tick(object sender, EventArgs e)
@@ -210,24 +210,24 @@ namespace PelriRio//140
                     case 10:
                     case 15:
                     case 23:
-                        // Codes 5, 10, 15 and 23 share one scaled and offset form of the y*n-t
-                        // value; code 13 sends it unscaled.
-                        value = this.EncodeValue((y * n - t) * aa - ad, fskADataType, fskAByteOrder);
+                        // Codes 5, 10, 15 and 23 share one scaled and offset form of the
+                        // rawValue*rawScale-rawOffset value; code 13 sends it unscaled.
+                        value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, fskADataType, fskAByteOrder);
                         break;
                     case 11:
-                        value = this.EncodeValue(p, fskADataType, fskAByteOrder);
+                        value = this.EncodeValue(randomValue, fskADataType, fskAByteOrder);
                         break;
                     case 13:
-                        value = this.EncodeValue(y * n - t, fskADataType, fskAByteOrder);
+                        value = this.EncodeValue(rawValue * rawScale - rawOffset, fskADataType, fskAByteOrder);
                         break;
                     case 14:
                         value = this.EncodeValue(w, fskADataType, fskAByteOrder);
                         break;
                     case 24:
-                        value = this.EncodeValue(q, fskADataType, fskAByteOrder);
+                        value = this.EncodeValue(highestScaled, fskADataType, fskAByteOrder);
                         break;
                     case 25:
-                        value = this.EncodeValue(r, fskADataType, fskAByteOrder);
+                        value = this.EncodeValue(lowestScaled, fskADataType, fskAByteOrder);
                         break;
                 }
 
@@ -288,22 +288,22 @@ namespace PelriRio//140
                     case 10:
                     case 15:
                     case 23:
-                        value = this.EncodeValue((y * n - t) * aa - ad, fskBDataType, fskBByteOrder);
+                        value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, fskBDataType, fskBByteOrder);
                         break;
                     case 11:
-                        value = this.EncodeValue(p, fskBDataType, fskBByteOrder);
+                        value = this.EncodeValue(randomValue, fskBDataType, fskBByteOrder);
                         break;
                     case 13:
-                        value = this.EncodeValue(y * n - t, fskBDataType, fskBByteOrder);
+                        value = this.EncodeValue(rawValue * rawScale - rawOffset, fskBDataType, fskBByteOrder);
                         break;
                     case 14:
                         value = this.EncodeValue(w, fskBDataType, fskBByteOrder);
                         break;
                     case 24:
-                        value = this.EncodeValue(q, fskBDataType, fskBByteOrder);
+                        value = this.EncodeValue(highestScaled, fskBDataType, fskBByteOrder);
                         break;
                     case 25:
-                        value = this.EncodeValue(r, fskBDataType, fskBByteOrder);
+                        value = this.EncodeValue(lowestScaled, fskBDataType, fskBByteOrder);
                         break;
                 }
 
@@ -357,22 +357,22 @@ namespace PelriRio//140
                     case 10:
                     case 15:
                     case 23:
-                        value = this.EncodeValue((y * n - t) * aa - ad, fskCDataType, fskCByteOrder);
+                        value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, fskCDataType, fskCByteOrder);
                         break;
                     case 11:
-                        value = this.EncodeValue(p, fskCDataType, fskCByteOrder);
+                        value = this.EncodeValue(randomValue, fskCDataType, fskCByteOrder);
                         break;
                     case 13:
-                        value = this.EncodeValue(y * n - t, fskCDataType, fskCByteOrder);
+                        value = this.EncodeValue(rawValue * rawScale - rawOffset, fskCDataType, fskCByteOrder);
                         break;
                     case 14:
                         value = this.EncodeValue(w, fskCDataType, fskCByteOrder);
                         break;
                     case 24:
-                        value = this.EncodeValue(q, fskCDataType, fskCByteOrder);
+                        value = this.EncodeValue(highestScaled, fskCDataType, fskCByteOrder);
                         break;
                     case 25:
-                        value = this.EncodeValue(r, fskCDataType, fskCByteOrder);
+                        value = this.EncodeValue(lowestScaled, fskCDataType, fskCByteOrder);
                         break;
                 }
 
