@@ -107,48 +107,48 @@ namespace PelriRio
 
     private byte[] EncodeValue(float value, byte dataType, byte byteOrder)
     {
-      byte[] byteArray2 = null;
+      byte[] bytes = null;
       switch (dataType)
       {
         case 0:
           // Type 0 writes the IEEE single as 4 bytes with the most significant byte first. It
           // returns before the byte-order switch because 0 is not above 3.
-          byteArray2 = BitConverter.GetBytes(value).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(value).Reverse<byte>().ToArray<byte>();
           break;
         case 1:
-          byteArray2 = BitConverter.GetBytes((short) System.Convert.ToByte(value));
+          bytes = BitConverter.GetBytes((short) System.Convert.ToByte(value));
           break;
         case 2:
           // This adds 128 to the byte and keeps the 2 bytes of a short. For example, a value of 10
           // gives 138 in the low byte.
-          byteArray2 = BitConverter.GetBytes((short) (System.Convert.ToByte(value) + 128));
+          bytes = BitConverter.GetBytes((short) (System.Convert.ToByte(value) + 128));
           break;
         case 3:
-          byteArray2 = BitConverter.GetBytes((short) System.Convert.ToSByte(value));
+          bytes = BitConverter.GetBytes((short) System.Convert.ToSByte(value));
           break;
         case 4:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToUInt16(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToUInt16(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 5:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 6:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 7:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToUInt32(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToUInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 8:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 9:
           byte[] array = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
-          byteArray2 = array;
+          bytes = array;
           break;
       }
       // Types 0 to 3 skip the byte-order switch. Types 1 to 3 stay in BitConverter's native order.
       if (dataType <= (byte) 3)
-        return byteArray2;
+        return bytes;
       // On entry the bytes are most significant first. Order 1 reverses them. Order 2 keeps 16-bit
       // values but swaps the two halves of 32-bit values, so 0x11223344 becomes 33 44 11 22. Order
       // 3 swaps the bytes inside each half, giving 22 11 44 33. Any other order leaves the bytes
@@ -158,62 +158,62 @@ namespace PelriRio
         case 1:
           // The 2-byte branch assumes types 4 to 6 and the 4-byte branch assumes 7 to 9. A
           // dataType above 9 leaves the array null and fails here.
-          byteArray2 = dataType < (byte) 7 ? new byte[2]
+          bytes = dataType < (byte) 7 ? new byte[2]
           {
-            byteArray2[1],
-            byteArray2[0]
+            bytes[1],
+            bytes[0]
           } : new byte[4]
           {
-            byteArray2[3],
-            byteArray2[2],
-            byteArray2[1],
-            byteArray2[0]
+            bytes[3],
+            bytes[2],
+            bytes[1],
+            bytes[0]
           };
           break;
         case 2:
           if (dataType < (byte) 7)
           {
-            byteArray2 = new byte[2]
+            bytes = new byte[2]
             {
-              byteArray2[0],
-              byteArray2[1]
+              bytes[0],
+              bytes[1]
             };
             break;
           }
           else
           {
-            byteArray2 = new byte[4]
+            bytes = new byte[4]
             {
-              byteArray2[2],
-              byteArray2[3],
-              byteArray2[0],
-              byteArray2[1]
+              bytes[2],
+              bytes[3],
+              bytes[0],
+              bytes[1]
             };
             break;
           }
         case 3:
           if (dataType < (byte) 7)
           {
-            byteArray2 = new byte[2]
+            bytes = new byte[2]
             {
-              byteArray2[1],
-              byteArray2[0]
+              bytes[1],
+              bytes[0]
             };
             break;
           }
           else
           {
-            byteArray2 = new byte[4]
+            bytes = new byte[4]
             {
-              byteArray2[1],
-              byteArray2[0],
-              byteArray2[3],
-              byteArray2[2]
+              bytes[1],
+              bytes[0],
+              bytes[3],
+              bytes[2]
             };
             break;
           }
       }
-      return byteArray2;
+      return bytes;
     }
 
     internal void InitIxxatChannel(int bitrate, uint option)
@@ -321,10 +321,10 @@ namespace PelriRio
 
     public string CanBusStatus()
     {
-      int num1 = 0;
-      int num2 = 0;
+      int transmitLoad = 0;
+      int receiveLoad = 0;
       int busload = 0;
-      string str1 = "通常";
+      string busState = "通常";
       // In this mode the result is a plain message, not XML.
       if (activeAdapter != 1)
         return "ホストポートのシミュレーション";
@@ -333,8 +333,8 @@ namespace PelriRio
       if (!extendedIds)
       {
         CanChannelStatus channelStatus = canChannel.ChannelStatus;
-        num2 = channelStatus.ReceiveFifoLoad;
-        num1 = channelStatus.TransmitFifoLoad;
+        receiveLoad = channelStatus.ReceiveFifoLoad;
+        transmitLoad = channelStatus.TransmitFifoLoad;
         CanLineStatus lineStatus = canChannel.LineStatus;
         busload = lineStatus.Busload;
         CanCtrlStatus controllerStatus = lineStatus.ControllerStatus;
@@ -342,19 +342,19 @@ namespace PelriRio
         switch ((uint) controllerStatus)
         {
           case 1:
-            str1 = "初始化";
+            busState = "初始化";
             break;
           case 2:
-            str1 = "接続";
+            busState = "接続";
             break;
           case 4:
-            str1 = "送信エラーの拡大";
+            busState = "送信エラーの拡大";
             break;
           case 8:
-            str1 = "オフラインエラー";
+            busState = "オフラインエラー";
             break;
           case 32:
-            str1 = "不明なエラー";
+            busState = "不明なエラー";
             break;
         }
       }
@@ -362,10 +362,10 @@ namespace PelriRio
       using (XmlWriter xmlWriter = XmlWriter.Create(output))
       {
         xmlWriter.WriteStartElement("キャンバス情報状態");
-        xmlWriter.WriteElementString("受信FIFO負荷", num2.ToString());
-        xmlWriter.WriteElementString("送信FIFO負荷", num1.ToString());
+        xmlWriter.WriteElementString("受信FIFO負荷", receiveLoad.ToString());
+        xmlWriter.WriteElementString("送信FIFO負荷", transmitLoad.ToString());
         xmlWriter.WriteElementString("Busload", busload.ToString() + "%");
-        xmlWriter.WriteElementString("バスお問い合わせ", str1);
+        xmlWriter.WriteElementString("バスお問い合わせ", busState);
         xmlWriter.WriteEndElement();
         xmlWriter.Flush();
       }

@@ -180,10 +180,10 @@ namespace PelriRio//140
 
         private void Message_TX_0x98EF8300()
         {
-            var timespan = DateTime.Now;
+            var now = DateTime.Now;
             // The seed is seconds times minutes, so calls within the same second reuse a seed, and
             // any time with zero seconds or zero minutes gives seed 0.
-            var rd = new Random(timespan.Second * timespan.Minute);
+            var rd = new Random(now.Second * now.Minute);
             // Next(200, 1000) returns 200..999, so randomValue lies in 20.0..99.9 in steps of 0.1.
             randomValue = Convert.ToSingle(rd.Next(200, 1000) / 10.0f);
         }
