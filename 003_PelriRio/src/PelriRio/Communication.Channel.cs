@@ -98,9 +98,9 @@ namespace PelriRio
           }
         }
         // The frame is cut to simLength bytes. A value placed at or after that length is never sent.
-        this.MessageReceived(id, data.Take<byte>((int) simLength).ToArray<byte>());
+        this.MessageReceived(id, data.Take<byte>(simLength).ToArray<byte>());
       }
-      catch (Exception ex)
+      catch (Exception)
       {
       }
     }
@@ -142,12 +142,11 @@ namespace PelriRio
           bytes = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 9:
-          byte[] array = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
-          bytes = array;
+          bytes = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
       }
       // Types 0 to 3 skip the byte-order switch. Types 1 to 3 stay in BitConverter's native order.
-      if (dataType <= (byte) 3)
+      if (dataType <= 3)
         return bytes;
       // On entry the bytes are most significant first. Order 1 reverses them. Order 2 keeps 16-bit
       // values but swaps the two halves of 32-bit values, so 0x11223344 becomes 33 44 11 22. Order
@@ -158,7 +157,7 @@ namespace PelriRio
         case 1:
           // The 2-byte branch assumes types 4 to 6 and the 4-byte branch assumes 7 to 9. A
           // dataType above 9 leaves the array null and fails here.
-          bytes = dataType < (byte) 7 ? new byte[2]
+          bytes = dataType < 7 ? new byte[2]
           {
             bytes[1],
             bytes[0]
@@ -171,7 +170,7 @@ namespace PelriRio
           };
           break;
         case 2:
-          if (dataType < (byte) 7)
+          if (dataType < 7)
           {
             bytes = new byte[2]
             {
@@ -192,7 +191,7 @@ namespace PelriRio
             break;
           }
         case 3:
-          if (dataType < (byte) 7)
+          if (dataType < 7)
           {
             bytes = new byte[2]
             {
@@ -264,24 +263,22 @@ namespace PelriRio
         // SendParameter.
         if (this.extendedIds)
         {
-          System.Type type1 = typeof (ICanChannel2);
           this.busAccessLayer = this.vciDevice.OpenBusAccessLayer();
-          this.canChannel2 = (ICanChannel2) this.busAccessLayer.OpenSocket((byte) 0, type1);
+          this.canChannel2 = (ICanChannel2) this.busAccessLayer.OpenSocket(0, typeof (ICanChannel2));
           // The channel must be initialized before the reader and writer are taken. It must also
           // be activated before the control line starts, so the socket is open when traffic
           // begins.
-          this.canChannel2.Initialize((ushort) 100, (ushort) 100, 1024U, CanFilterModes.Pass, true);
+          this.canChannel2.Initialize(100, 100, 1024U, CanFilterModes.Pass, true);
           this.canReader = this.canChannel2.GetMessageReader();
           // A threshold of 1 makes the event fire on every received message. The event starts
           // signalled, so the receive thread's first wait returns at once.
-          this.canReader.Threshold = (ushort) 1;
+          this.canReader.Threshold = 1;
           this.receiveEvent = new AutoResetEvent(true);
           this.canReader.AssignEvent(this.receiveEvent);
           this.canWriter = this.canChannel2.GetMessageWriter();
-          this.canWriter.Threshold = (ushort) 1;
+          this.canWriter.Threshold = 1;
           this.canChannel2.Activate();
-          System.Type type2 = typeof (ICanControl2);
-          this.canControl2 = (ICanControl2) this.busAccessLayer.OpenSocket((byte) 0, type2);
+          this.canControl2 = (ICanControl2) this.busAccessLayer.OpenSocket(0, typeof (ICanControl2));
           // The same CanBitrate2 value is given for both the arbitration and the data phase.
           this.canControl2.InitLine(canOperatingModes, extendedOperatingModes, CanFilterModes.Pass, 0U, CanFilterModes.Pass, 0U, this.canBitrate2, this.canBitrate2);
           this.canControl2.StartLine();
@@ -290,20 +287,18 @@ namespace PelriRio
         }
         else
         {
-          System.Type type1 = typeof (ICanChannel);
           canOperatingModes = CanOperatingModes.Standard | CanOperatingModes.ErrFrame | CanOperatingModes.Extended;
           this.busAccessLayer = this.vciDevice.OpenBusAccessLayer();
-          canChannel = (ICanChannel) this.busAccessLayer.OpenSocket((byte) 0, type1);
-          canChannel.Initialize((ushort) 100, (ushort) 100, false);
+          canChannel = (ICanChannel) this.busAccessLayer.OpenSocket(0, typeof (ICanChannel));
+          canChannel.Initialize(100, 100, false);
           this.canReader = canChannel.GetMessageReader();
-          this.canReader.Threshold = (ushort) 1;
+          this.canReader.Threshold = 1;
           this.receiveEvent = new AutoResetEvent(true);
           this.canReader.AssignEvent(this.receiveEvent);
           this.canWriter = canChannel.GetMessageWriter();
-          this.canWriter.Threshold = (ushort) 1;
+          this.canWriter.Threshold = 1;
           canChannel.Activate();
-          System.Type cls = typeof (ICanControl);
-          this.canControl = (ICanControl) this.busAccessLayer.OpenSocket((byte) 0, cls);
+          this.canControl = (ICanControl) this.busAccessLayer.OpenSocket(0, typeof (ICanControl));
           this.canControl.InitLine(canOperatingModes, this.canBitrate);
           this.canControl.StartLine();
           this.receiveThread = new Thread(new ThreadStart(this.RXThread_IXXAT));
@@ -395,9 +390,9 @@ namespace PelriRio
             message.Identifier = id;
             message.ExtendedFrameFormat = extendedIds;
             message.FrameType = CanMsgFrameType.Data;
-            message.DataLength = (byte) 6;
+            message.DataLength = 6;
             message.SelfReceptionRequest = false;
-            message[0] = (byte) 2;
+            message[0] = 2;
             message[1] = parameterIndex;
             message[2] = bytes[3];
             message[3] = bytes[2];
@@ -423,7 +418,7 @@ namespace PelriRio
           else
             eventCollection.xlEvent[0].tagData.can_Msg.id = id;
           eventCollection.xlEvent[0].tagData.can_Msg.dlc = 6;
-          eventCollection.xlEvent[0].tagData.can_Msg.data[0] = (byte) 2;
+          eventCollection.xlEvent[0].tagData.can_Msg.data[0] = 2;
           eventCollection.xlEvent[0].tagData.can_Msg.data[1] = parameterIndex;
           eventCollection.xlEvent[0].tagData.can_Msg.data[2] = bytes[3];
           eventCollection.xlEvent[0].tagData.can_Msg.data[3] = bytes[2];

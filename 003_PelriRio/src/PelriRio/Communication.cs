@@ -82,20 +82,20 @@ namespace PelriRio//140
                                 // set, bit 31 is set first (for example 0x18DA0000 becomes
                                 // 0x98DA0000, so the reply is 0x98DA0001). Byte 0x15 moves to one
                                 // step and 0x06 to another.
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | 0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
                                     handshakeStep = 5;
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | 0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06))
                                     handshakeStep = 4;
                             }
                             else if (step == 6)
                             {
                                 this.Log("LDS DATA Step : " + xlEvent.tagData.can_Msg.ToString());
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | 0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
                                     handshakeStep = 9;
 
                                 // Besides 0x06, byte 1 must equal requestParameter before the payload is
                                 // accepted.
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == requestParameter))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | 0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06) && (RxDATA[1] == requestParameter))
                                 {
                                     // Bytes 2 to 5 are stored in reverse order, so data 11 22 33
                                     // 44 in bytes 2..5 becomes 44 33 22 11.
@@ -109,9 +109,9 @@ namespace PelriRio//140
                             else if (step == 10)
                             {
                                 this.Log("LDS RX Step : " + xlEvent.tagData.can_Msg.ToString());
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | 0x80000000 : requestId) + 1) && (RxDATA[0] == 0x15))
                                     handshakeStep = 13;
-                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | (UInt32)0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06))
+                                if ((xlEvent.tagData.can_Msg.id == ((extendedIds == true) ? requestId | 0x80000000 : requestId) + 1) && (RxDATA[0] == 0x06))
                                     handshakeStep = 12;
                             }
                         }
@@ -121,7 +121,7 @@ namespace PelriRio//140
                 }
 
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         } //CAN Thread
@@ -263,7 +263,7 @@ namespace PelriRio//140
 
                 // Only the first fskALength bytes are passed on, so the configured length trims the
                 // 8-byte frame; a length above 8 still yields 8.
-                MessageReceived.Invoke(canId, frame.Take((int)fskALength).ToArray());
+                MessageReceived.Invoke(canId, frame.Take(fskALength).ToArray());
             }
             catch (Exception)
             {
@@ -333,7 +333,7 @@ namespace PelriRio//140
                     }
                 }
 
-                MessageReceived.Invoke(canId, frame.Take((int)fskBLength).ToArray());
+                MessageReceived.Invoke(canId, frame.Take(fskBLength).ToArray());
             }
             catch (Exception)
             {
@@ -402,7 +402,7 @@ namespace PelriRio//140
                     }
                 }
 
-                MessageReceived.Invoke(canId, frame.Take((int)fskCLength).ToArray());
+                MessageReceived.Invoke(canId, frame.Take(fskCLength).ToArray());
             }
             catch (Exception)
             {

@@ -211,7 +211,7 @@ namespace PelriRio
             {
             if (xmlWriter != null)
                 {
-                    ((IDisposable)xmlWriter).Dispose();
+                    xmlWriter.Dispose();
                 }
             }
             return sb.ToString();
