@@ -3,16 +3,15 @@ using System.Reflection.Emit;
 
 internal sealed class ExtensionMethods
 {
-    private DynamicMethod JITtingMETHOD;
+    private DynamicMethod dynamicMethod;
 
-    private Type BURST;
+    private Type delegateType;
 
     /// <summary>
-    /// Binds the dynamic method to jIT as its first argument, giving a delegate of type BURST.
+    /// Binds the dynamic method to target as its first argument, giving a delegate of type delegateType.
     /// </summary>
-    public Delegate JITs(object jIT)
+    public Delegate CreateDelegate(object target)
     {
-        Delegate @object = this.JITtingMETHOD.CreateDelegate(this.BURST, jIT);
-        return @object;
+        return this.dynamicMethod.CreateDelegate(this.delegateType, target);
     }
 }
