@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// The timer the Communication pieces start, stop, set and hook ticks to; ticks come on a pool
+/// The timer Communication starts, stops, sets and hooks ticks to; ticks come on a pool
 /// thread, every 100 ms until SetInterval says otherwise.
 /// </summary>
 internal sealed class TickTimer

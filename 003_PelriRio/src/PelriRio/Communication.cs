@@ -5,7 +5,7 @@ using Ixxat.Vci4.Bal.Can;
 using Ixxat.Vci4;
 using vxlapi_NET;
 
-namespace PelriRio//140
+namespace PelriRio
 {
     public partial class Communication
     {
