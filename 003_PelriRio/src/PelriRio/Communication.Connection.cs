@@ -15,7 +15,7 @@ namespace PelriRio
         #region "Adapters"
         // Vector XL: the driver, the application name its channel is assigned to, the channel found
         // for it and the port opened on it. The receive thread waits on waitHandle.
-        private static XLDriver カオク = new XLDriver();
+        private static XLDriver xlDriver = new XLDriver();
         private static string defaultName;
         private static XLClass.xl_driver_config driverConfig;
         private static XLDefine.XL_HardwareType hardwareType;
@@ -27,66 +27,74 @@ namespace PelriRio
         // IXXAT: the device, its bus access layer, the channel, line control, reader and writer of
         // the standard (ICanChannel) or the extended (ICanChannel2) path, and the receive thread.
         private static ICanChannel canChannel;
-        private IVciDevice カォガ;
-        private IBalObject カカオ;
-        private ICanChannel2 カォギ;
+        private IVciDevice vciDevice;
+        private IBalObject busAccessLayer;
+        private ICanChannel2 canChannel2;
         private ICanControl canControl;
-        private ICanControl2 カオガ;
+        private ICanControl2 canControl2;
         private ICanMessageReader canReader;
-        private ICanMessageWriter カオオ;
-        private AutoResetEvent カオォ;
-        private Thread カオキ;
+        private ICanMessageWriter canWriter;
+        private AutoResetEvent receiveEvent;
+        private Thread receiveThread;
         private CanBitrate canBitrate;
-        private CanBitrate2 カカガ;
+        private CanBitrate2 canBitrate2;
 
         /// <summary>The adapter in use: 1 IXXAT, 2 Vector, 0 none.</summary>
-        private int オギォ;
+        private int activeAdapter;
 
         /// <summary>True for extended (29-bit) identifiers.</summary>
-        private bool カカォ;
+        private bool extendedIds;
 
         // The parameter handshake: the id and parameter index of the request, the step (2 write,
         // 6 read, 10 execute; the receive thread adds 2 on 0x06 and 3 on 0x15), the value of the
         // reply (bytes 2 to 5 reversed) and the reply's data.
-        private uint カカギ;
-        private byte カカク;
-        private int カガガ;
-        private byte[] カガォ;
-        private byte[] カガオ;
+        private uint requestId;
+        private byte requestParameter;
+        private int handshakeStep;
+        private byte[] replyValue;
+        private byte[] replyData;
 
         private List<Registers> statusRegisters = new List<Registers>();
         #endregion
 
         #region "Simulation"
-        // The measurement: y the raw value, n and t its scale and offset, aa and ad those of the
-        // scaled value, q and r its highest and lowest scaled reading, p and w further values.
-        private float y, n, t, aa, ad, p, q, r, w, o, s, ab, ac;
-        // The limit flags of the last MSP4 (ah, ai) and MSP2 (u, v) reading.
-        private bool ah, ai, u, v;
+        // The measurement: the raw value, its scale and offset, those of the scaled value, its highest
+        // and lowest scaled reading, the random value and w, and the MSP2 and MSP4 limits.
+        private float rawValue, rawScale, rawOffset, scaledFactor, scaledOffset, randomValue, highestScaled,
+            lowestScaled, w, msp2Max, msp2Min, msp4Max, msp4Min;
+        // The limit flags of the last MSP4 and MSP2 reading.
+        private bool msp4AboveMax, msp4BelowMin, msp2AboveMax, msp2BelowMin;
         // The other values the demo reads.
-        private float al, aj, ak, ag, z, af, ae, am, an, ao, ap, ガク, キォ, キオ, キカ, キガ, キキ, キギ, キク,
-            ギォ, ギオ, ギカ, ギガ, ギキ, ギギ, ギク, クォ, クオ, クカ, クガ, クキ, クギ, ォカキ, ォカオ, ォカカ, ォカガ,
-            ォギガ, ォギォ, ォギオ, ォギカ, オオカ, オォク, オオォ, オオオ, オキオ, オガギ, オガク, オキォ;
+        private float all, start, resultIG3, nextFlag, mainSP, lowCurrent, testInterval, rampCur, rampTimeOut, nextTimedout41,
+            protectionType, outputType, safeCurrentFilter, testCurrentFilter, protectionCycle, pmsIG2VolOnset,
+            pmsIG2PID, ig2Offset, proCurrent, rOutPMS1, rOutPMS2, rOutPMS3, rOutPMS6, rOutPMS4, rTelFail, rTelEcuFail,
+            rTelHwFail, rTelComp0, rTelComp1, rTelExtFlAct1, rTelExtFlAct6, rTelExtFlAct2, rCrCurrDevErr, rTlRxCrcErr,
+            rTlRxMissErr, rTxHostB1_7, rMonSvs02V3, rMonVbat1, rMonExc1, rMonChipT3, rMonVbat2, rMonPmSwT4, rPT1State,
+            rPT1FaultCause, rTelPmFail, rPM1PostRsp1, rPM1PostRsp2, rPM2SwT2;
 
         // The simulated frames of channels A, B, C and of SimulateReceive: enable (sent when 1),
         // identifier low and high word, signal code, data type and byte order for EncodeValue, start
         // byte, the eight default bytes and the length.
-        private byte クク, ォオキ, ォオギ, ォオク, ォカォ, ォォガ, ォォキ, ォォギ, ォォク, ォオォ, ォオオ, ォオカ, ォオガ, ォォカ;
-        private ushort ォォォ, ォォオ;
-        private byte ォカギ, ォキガ, ォキキ, ォキギ, ォキク, ォガカ, ォガガ, ォガキ, ォガギ, ォガク, ォキォ, ォキオ, ォキカ, ォガオ;
-        private ushort ォカク, ォガォ;
-        private byte ォギキ, オォカ, オォガ, オォキ, オォギ, ォクオ, ォクカ, ォクガ, ォクキ, ォクギ, ォクク, オォォ, オォオ, ォクォ;
-        private ushort ォギギ, ォギク;
-        private byte オオガ, オガオ, オガカ, オガガ, オガキ, オカォ, オカオ, オカカ, オカガ, オカキ, オカギ, オカク, オガォ, オオク;
-        private ushort オオキ, オオギ;
+        private byte fskAEnable, fskASignal, fskADataType, fskAByteOrder, fskAStartByte, fskAByte0, fskAByte1,
+            fskAByte2, fskAByte3, fskAByte4, fskAByte5, fskAByte6, fskAByte7, fskALength;
+        private ushort fskAIdLow, fskAIdHigh;
+        private byte fskBEnable, fskBSignal, fskBDataType, fskBByteOrder, fskBStartByte, fskBByte0, fskBByte1,
+            fskBByte2, fskBByte3, fskBByte4, fskBByte5, fskBByte6, fskBByte7, fskBLength;
+        private ushort fskBIdLow, fskBIdHigh;
+        private byte fskCEnable, fskCSignal, fskCDataType, fskCByteOrder, fskCStartByte, fskCByte0, fskCByte1,
+            fskCByte2, fskCByte3, fskCByte4, fskCByte5, fskCByte6, fskCByte7, fskCLength;
+        private ushort fskCIdLow, fskCIdHigh;
+        private byte simEnable, simSignal, simDataType, simByteOrder, simStartByte, simByte0, simByte1, simByte2,
+            simByte3, simByte4, simByte5, simByte6, simByte7, simLength;
+        private ushort simIdLow, simIdHigh;
 
         // The run state, the scale and random source of the measurement, its timer and the frame
         // timers.
-        private bool m;
-        private float k;
-        private Random l;
-        private キ x = new キ();
-        private キ オキカ, オキガ, オキキ, オキギ;
+        private bool running;
+        private float rawRange;
+        private Random random;
+        private TickTimer measurementTimer = new TickTimer();
+        private TickTimer fskATimer, fskBTimer, fskCTimer, simTimer;
 
         // The settings SetVariable keeps.
         private int callPeriod, timerPeriod, pointTrigger, pointTest, pointHigh, pointLow;
@@ -101,7 +109,7 @@ namespace PelriRio
             p2Org3, p2Org4, p2Org5, org3T, org4T, p2Send, p1Check, p3Check, p4Check, p5Check, p6Check, p7Check, p8Check,
             p9Check, p1Check1, p2Check1, p1Check2, p2Check2, p2Check3, p3Check1;
         private uint timeValue, timeValue2, timeValue3, timeValue4;
-        private キ sampleTimer = new キ(), p1LimitTimer = new キ(), p2LimitTimer = new キ(), polarityTimer = new キ(), p2SendTimer = new キ();
+        private TickTimer sampleTimer = new TickTimer(), p1LimitTimer = new TickTimer(), p2LimitTimer = new TickTimer(), polarityTimer = new TickTimer(), p2SendTimer = new TickTimer();
         #endregion
 
         #region "Events"
@@ -142,7 +150,7 @@ namespace PelriRio
             List<string> devices = new List<string>();
             foreach (IVciDevice device in VciServer.Instance().DeviceManager.GetDeviceList())
                 devices.Add(device.Description);
-            if (カオク.XL_OpenDriver() == XLDefine.XL_Status.XL_SUCCESS && カオク.XL_GetDriverConfig(ref driverConfig) == XLDefine.XL_Status.XL_SUCCESS)
+            if (xlDriver.XL_OpenDriver() == XLDefine.XL_Status.XL_SUCCESS && xlDriver.XL_GetDriverConfig(ref driverConfig) == XLDefine.XL_Status.XL_SUCCESS)
             {
                 for (int index = 0; index < driverConfig.channelCount; index++)
                     devices.Add(driverConfig.channel[index].name);
@@ -157,30 +165,30 @@ namespace PelriRio
         /// </summary>
         public void ConnectToInterface(string DeviceType, string DeviceName, int Bautrate, bool Extended, uint Mask)
         {
-            カカォ = Extended;
+            extendedIds = Extended;
             switch (DeviceType)
             {
                 case "IXXAT":
-                    オギォ = 1;
+                    activeAdapter = 1;
                     foreach (IVciDevice device in VciServer.Instance().DeviceManager.GetDeviceList())
                     {
                         if (device.Description == DeviceName)
-                            カォガ = device;
+                            vciDevice = device;
                     }
                     InitIxxatChannel(Bautrate, Mask);
                     break;
                 case "VECTOR":
-                    オギォ = 2;
+                    activeAdapter = 2;
                     if (!IsDetectedCAN(0, ref txMask, ref txChannelIndex))
                         throw new Exception("No Vector CAN channel for " + defaultName);
                     accessMask = txMask;
                     permissionMask = accessMask;
-                    カオク.XL_OpenPort(ref portHandle, defaultName, accessMask, ref permissionMask, 1024, XLDefine.XL_InterfaceVersion.XL_INTERFACE_VERSION, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
-                    カオク.XL_CanSetChannelBitrate(portHandle, accessMask, (uint)Bautrate);
-                    カオク.XL_ActivateChannel(portHandle, accessMask, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN, XLDefine.XL_AC_Flags.XL_ACTIVATE_NONE);
-                    カオク.XL_SetNotification(portHandle, waitHandle, 1);
-                    カオキ = new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true };
-                    カオキ.Start();
+                    xlDriver.XL_OpenPort(ref portHandle, defaultName, accessMask, ref permissionMask, 1024, XLDefine.XL_InterfaceVersion.XL_INTERFACE_VERSION, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN);
+                    xlDriver.XL_CanSetChannelBitrate(portHandle, accessMask, (uint)Bautrate);
+                    xlDriver.XL_ActivateChannel(portHandle, accessMask, XLDefine.XL_BusTypes.XL_BUS_TYPE_CAN, XLDefine.XL_AC_Flags.XL_ACTIVATE_NONE);
+                    xlDriver.XL_SetNotification(portHandle, waitHandle, 1);
+                    receiveThread = new Thread(new ThreadStart(this.RXThread_VECTOR)) { IsBackground = true };
+                    receiveThread.Start();
                     break;
             }
         }
@@ -200,20 +208,20 @@ namespace PelriRio
         public void Disconnect()
         {
             DemoModeSetup(false);
-            int adapter = オギォ;
-            オギォ = 0;
+            int adapter = activeAdapter;
+            activeAdapter = 0;
             if (adapter == 1)
             {
-                カオキ?.Join();
+                receiveThread?.Join();
                 canChannel?.Deactivate();
-                カォギ?.Deactivate();
+                canChannel2?.Deactivate();
             }
             if (adapter == 2)
             {
                 waitHandle.Set();
-                カオキ?.Join();
-                カオク.XL_ClosePort(portHandle);
-                カオク.XL_CloseDriver();
+                receiveThread?.Join();
+                xlDriver.XL_ClosePort(portHandle);
+                xlDriver.XL_CloseDriver();
             }
         }
 
@@ -229,7 +237,7 @@ namespace PelriRio
         public string ReadCommand(uint CanID, string Command)
         {
             Registers register = Request(CanID, Command, 1, 6);
-            return Convert.ToString(Convert.ChangeType(BitConverter.ToSingle(カガォ, 0), register.DataType, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
+            return Convert.ToString(Convert.ChangeType(BitConverter.ToSingle(replyValue, 0), register.DataType, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
 
         public void ExpertWrite(uint CanID, string Command, string Value)
@@ -251,34 +259,34 @@ namespace PelriRio
         private Registers Request(uint CanID, string Command, byte request, int step)
         {
             Registers register = statusRegisters.First(entry => entry.Command == Command);
-            カカギ = CanID;
-            カカク = (byte)register.Register;
-            カガガ = step;
-            byte[] data = new byte[] { request, カカク, 0, 0, 0, 0 };
+            requestId = CanID;
+            requestParameter = (byte)register.Register;
+            handshakeStep = step;
+            byte[] data = new byte[] { request, requestParameter, 0, 0, 0, 0 };
             EvtCall((int)CanID, Command, data, DateTime.Now, 1);
-            if (オギォ == 1)
+            if (activeAdapter == 1)
             {
                 ICanMessage message = (ICanMessage)VciServer.Instance().MsgFactory.CreateMsg(typeof(ICanMessage));
                 message.Identifier = CanID;
-                message.ExtendedFrameFormat = カカォ;
+                message.ExtendedFrameFormat = extendedIds;
                 message.FrameType = CanMsgFrameType.Data;
                 message.DataLength = (byte)data.Length;
                 for (int index = 0; index < data.Length; ++index)
                     message[index] = data[index];
-                カオオ.SendMessage(message);
+                canWriter.SendMessage(message);
             }
-            if (オギォ == 2)
+            if (activeAdapter == 2)
             {
                 XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
-                eventCollection.xlEvent[0].tagData.can_Msg.id = カカォ ? CanID | 2147483648U : CanID;
+                eventCollection.xlEvent[0].tagData.can_Msg.id = extendedIds ? CanID | 2147483648U : CanID;
                 eventCollection.xlEvent[0].tagData.can_Msg.dlc = (ushort)data.Length;
                 data.CopyTo(eventCollection.xlEvent[0].tagData.can_Msg.data, 0);
                 eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
-                カオク.XL_CanTransmit(portHandle, 1UL, eventCollection);
+                xlDriver.XL_CanTransmit(portHandle, 1UL, eventCollection);
             }
-            ガォ(step + 2);
-            EvtCall((int)CanID, Command, カガオ, DateTime.Now, 0);
-            カガガ = 0;
+            WaitForStep(step + 2);
+            EvtCall((int)CanID, Command, replyData, DateTime.Now, 0);
+            handshakeStep = 0;
             return register;
         }
 
@@ -286,15 +294,15 @@ namespace PelriRio
         /// Waits up to one second for the receive thread to move the handshake to step; the node's
         /// rejection (step + 1) and the timeout throw.
         /// </summary>
-        private void ガォ(int step)
+        private void WaitForStep(int step)
         {
             DateTime timeout = DateTime.Now.AddSeconds(1);
-            while (カガガ != step)
+            while (handshakeStep != step)
             {
-                if (カガガ == step + 1)
-                    throw new Exception("Parameter " + カカク + " rejected by node 0x" + カカギ.ToString("X"));
+                if (handshakeStep == step + 1)
+                    throw new Exception("Parameter " + requestParameter + " rejected by node 0x" + requestId.ToString("X"));
                 if (DateTime.Now > timeout)
-                    throw new TimeoutException("No answer from node 0x" + カカギ.ToString("X"));
+                    throw new TimeoutException("No answer from node 0x" + requestId.ToString("X"));
                 Thread.Sleep(1);
             }
         }
@@ -304,11 +312,11 @@ namespace PelriRio
         /// MessageReceived, then moves the handshake on like RXThread_VECTOR, the reply being the
         /// frame on the request id + 1.
         /// </summary>
-        private void カォ()
+        private void RXThread_IXXAT()
         {
-            while (オギォ == 1)
+            while (activeAdapter == 1)
             {
-                if (!カオォ.WaitOne(100))
+                if (!receiveEvent.WaitOne(100))
                     continue;
                 canReader.ReadMessages(out ICanMessage[] messages);
                 foreach (ICanMessage message in messages)
@@ -317,16 +325,16 @@ namespace PelriRio
                     for (int index = 0; index < message.DataLength; ++index)
                         data[index] = message[index];
                     MessageReceived?.Invoke((int)message.Identifier, data.Take(message.DataLength).ToArray());
-                    int step = カガガ;
-                    if (message.Identifier == カカギ + 1 && (step == 2 || step == 6 || step == 10))
+                    int step = handshakeStep;
+                    if (message.Identifier == requestId + 1 && (step == 2 || step == 6 || step == 10))
                     {
                         if (data[0] == 0x15)
-                            カガガ = step + 3;
-                        if (data[0] == 0x06 && (step != 6 || data[1] == カカク))
+                            handshakeStep = step + 3;
+                        if (data[0] == 0x06 && (step != 6 || data[1] == requestParameter))
                         {
-                            カガォ = new byte[] { data[5], data[4], data[3], data[2] };
-                            カガオ = data;
-                            カガガ = step + 2;
+                            replyValue = new byte[] { data[5], data[4], data[3], data[2] };
+                            replyData = data;
+                            handshakeStep = step + 2;
                         }
                     }
                 }
@@ -334,25 +342,25 @@ namespace PelriRio
         }
 
         /// <summary>
-        /// Measurement timer tick: a new raw value between 0 and k.
+        /// Measurement timer tick: a new raw value between 0 and rawRange.
         /// </summary>
-        private void ギ(object sender, EventArgs e)
+        private void MeasurementTimer_Tick(object sender, EventArgs e)
         {
-            y = k * (float)l.NextDouble();
+            rawValue = rawRange * (float)random.NextDouble();
         }
 
         /// <summary>
-        /// After an MSP2 or MSP4 reading: NextFlag (ag) is 1 while any limit flag is set.
+        /// After an MSP2 or MSP4 reading: nextFlag (NextFlag) is 1 while any limit flag is set.
         /// </summary>
-        private void カカ()
+        private void UpdateNextFlag()
         {
-            ag = (ah || ai || u || v) ? 1 : 0;
+            nextFlag = (msp4AboveMax || msp4BelowMin || msp2AboveMax || msp2BelowMin) ? 1 : 0;
         }
 
-        private float カキ()
+        private float NextRandomValue()
         {
             Message_TX_0x98EF8300();
-            return p;
+            return randomValue;
         }
     }
 }

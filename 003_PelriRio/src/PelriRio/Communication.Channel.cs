@@ -17,59 +17,60 @@ namespace PelriRio
     {
       try
       {
-        if (オオガ != 1)
+        if (simEnable != 1)
           return;
         this.Log("bWorkerReceive检测中止 E");
         // The two ID parts are joined as low plus high × 65536. For example, 0x0123 and 2 give
         // 0x20123.
-        int id = System.Convert.ToInt32(オオキ) + System.Convert.ToInt32(オオギ) * 65536;
+        int id = System.Convert.ToInt32(simIdLow) + System.Convert.ToInt32(simIdHigh) * 65536;
         byte[] value = null;
-        // The formula depends on the channel type. Types 5, 10, 15 and 23 use (y·n−t)·aa−ad, and
-        // type 13 uses y·n−t. Any other type leaves value null, so the Length check below throws.
+        // The formula depends on the channel type. Types 5, 10, 15 and 23 use
+        // (rawValue·rawScale−rawOffset)·scaledFactor−scaledOffset, and type 13 uses
+        // rawValue·rawScale−rawOffset. Any other type leaves value null, so the Length check below throws.
         // The empty catch then drops the frame without any notice.
-        switch (オガオ)
+        switch (simSignal)
         {
           case 5:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 10:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 11:
-            value = this.EncodeValue(p, オガカ, オガガ);
+            value = this.EncodeValue(randomValue, simDataType, simByteOrder);
             break;
           case 13:
-            value = this.EncodeValue(y * n - t, オガカ, オガガ);
+            value = this.EncodeValue(rawValue * rawScale - rawOffset, simDataType, simByteOrder);
             break;
           case 14:
-            value = this.EncodeValue(w, オガカ, オガガ);
+            value = this.EncodeValue(w, simDataType, simByteOrder);
             break;
           case 15:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 23:
-            value = this.EncodeValue((y * n - t) * aa - ad, オガカ, オガガ);
+            value = this.EncodeValue((rawValue * rawScale - rawOffset) * scaledFactor - scaledOffset, simDataType, simByteOrder);
             break;
           case 24:
-            value = this.EncodeValue(q, オガカ, オガガ);
+            value = this.EncodeValue(highestScaled, simDataType, simByteOrder);
             break;
           case 25:
-            value = this.EncodeValue(r, オガカ, オガガ);
+            value = this.EncodeValue(lowestScaled, simDataType, simByteOrder);
             break;
         }
-        // オガキ is a 1-based start byte, and 0 or less means the value is not placed. Bytes past the
+        // simStartByte is a 1-based start byte, and 0 or less means the value is not placed. Bytes past the
         // eighth are dropped, so a 4-byte value starting at byte 7 keeps only its first two bytes.
-        int index = オガキ - 1;
+        int index = simStartByte - 1;
         byte[] data = new byte[8]
         {
-          オカォ,
-          オカオ,
-          オカカ,
-          オカガ,
-          オカキ,
-          オカギ,
-          オカク,
-          オガォ
+          simByte0,
+          simByte1,
+          simByte2,
+          simByte3,
+          simByte4,
+          simByte5,
+          simByte6,
+          simByte7
         };
         if (index >= 0)
         {
@@ -96,58 +97,57 @@ namespace PelriRio
               break;
           }
         }
-        // The frame is cut to オオク bytes. A value placed at or after that length is never sent.
-        this.MessageReceived(id, data.Take<byte>((int) オオク).ToArray<byte>());
+        // The frame is cut to simLength bytes. A value placed at or after that length is never sent.
+        this.MessageReceived(id, data.Take<byte>(simLength).ToArray<byte>());
       }
-      catch (Exception ex)
+      catch (Exception)
       {
       }
     }
 
     private byte[] EncodeValue(float value, byte dataType, byte byteOrder)
     {
-      byte[] byteArray2 = null;
+      byte[] bytes = null;
       switch (dataType)
       {
         case 0:
           // Type 0 writes the IEEE single as 4 bytes with the most significant byte first. It
           // returns before the byte-order switch because 0 is not above 3.
-          byteArray2 = BitConverter.GetBytes(value).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(value).Reverse<byte>().ToArray<byte>();
           break;
         case 1:
-          byteArray2 = BitConverter.GetBytes((short) System.Convert.ToByte(value));
+          bytes = BitConverter.GetBytes((short) System.Convert.ToByte(value));
           break;
         case 2:
           // This adds 128 to the byte and keeps the 2 bytes of a short. For example, a value of 10
           // gives 138 in the low byte.
-          byteArray2 = BitConverter.GetBytes((short) (System.Convert.ToByte(value) + 128));
+          bytes = BitConverter.GetBytes((short) (System.Convert.ToByte(value) + 128));
           break;
         case 3:
-          byteArray2 = BitConverter.GetBytes((short) System.Convert.ToSByte(value));
+          bytes = BitConverter.GetBytes((short) System.Convert.ToSByte(value));
           break;
         case 4:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToUInt16(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToUInt16(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 5:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 6:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToInt16(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 7:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToUInt32(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToUInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 8:
-          byteArray2 = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
+          bytes = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
         case 9:
-          byte[] array = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
-          byteArray2 = array;
+          bytes = BitConverter.GetBytes(System.Convert.ToInt32(value)).Reverse<byte>().ToArray<byte>();
           break;
       }
       // Types 0 to 3 skip the byte-order switch. Types 1 to 3 stay in BitConverter's native order.
-      if (dataType <= (byte) 3)
-        return byteArray2;
+      if (dataType <= 3)
+        return bytes;
       // On entry the bytes are most significant first. Order 1 reverses them. Order 2 keeps 16-bit
       // values but swaps the two halves of 32-bit values, so 0x11223344 becomes 33 44 11 22. Order
       // 3 swaps the bytes inside each half, giving 22 11 44 33. Any other order leaves the bytes
@@ -157,156 +157,152 @@ namespace PelriRio
         case 1:
           // The 2-byte branch assumes types 4 to 6 and the 4-byte branch assumes 7 to 9. A
           // dataType above 9 leaves the array null and fails here.
-          byteArray2 = dataType < (byte) 7 ? new byte[2]
+          bytes = dataType < 7 ? new byte[2]
           {
-            byteArray2[1],
-            byteArray2[0]
+            bytes[1],
+            bytes[0]
           } : new byte[4]
           {
-            byteArray2[3],
-            byteArray2[2],
-            byteArray2[1],
-            byteArray2[0]
+            bytes[3],
+            bytes[2],
+            bytes[1],
+            bytes[0]
           };
           break;
         case 2:
-          if (dataType < (byte) 7)
+          if (dataType < 7)
           {
-            byteArray2 = new byte[2]
+            bytes = new byte[2]
             {
-              byteArray2[0],
-              byteArray2[1]
+              bytes[0],
+              bytes[1]
             };
             break;
           }
           else
           {
-            byteArray2 = new byte[4]
+            bytes = new byte[4]
             {
-              byteArray2[2],
-              byteArray2[3],
-              byteArray2[0],
-              byteArray2[1]
+              bytes[2],
+              bytes[3],
+              bytes[0],
+              bytes[1]
             };
             break;
           }
         case 3:
-          if (dataType < (byte) 7)
+          if (dataType < 7)
           {
-            byteArray2 = new byte[2]
+            bytes = new byte[2]
             {
-              byteArray2[1],
-              byteArray2[0]
+              bytes[1],
+              bytes[0]
             };
             break;
           }
           else
           {
-            byteArray2 = new byte[4]
+            bytes = new byte[4]
             {
-              byteArray2[1],
-              byteArray2[0],
-              byteArray2[3],
-              byteArray2[2]
+              bytes[1],
+              bytes[0],
+              bytes[3],
+              bytes[2]
             };
             break;
           }
       }
-      return byteArray2;
+      return bytes;
     }
 
     internal void InitIxxatChannel(int bitrate, uint option)
     {
       // This is the default. A bitrate not listed below runs at 500 kbit/s without any notice.
       this.canBitrate = CanBitrate.Cia500KBit;
-      this.カカガ = CanBitrate2.Cia500KBit;
+      this.canBitrate2 = CanBitrate2.Cia500KBit;
       switch (bitrate)
       {
         case 20000:
           this.canBitrate = CanBitrate.Cia20KBit;
-          this.カカガ = CanBitrate2.Cia20KBit;
+          this.canBitrate2 = CanBitrate2.Cia20KBit;
           break;
         case 50000:
           this.canBitrate = CanBitrate.Cia50KBit;
-          this.カカガ = CanBitrate2.Cia50KBit;
+          this.canBitrate2 = CanBitrate2.Cia50KBit;
           break;
         case 100000:
           this.canBitrate = CanBitrate._100KBit;
-          this.カカガ = CanBitrate2._100KBit;
+          this.canBitrate2 = CanBitrate2._100KBit;
           break;
         case 125000:
           this.canBitrate = CanBitrate.Cia125KBit;
-          this.カカガ = CanBitrate2.Cia125KBit;
+          this.canBitrate2 = CanBitrate2.Cia125KBit;
           break;
         case 250000:
           this.canBitrate = CanBitrate.Cia250KBit;
-          this.カカガ = CanBitrate2.Cia250KBit;
+          this.canBitrate2 = CanBitrate2.Cia250KBit;
           break;
         case 500000:
           this.canBitrate = CanBitrate.Cia500KBit;
-          this.カカガ = CanBitrate2.Cia500KBit;
+          this.canBitrate2 = CanBitrate2.Cia500KBit;
           break;
         case 800000:
           this.canBitrate = CanBitrate.Cia800KBit;
-          this.カカガ = CanBitrate2.Cia800KBit;
+          this.canBitrate2 = CanBitrate2.Cia800KBit;
           break;
         case 1000000:
           this.canBitrate = CanBitrate.Cia1000KBit;
-          this.カカガ = CanBitrate2.Cia1000KBit;
+          this.canBitrate2 = CanBitrate2.Cia1000KBit;
           break;
       }
       try
       {
         CanOperatingModes canOperatingModes = CanOperatingModes.Extended;
         CanExtendedOperatingModes extendedOperatingModes = default (CanExtendedOperatingModes);
-        // カカォ picks the ICanChannel2/ICanControl2 path. The same flag marks frames as extended in
+        // extendedIds picks the ICanChannel2/ICanControl2 path. The same flag marks frames as extended in
         // SendParameter.
-        if (this.カカォ)
+        if (this.extendedIds)
         {
-          System.Type type1 = typeof (ICanChannel2);
-          this.カカオ = this.カォガ.OpenBusAccessLayer();
-          this.カォギ = (ICanChannel2) this.カカオ.OpenSocket((byte) 0, type1);
+          this.busAccessLayer = this.vciDevice.OpenBusAccessLayer();
+          this.canChannel2 = (ICanChannel2) this.busAccessLayer.OpenSocket(0, typeof (ICanChannel2));
           // The channel must be initialized before the reader and writer are taken. It must also
           // be activated before the control line starts, so the socket is open when traffic
           // begins.
-          this.カォギ.Initialize((ushort) 100, (ushort) 100, 1024U, CanFilterModes.Pass, true);
-          this.canReader = this.カォギ.GetMessageReader();
+          this.canChannel2.Initialize(100, 100, 1024U, CanFilterModes.Pass, true);
+          this.canReader = this.canChannel2.GetMessageReader();
           // A threshold of 1 makes the event fire on every received message. The event starts
           // signalled, so the receive thread's first wait returns at once.
-          this.canReader.Threshold = (ushort) 1;
-          this.カオォ = new AutoResetEvent(true);
-          this.canReader.AssignEvent(this.カオォ);
-          this.カオオ = this.カォギ.GetMessageWriter();
-          this.カオオ.Threshold = (ushort) 1;
-          this.カォギ.Activate();
-          System.Type type2 = typeof (ICanControl2);
-          this.カオガ = (ICanControl2) this.カカオ.OpenSocket((byte) 0, type2);
+          this.canReader.Threshold = 1;
+          this.receiveEvent = new AutoResetEvent(true);
+          this.canReader.AssignEvent(this.receiveEvent);
+          this.canWriter = this.canChannel2.GetMessageWriter();
+          this.canWriter.Threshold = 1;
+          this.canChannel2.Activate();
+          this.canControl2 = (ICanControl2) this.busAccessLayer.OpenSocket(0, typeof (ICanControl2));
           // The same CanBitrate2 value is given for both the arbitration and the data phase.
-          this.カオガ.InitLine(canOperatingModes, extendedOperatingModes, CanFilterModes.Pass, 0U, CanFilterModes.Pass, 0U, this.カカガ, this.カカガ);
-          this.カオガ.StartLine();
-          this.カオキ = new Thread(new ThreadStart(this.カォ));
-          this.カオキ.Start();
+          this.canControl2.InitLine(canOperatingModes, extendedOperatingModes, CanFilterModes.Pass, 0U, CanFilterModes.Pass, 0U, this.canBitrate2, this.canBitrate2);
+          this.canControl2.StartLine();
+          this.receiveThread = new Thread(new ThreadStart(this.RXThread_IXXAT));
+          this.receiveThread.Start();
         }
         else
         {
-          System.Type type1 = typeof (ICanChannel);
           canOperatingModes = CanOperatingModes.Standard | CanOperatingModes.ErrFrame | CanOperatingModes.Extended;
-          this.カカオ = this.カォガ.OpenBusAccessLayer();
-          canChannel = (ICanChannel) this.カカオ.OpenSocket((byte) 0, type1);
-          canChannel.Initialize((ushort) 100, (ushort) 100, false);
+          this.busAccessLayer = this.vciDevice.OpenBusAccessLayer();
+          canChannel = (ICanChannel) this.busAccessLayer.OpenSocket(0, typeof (ICanChannel));
+          canChannel.Initialize(100, 100, false);
           this.canReader = canChannel.GetMessageReader();
-          this.canReader.Threshold = (ushort) 1;
-          this.カオォ = new AutoResetEvent(true);
-          this.canReader.AssignEvent(this.カオォ);
-          this.カオオ = canChannel.GetMessageWriter();
-          this.カオオ.Threshold = (ushort) 1;
+          this.canReader.Threshold = 1;
+          this.receiveEvent = new AutoResetEvent(true);
+          this.canReader.AssignEvent(this.receiveEvent);
+          this.canWriter = canChannel.GetMessageWriter();
+          this.canWriter.Threshold = 1;
           canChannel.Activate();
-          System.Type cls = typeof (ICanControl);
-          this.canControl = (ICanControl) this.カカオ.OpenSocket((byte) 0, cls);
+          this.canControl = (ICanControl) this.busAccessLayer.OpenSocket(0, typeof (ICanControl));
           this.canControl.InitLine(canOperatingModes, this.canBitrate);
           this.canControl.StartLine();
-          this.カオキ = new Thread(new ThreadStart(this.カォ));
-          this.カオキ.Start();
+          this.receiveThread = new Thread(new ThreadStart(this.RXThread_IXXAT));
+          this.receiveThread.Start();
         }
       }
       catch (Exception ex)
@@ -320,20 +316,20 @@ namespace PelriRio
 
     public string CanBusStatus()
     {
-      int num1 = 0;
-      int num2 = 0;
+      int transmitLoad = 0;
+      int receiveLoad = 0;
       int busload = 0;
-      string str1 = "通常";
+      string busState = "通常";
       // In this mode the result is a plain message, not XML.
-      if (オギォ != 1)
+      if (activeAdapter != 1)
         return "ホストポートのシミュレーション";
       // Status is read only on the non-extended (ICanChannel) path. Otherwise zeros and the
       // default text are returned.
-      if (!カカォ)
+      if (!extendedIds)
       {
         CanChannelStatus channelStatus = canChannel.ChannelStatus;
-        num2 = channelStatus.ReceiveFifoLoad;
-        num1 = channelStatus.TransmitFifoLoad;
+        receiveLoad = channelStatus.ReceiveFifoLoad;
+        transmitLoad = channelStatus.TransmitFifoLoad;
         CanLineStatus lineStatus = canChannel.LineStatus;
         busload = lineStatus.Busload;
         CanCtrlStatus controllerStatus = lineStatus.ControllerStatus;
@@ -341,19 +337,19 @@ namespace PelriRio
         switch ((uint) controllerStatus)
         {
           case 1:
-            str1 = "初始化";
+            busState = "初始化";
             break;
           case 2:
-            str1 = "接続";
+            busState = "接続";
             break;
           case 4:
-            str1 = "送信エラーの拡大";
+            busState = "送信エラーの拡大";
             break;
           case 8:
-            str1 = "オフラインエラー";
+            busState = "オフラインエラー";
             break;
           case 32:
-            str1 = "不明なエラー";
+            busState = "不明なエラー";
             break;
         }
       }
@@ -361,10 +357,10 @@ namespace PelriRio
       using (XmlWriter xmlWriter = XmlWriter.Create(output))
       {
         xmlWriter.WriteStartElement("キャンバス情報状態");
-        xmlWriter.WriteElementString("受信FIFO負荷", num2.ToString());
-        xmlWriter.WriteElementString("送信FIFO負荷", num1.ToString());
+        xmlWriter.WriteElementString("受信FIFO負荷", receiveLoad.ToString());
+        xmlWriter.WriteElementString("送信FIFO負荷", transmitLoad.ToString());
         xmlWriter.WriteElementString("Busload", busload.ToString() + "%");
-        xmlWriter.WriteElementString("バスお問い合わせ", str1);
+        xmlWriter.WriteElementString("バスお問い合わせ", busState);
         xmlWriter.WriteEndElement();
         xmlWriter.Flush();
       }
@@ -379,24 +375,24 @@ namespace PelriRio
     {
       try
       {
-        this.カカギ = id;
-        this.カカク = parameterIndex;
+        this.requestId = id;
+        this.requestParameter = parameterIndex;
         byte[] bytes = BitConverter.GetBytes(value);
-        if (オギォ == 1)
+        if (activeAdapter == 1)
         {
-          // カガガ is set to 2 while a send is in progress and reset to 0 at the end. It is left at 2
+          // handshakeStep is set to 2 while a send is in progress and reset to 0 at the end. It is left at 2
           // if the send throws.
-          カガガ = 2;
-          if (カオオ != null)
+          handshakeStep = 2;
+          if (canWriter != null)
           {
             ICanMessage message = (ICanMessage) VciServer.Instance().MsgFactory.CreateMsg(typeof (ICanMessage));
             message.TimeStamp = 0U;
             message.Identifier = id;
-            message.ExtendedFrameFormat = カカォ;
+            message.ExtendedFrameFormat = extendedIds;
             message.FrameType = CanMsgFrameType.Data;
-            message.DataLength = (byte) 6;
+            message.DataLength = 6;
             message.SelfReceptionRequest = false;
-            message[0] = (byte) 2;
+            message[0] = 2;
             message[1] = parameterIndex;
             message[2] = bytes[3];
             message[3] = bytes[2];
@@ -407,35 +403,35 @@ namespace PelriRio
               byteList.Add(message[index]);
             EvtCall((int) id, name, byteList.ToArray(), DateTime.Now, 1);
             this.Log("消息:" + message.ToString());
-            カオオ.SendMessage(message);
+            canWriter.SendMessage(message);
           }
         }
-        if (オギォ == 2)
+        if (activeAdapter == 2)
         {
-          カガガ = 2;
+          handshakeStep = 2;
           // The Vector transmit queue is flushed first, so only this frame is pending. Mask 1UL
           // selects the first channel.
-          カオク.XL_CanFlushTransmitQueue(portHandle, 1UL);
+          xlDriver.XL_CanFlushTransmitQueue(portHandle, 1UL);
           XLClass.xl_event_collection eventCollection = new XLClass.xl_event_collection(1U);
-          if (カカォ)
+          if (extendedIds)
             eventCollection.xlEvent[0].tagData.can_Msg.id = id | 2147483648U;
           else
             eventCollection.xlEvent[0].tagData.can_Msg.id = id;
           eventCollection.xlEvent[0].tagData.can_Msg.dlc = 6;
-          eventCollection.xlEvent[0].tagData.can_Msg.data[0] = (byte) 2;
+          eventCollection.xlEvent[0].tagData.can_Msg.data[0] = 2;
           eventCollection.xlEvent[0].tagData.can_Msg.data[1] = parameterIndex;
           eventCollection.xlEvent[0].tagData.can_Msg.data[2] = bytes[3];
           eventCollection.xlEvent[0].tagData.can_Msg.data[3] = bytes[2];
           eventCollection.xlEvent[0].tagData.can_Msg.data[4] = bytes[1];
           eventCollection.xlEvent[0].tagData.can_Msg.data[5] = bytes[0];
           eventCollection.xlEvent[0].tag = XLDefine.XL_EventTags.XL_TRANSMIT_MSG;
-          XLDefine.XL_Status xlStatus = カオク.XL_CanTransmit(portHandle, 1UL, eventCollection);
+          XLDefine.XL_Status xlStatus = xlDriver.XL_CanTransmit(portHandle, 1UL, eventCollection);
           this.Log("消息:" + xlStatus.ToString());
         }
         // This runs for both adapters, and also when neither adapter is active, after the send.
-        this.ガォ(4);
-        EvtCall((int) id, name, カガオ, DateTime.Now, 0);
-        カガガ = 0;
+        this.WaitForStep(4);
+        EvtCall((int) id, name, replyData, DateTime.Now, 0);
+        handshakeStep = 0;
       }
       catch (Exception ex)
       {

@@ -24,128 +24,128 @@ namespace PelriRio
             switch (Command)
             {
                 case "MSP4":
-                    // Scaled value, e.g. y=2, n=3, t=1, aa=2, ad=0.5 gives ((6 - 1) * 2) - 0.5 =
-                    // 9.5. It shares (y * n) - t with MSP2, so a change to that base term changes
-                    // both commands.
-                    retValue = (((y * n) - t) * aa) - ad;
+                    // Scaled value, e.g. rawValue=2, rawScale=3, rawOffset=1, scaledFactor=2,
+                    // scaledOffset=0.5 gives ((6 - 1) * 2) - 0.5 = 9.5. It shares (rawValue * rawScale) -
+                    // rawOffset with MSP2, so a change to that base term changes both commands.
+                    retValue = (((rawValue * rawScale) - rawOffset) * scaledFactor) - scaledOffset;
 
                     // The limit flags are compared as double, while the running max/min below use
                     // float, so a value right at a limit can land differently in the two checks.
-                    ah = (Convert.ToDouble(retValue) > ab);      //측정 최대값 체크
-                    ai = (Convert.ToDouble(retValue) < ac);      //측정 최소값 체크
+                    msp4AboveMax = (Convert.ToDouble(retValue) > msp4Max);      //측정 최대값 체크
+                    msp4BelowMin = (Convert.ToDouble(retValue) < msp4Min);      //측정 최소값 체크
 
-                    // q only ever grows across calls, so it holds the highest MSP4 reading since q
-                    // was last set elsewhere.
-                    if (Convert.ToSingle(retValue) > q)         // Read시 측정값의 최대치를 해당 변수에 Setting
-                        q = Convert.ToSingle(retValue);
+                    // highestScaled only ever grows across calls, so it holds the highest MSP4 reading since
+                    // it was last set elsewhere.
+                    if (Convert.ToSingle(retValue) > highestScaled)         // Read시 측정값의 최대치를 해당 변수에 Setting
+                        highestScaled = Convert.ToSingle(retValue);
 
-                    // r only ever shrinks across calls; if r starts at zero, only readings below
+                    // lowestScaled only ever shrinks across calls; if it starts at zero, only readings below
                     // zero replace it.
-                    if (r > Convert.ToSingle(retValue))          // Read시 측정값의 최소치를 해당 변수에 Setting
-                        r = Convert.ToSingle(retValue);
+                    if (lowestScaled > Convert.ToSingle(retValue))          // Read시 측정값의 최소치를 해당 변수에 Setting
+                        lowestScaled = Convert.ToSingle(retValue);
 
                     // Runs after the flags and the max/min are updated, so it sees this reading's
                     // state.
-                    this.カカ();
+                    this.UpdateNextFlag();
                     break;
 
                 case "MSP2":
-                    // MSP2 is the MSP4 base term without the aa scale and ad offset; it does not
-                    // update q or r.
-                    retValue = (y * n) - t;
+                    // MSP2 is the MSP4 base term without the scaledFactor scale and scaledOffset offset; it
+                    // does not update highestScaled or lowestScaled.
+                    retValue = (rawValue * rawScale) - rawOffset;
 
-                    // o and s are the MSP2 limits; StartCur and StartTime return these same
+                    // msp2Max and msp2Min are the MSP2 limits; StartCur and StartTime return these same
                     // fields, so changing either changes both meanings.
-                    u = (Convert.ToDouble(retValue) > o);      //측정 최대값 체크
-                    v = (Convert.ToDouble(retValue) < s);      //측정 최소값 체크
+                    msp2AboveMax = (Convert.ToDouble(retValue) > msp2Max);      //측정 최대값 체크
+                    msp2BelowMin = (Convert.ToDouble(retValue) < msp2Min);      //측정 최소값 체크
 
-                    // Called after u and v are set, as in MSP4.
-                    this.カカ();
+                    // Called after msp2AboveMax and msp2BelowMin are set, as in MSP4.
+                    this.UpdateNextFlag();
                     break;
 
                 case "MSP3":
-                    // Returns y unscaled, unlike MSP2 and MSP4 which build on it.
-                    retValue = y;
+                    // Returns rawValue unscaled, unlike MSP2 and MSP4 which build on it.
+                    retValue = rawValue;
                     break;
 
                 case "ALL":
-                    retValue = al;
+                    retValue = all;
                     break;
                 
                 case "Start":
-                    retValue = aj;
+                    retValue = start;
                     break;
 
                 case "ResultIG3":
-                    retValue = ak;
+                    retValue = resultIG3;
                     break;
 
                 case "NextFlag":
-                    retValue = ag;
+                    retValue = nextFlag;
                     break;
                 
                 case "MainSP":
-                    retValue = z;
+                    retValue = mainSP;
                     break;
 
                 case "LowCurrent":
-                    retValue = af;
+                    retValue = lowCurrent;
                     break;
 
                 case "TestInterval":
-                    retValue = ae;
+                    retValue = testInterval;
                     break;
 
                 case "StartTime":
-                    retValue = s;
+                    retValue = msp2Min;
                     break;
 
                 case "StartCur":
-                    retValue = o;
+                    retValue = msp2Max;
                     break;
 
                 case "StartTimeOut":
-                    retValue = ac;
+                    retValue = msp4Min;
                     break;
 
                 case "RampTime":
-                    retValue = ab;
+                    retValue = msp4Max;
                     break;
 
                 case "RampCur":
-                    retValue = am;
+                    retValue = rampCur;
                     break;
 
                 case "RampTimeOut":
-                    retValue = an;
+                    retValue = rampTimeOut;
                     break;
 
                 case "NextTimedout41":
-                    retValue = ao;
+                    retValue = nextTimedout41;
                     break;
 
                 case "Protection_Type":
-                    retValue = ap;
+                    retValue = protectionType;
                     break;
 
                 case "Output_Type":
-                    retValue = this.ガク;
+                    retValue = this.outputType;
                     break;
 
                 case "Safe_Current_Filter":
-                    retValue = this.キォ;
+                    retValue = this.safeCurrentFilter;
                     break;
 
                 case "Test_Current_Filter":
-                    retValue = this.キオ;
+                    retValue = this.testCurrentFilter;
                     break;
 
                 case "Protection_Cycle":
-                    retValue = this.キカ;
+                    retValue = this.protectionCycle;
                     break;
 
                 case "PMS_IG2_Vol_Onset":
-                    retValue = this.キガ;
+                    retValue = this.pmsIG2VolOnset;
                     break;
 
                 case "Regulation_Mode":
@@ -159,394 +159,394 @@ namespace PelriRio
                     break;
 
                 case "PMS_IG2_PID":
-                    retValue = this.キキ;
+                    retValue = this.pmsIG2PID;
                     break;
 
                 case "IG2_Offset":
-                    retValue = this.キギ;
+                    retValue = this.ig2Offset;
                     break;
 
                 case "Pro_Current":
-                    retValue = this.キク;
+                    retValue = this.proCurrent;
                     break;
 
                 case "rOutPMS1":
-                    retValue = this.ギォ;
+                    retValue = this.rOutPMS1;
                     break;
 
                 case "rOutPMS2":
-                    retValue = this.ギオ;
+                    retValue = this.rOutPMS2;
                     break;
 
                 case "rOutPMS3":
-                    retValue = this.ギカ;
+                    retValue = this.rOutPMS3;
                     break;
 
                 case "rOutPMS6":
-                    retValue = this.ギガ;
+                    retValue = this.rOutPMS6;
                     break;
 
                 case "rOutPMS4":
-                    retValue = this.ギキ;
+                    retValue = this.rOutPMS4;
                     break;
 
                 case "rTelFail":
-                    retValue = this.ギギ;
+                    retValue = this.rTelFail;
                     break;
 
                 case "rTelEcuFail":
-                    retValue = this.ギク;
+                    retValue = this.rTelEcuFail;
                     break;
 
                 case "rTelHwFail":
-                    retValue = this.クォ;
+                    retValue = this.rTelHwFail;
                     break;
 
                 case "rTelComp0":
-                    retValue = this.クオ;
+                    retValue = this.rTelComp0;
                     break;
 
                 case "rTelComp1":
-                    retValue = this.クカ;
+                    retValue = this.rTelComp1;
                     break;
 
                 case "rTelExtFlAct1":
-                    retValue = this.クガ;
+                    retValue = this.rTelExtFlAct1;
                     break;
 
                 case "rTelExtFlAct6":
-                    retValue = this.クキ;
+                    retValue = this.rTelExtFlAct6;
                     break;
 
                 case "rTelExtFlAct2":
-                    retValue = クギ;
+                    retValue = rTelExtFlAct2;
                     break;
 
                 case "rTelExtFlAct5":
-                    retValue = ォォォ;
+                    retValue = fskAIdLow;
                     break;
 
                 case "rTelExtFlAct4":
-                    retValue = ォォオ;
+                    retValue = fskAIdHigh;
                     break;
 
                 case "rTelExtFlAct3":
-                    retValue = ォォガ;
+                    retValue = fskAByte0;
                     break;
 
                 case "rTelExtFlAct8":
-                    retValue = ォォキ;
+                    retValue = fskAByte1;
                     break;
 
                 case "rTelExtFlAct7":
-                    retValue = ォォギ;
+                    retValue = fskAByte2;
                     break;
 
                 case "rTestIMS":
-                    retValue = ォォク;
+                    retValue = fskAByte3;
                     break;
 
                 case "rTelBus2GND":
-                    retValue = ォオォ;
+                    retValue = fskAByte4;
                     break;
                     
                 case "rCrCurrGndErr":
-                    retValue = ォオオ;
+                    retValue = fskAByte5;
                     break;
 
                 case "rCrCurrGndErr2":
-                    retValue = ォオカ;
+                    retValue = fskAByte6;
                     break;
 
                 case "rCrCurrHighErr":
-                    retValue = ォオガ;
+                    retValue = fskAByte7;
                     break;
 
                 case "rCrPwmHighErr":
-                    retValue = クク;
+                    retValue = fskAEnable;
                     break;
 
                 case "rCrCurrVout":
-                    retValue = ォオキ;
+                    retValue = fskASignal;
                     break;
 
                 case "rCrCurrDevErr":
-                    retValue = ォカキ;
+                    retValue = rCrCurrDevErr;
                     break;
 
                 case "rCrAvrCurr":
-                    retValue = ォオク;
+                    retValue = fskAByteOrder;
                     break;
 
                 case "rCrLimitPwm":
-                    retValue = ォオギ;
+                    retValue = fskADataType;
                     break;
 
                 case "rCrLimitCurr":
-                    retValue = ォォカ;
+                    retValue = fskALength;
                     break;
 
                 case "rCrFbDutyCnt":
-                    retValue = ォカォ;
+                    retValue = fskAStartByte;
                     break;
 
                 case "rTlRxCrcErr":
-                    retValue = ォカオ;
+                    retValue = rTlRxCrcErr;
                     break;
 
                 case "rTlRxMissErr":
-                    retValue = ォカカ;
+                    retValue = rTlRxMissErr;
                     break;
 
                 case "rTxHostB1_7":
-                    retValue = ォカガ;
+                    retValue = rTxHostB1_7;
                     break;
 
                 case "rTxHostB2_6":
-                    retValue = ォカク;
+                    retValue = fskBIdLow;
                     break;
 
                 case "rTlRxHostErr":
-                    retValue = ォガォ;
+                    retValue = fskBIdHigh;
                     break;
 
                 case "rTlTxMissErr":
-                    retValue = ォガカ;
+                    retValue = fskBByte0;
                     break;
 
                 case "rTlRxMiss5":
-                    retValue = ォガガ;
+                    retValue = fskBByte1;
                     break;
 
                 case "rMonPwSwT":
-                    retValue = ォガキ;
+                    retValue = fskBByte2;
                     break;
 
                 case "rMonPmSwT":
-                    retValue = ォガギ;
+                    retValue = fskBByte3;
                     break;
 
                 case "rMonPmVolt1":
-                    retValue = ォガク;
+                    retValue = fskBByte4;
                     break;
 
                 case "rMonPmSwT3":
-                    retValue = ォキォ;
+                    retValue = fskBByte5;
                     break;
 
                 case "rMonIdd":
-                    retValue = ォキオ;
+                    retValue = fskBByte6;
                     break;
 
                 case "rMonChipT1":
-                    retValue = ォキカ;
+                    retValue = fskBByte7;
                     break;
 
                 case "rMonSvs01V3":
-                    retValue = ォカギ;
+                    retValue = fskBEnable;
                     break;
 
                 case "rMonSvs11V8":
-                    retValue = ォキガ;
+                    retValue = fskBSignal;
                     break;
 
                 case "rMonSvs02V3":
-                    retValue = ォギガ;
+                    retValue = rMonSvs02V3;
                     break;
 
                 case "rMonSvs12V8":
-                    retValue = ォキギ;
+                    retValue = fskBByteOrder;
                     break;
 
                 case "rMonSvs03V3":
-                    retValue = ォキキ;
+                    retValue = fskBDataType;
                     break;
 
                 case "rMonSvs13V8":
-                    retValue = ォガオ;
+                    retValue = fskBLength;
                     break;
 
                 case "rMonChipT4":
-                    retValue = ォキク;
+                    retValue = fskBStartByte;
                     break;
 
                 case "rMonVbat1":
-                    retValue = ォギォ;
+                    retValue = rMonVbat1;
                     break;
 
                 case "rMonExc1":
-                    retValue = ォギオ;
+                    retValue = rMonExc1;
                     break;
 
                 case "rMonChipT3":
-                    retValue = ォギカ;
+                    retValue = rMonChipT3;
                     break;
 
                 case "rActControl":
-                    retValue = ォギギ;
+                    retValue = fskCIdLow;
                     break;
 
                 case "rActFault":
-                    retValue = ォギク;
+                    retValue = fskCIdHigh;
                     break;
 
                 case "rActSafetyFault":
-                    retValue = ォクオ;
+                    retValue = fskCByte0;
                     break;
 
                 case "rMonPwT":
-                    retValue = ォクカ;
+                    retValue = fskCByte1;
                     break;
 
                 case "rMonPmT":
-                    retValue = ォクガ;
+                    retValue = fskCByte2;
                     break;
 
                 case "rMonPmVolt2":
-                    retValue = ォクキ;
+                    retValue = fskCByte3;
                     break;
                 
                 case "rMonPmSwT2":
-                    retValue = ォクギ;
+                    retValue = fskCByte4;
                     break;
 
                 case "rMonIdd2":
-                    retValue = ォクク;
+                    retValue = fskCByte5;
                     break;
 
                 case "rMonIdd3":
-                    retValue = オォォ;
+                    retValue = fskCByte6;
                     break;
 
                 case "rMonIdd4":
-                    retValue = オォオ;
+                    retValue = fskCByte7;
                     break;
 
                 case "rMonIdd5":
-                    retValue = ォギキ;
+                    retValue = fskCEnable;
                     break;
 
                 case "rMonChipT2":
-                    retValue = オォカ;
+                    retValue = fskCSignal;
                     break;
 
                 case "rMonVbat2":
-                    retValue = オオカ;
+                    retValue = rMonVbat2;
                     break;
 
                 case "rMonExc2":
-                    retValue = オォキ;
+                    retValue = fskCByteOrder;
                     break;
 
                 case "rMonPmVolt3":
-                    retValue = オォガ;
+                    retValue = fskCDataType;
                     break;
 
                 case "rMonPmVolt4":
-                    retValue = ォクォ;
+                    retValue = fskCLength;
                     break;
 
                 case "rMonPmVolt5":
-                    retValue = オォギ;
+                    retValue = fskCStartByte;
                     break;
 
                 case "rMonPmSwT4":
-                    retValue = オォク;
+                    retValue = rMonPmSwT4;
                     break;
 
                 case "rPT1State":
-                    retValue = オオォ;
+                    retValue = rPT1State;
                     break;
 
                 case "rPT1FaultCause":
-                    retValue = オオオ;
+                    retValue = rPT1FaultCause;
                     break;
 
                 case "rPT1OutVol":
-                    retValue = オオキ;
+                    retValue = simIdLow;
                     break;
 
                 case "rPT1OutCurr":
-                    retValue = オオギ;
+                    retValue = simIdHigh;
                     break;
 
                 case "rPT2OutVol":
-                    retValue = オカォ;
+                    retValue = simByte0;
                     break;
 
                 case "rPT2OutCurr":
-                    retValue = オカオ;
+                    retValue = simByte1;
                     break;
 
                 case "rPT3State":
-                    retValue = オカカ;
+                    retValue = simByte2;
                     break;
 
                 case "rPT3FaultCause":
-                    retValue = オカガ;
+                    retValue = simByte3;
                     break;
 
                 case "rPT3OutVol":
-                    retValue = オカキ;
+                    retValue = simByte4;
                     break;
 
                 case "rPT3OutCurr":
-                    retValue = オカギ;
+                    retValue = simByte5;
                     break;
 
                 case "rPT6State":
-                    retValue = オカク;
+                    retValue = simByte6;
                     break;
 
                 case "rPT6FaultCause":
-                    retValue = オガォ;
+                    retValue = simByte7;
                     break;
 
                 case "rPT6OutVol":
-                    retValue = オオガ;
+                    retValue = simEnable;
                     break;
 
                 case "rPT6OutCurr":
-                    retValue = オガオ;
+                    retValue = simSignal;
                     break;
                                 
                 case "rTelPmFail":
-                    retValue = オキオ;
+                    retValue = rTelPmFail;
                     break;
 
                 case "rPM63NDO4":
-                    retValue = オガガ;
+                    retValue = simByteOrder;
                     break;
 
                 case "rPM64NDO4":
-                    retValue = オガカ;
+                    retValue = simDataType;
                     break;
 
                 case "rPM1SwT2":
-                    retValue = オオク;
+                    retValue = simLength;
                     break;
 
                 case "rPM1PostTest":
-                    retValue = オガキ;
+                    retValue = simStartByte;
                     break;
 
                 case "rPM1PostRsp1":
-                    retValue = オガギ;
+                    retValue = rPM1PostRsp1;
                     break;
 
                 case "rPM1PostRsp2":
-                    retValue = オガク;
+                    retValue = rPM1PostRsp2;
                     break;
 
                 case "rPM2SwT2":
-                    retValue = オキォ;
+                    retValue = rPM2SwT2;
                     break;
 
                 case "rPM2PostTest":
-                    // The only command that calls out for its value; p keeps the last result after
+                    // The only command that calls out for its value; randomValue keeps the last result after
                     // the call.
-                    p = this.カキ();
-                    retValue = p;
+                    randomValue = this.NextRandomValue();
+                    retValue = randomValue;
                     break;
 
                 default:
@@ -561,10 +561,10 @@ namespace PelriRio
 
             // The log calls run only after the parse succeeds, so a read that fails to parse logs
             // neither the request nor the reply.
-            EvtCall.Invoke(1, Command, Encoding.ASCII.GetBytes(Command + global::キク.カォキ(29153)), DateTime.Now, 1);
+            EvtCall.Invoke(1, Command, Encoding.ASCII.GetBytes(Command + global::HiddenStrings.Lookup(29153)), DateTime.Now, 1);
             // The reply entry logs the text form of the raw value, not the parsed float, so the
             // log can differ from the return value in rounding or format.
-            EvtCall.Invoke(0, Command, Encoding.ASCII.GetBytes(retValue?.ToString() + global::キク.カォキ(29163)), DateTime.Now, 0);
+            EvtCall.Invoke(0, Command, Encoding.ASCII.GetBytes(retValue?.ToString() + global::HiddenStrings.Lookup(29163)), DateTime.Now, 0);
 
             // The returned float is the only numeric result; the limit flags, max and min stay in
             // fields for other members to read.
